@@ -158,7 +158,7 @@ namespace NSDataBaseAccess
                 TwosComp = true;
             }
             int DevicesIndx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DID);
-            string SID_Hex = AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.SID;
+            string SID_Hex = AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.SID_Hex;
             string DID_Hex = AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.DID_Hex;
 
             MeasIndx = AllClasses.DemoSensorList.Sensor[DevicesIndx].GetMeasIndexFromDataFormatNum(DataFormat);

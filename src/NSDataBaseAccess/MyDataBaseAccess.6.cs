@@ -17,7 +17,6 @@ using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml;
 using NSDemoDisplay;
-using static DataBaseStructureUpdate.DBStructureUpdater;
 
 namespace NSDataBaseAccess
 {

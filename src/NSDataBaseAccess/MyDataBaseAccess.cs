@@ -328,7 +328,7 @@ namespace NSDataBaseAccess
         /// </summary>
         public static ValidatedDateTime FindTheDateTimeOfLatestSampleFromDataBase_in_UTC(AllClasses.DeviceClass Device)
         {
-            int DID = Device.Info.DID;
+            int DID = (int)Device.Info.DID;
             string Query;
             ValidatedDateTime MyRet = new ValidatedDateTime { };
             Query = ("select " +
@@ -387,7 +387,7 @@ namespace NSDataBaseAccess
         /// </summary>
         public static ValidatedDateTime FindTheDateTimeOfEarliestSampleFromDataBase_in_UTC(AllClasses.DeviceClass Device)
         {
-            int DID = Device.Info.DID;
+            int DID = (int)Device.Info.DID;
             string Query;
             ValidatedDateTime MyRet = new ValidatedDateTime { };
             Query = ("select " +
@@ -569,7 +569,7 @@ namespace NSDataBaseAccess
         {
             int Devindx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DID);
             // This takes Info.SID, not SID_Hex.
-            string SID = AllClasses.DemoSensorList.Sensor[Devindx].Info.SID;
+            string SID = AllClasses.DemoSensorList.Sensor[Devindx].Info.SID.ToString();
             string DID_Hex = AllClasses.DemoSensorList.Sensor[Devindx].Info.DID_Hex;
             string Query;
             Query = "select M1,M2,M3,M4,M5,M6,M7,M8,";

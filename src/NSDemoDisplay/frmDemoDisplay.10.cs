@@ -67,7 +67,7 @@ namespace NSDemoDisplay
                         {
                             int device_row_indx = FindTheRowNumberInSensorListDataGridView(AllClasses.DemoSensorList.Sensor[(int)sensor_indx].Info.DID_Hex);
                             if (device_row_indx != -1)
-                                new_color = UpdatedgSensorListRowColor(dgSensorList.Rows[device_row_indx], AllClasses.DemoSensorList.Sensor[(int)sensor_indx].Info.ColorCode);
+                                UpdatedgSensorListRowColor(dgSensorList.Rows[device_row_indx], AllClasses.DemoSensorList.Sensor[(int)sensor_indx].Info.ColorCode);
                             // Same save and restore of the X axis label format around replotting
                             // as in curve removal.
                             var oAxisStr = main_charts[main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
@@ -516,7 +516,7 @@ namespace NSDemoDisplay
                 uint device_DID = DemoSeriesList.Series[indx].SensorDID;
                 int sensor_indx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(device_DID);
                 AllClasses.QuantityDataStream stream = AllClasses.DemoSensorList.Sensor[sensor_indx].Data.GetStream(DemoSeriesList.Series[indx].DataFormat);
-                int data_format = DemoSeriesList.Series[indx].DataFormat;
+                uint data_format = DemoSeriesList.Series[indx].DataFormat;
                 int s_time = 0;
                 // Replotting covers the whole stored stream from the first sample to the last,
                 // which discards any filtering or outlier removal applied to the chart points.

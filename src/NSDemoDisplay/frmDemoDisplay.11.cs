@@ -1,16 +1,10 @@
 using NSAllClasses;
-using NSCalculate;
-using NSLoggerFunctions;   //get logger functions
-using NSSnippetsMethods;
 using BrimeDex;
 using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using static NSDemoDisplay.Common;
-using static NSDemoDisplay.Household;
-using static NSDemoDisplay.Medical;
 using static NSDemoDisplay.frmDemoDisplay;
 using Annotation = System.Windows.Forms.DataVisualization.Charting.Annotation;
 using DataGridView = System.Windows.Forms.DataGridView;

@@ -8,24 +8,6 @@ namespace NSDemoDisplay
 {
     public partial class frmDemoDisplay : Form
     {
-        public static SyncDataExportInfo excel_export_info = new SyncDataExportInfo();
-        private DateTimePicker dateTimePickerFrom;
-        private DateTimePicker dateTimePickerTo;
-        private ComboBox cmbxDownSampleRate;
-        private DataGridView dataGridViewReportList;
-        private DataGridViewTextBoxColumn DeviceID;
-        private DataGridViewTextBoxColumn Name1;
-        private DataGridViewComboBoxColumn ID1;
-        private DataGridViewComboBoxColumn Quantity1;
-        private DataGridViewTextBoxColumn Name2;
-        private DataGridViewComboBoxColumn ID2;
-        private DataGridViewComboBoxColumn Quantity2;
-        private DataGridViewTextBoxColumn From;
-        private DataGridViewTextBoxColumn To;
-        private DataGridViewComboBoxColumn Interval;
-        private DataGridViewComboBoxColumn Filter1;
-        private DataGridViewComboBoxColumn Filter2;
-        private DataGridViewComboBoxColumn GraphType;
         /// <summary>
         /// Adds one report row for the device whose DID_Hex matches, filling both sides with the
         /// same device. Returns 0 when a row was added and -1 when no sensor matches, in which case

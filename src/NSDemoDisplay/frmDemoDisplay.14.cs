@@ -14,7 +14,6 @@ using NSDemoDisplay;
 
 using NSLogin;
 
-using NSMessageBoxs;
 
 using BrimeDex;
 

@@ -14,21 +14,13 @@ using NSAllClasses;
 using static NSAllClasses.AllClasses;
 using NSAccounts;
 using NSDataBaseAccess;
-using NSReadTLTPfilename;
 using NSSerialTerminal;
 using MySql.Data.MySqlClient;
 
 
-using NSAxisScaling;
-using NSBackwardCompatibleOperation;
-using NSDataBufferClass;
 using BrimeDex;
-using NSPlotHelperClass;
-using NSSeedSetUpInfo;
-using NSFirmware_Installer;
 using NSAirUpdate;
 using NSMotionDT;
-using NSItemDescription;
 
 
 namespace NSDemoDisplay
@@ -79,7 +71,7 @@ namespace NSDemoDisplay
 
 
 
-            public static class Constants
+            public static partial class Constants
             {
                 public const int DemoDisplay_local_MODE = 0;
                 public const int DemoDisplay_Online_MODE = 1;

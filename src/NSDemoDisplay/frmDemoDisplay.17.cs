@@ -13,9 +13,8 @@ namespace NSDemoDisplay
 {
     public partial class frmDemoDisplay : Form
     {
-        public class PlotLevels
+        public partial class PlotLevels
         {
-            public List<AlertLevel> lvlCollection;
             /// <summary>
             /// Draws each alert level as a labelled line on the first chart area and widens that
             /// axis to include it.

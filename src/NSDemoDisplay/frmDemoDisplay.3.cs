@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Windows.Forms;
 using NSSerialTerminal;
-using NSSTAddChart;
 using NSAllClasses;
 using NSDemoDisplay;
 

@@ -1,11 +1,8 @@
-using AForge;
 using AForge.Math;
-using AForge.Math.Geometry;
 using DocumentFormat.OpenXml.Spreadsheet;
 using Ionic.Zip;
 using MySql.Data.MySqlClient;
 using NSAllClasses;
-using NSMyDevicelassLib;
 using NSMyFileOperation;
 using System;
 using System.Data;

@@ -499,7 +499,7 @@ namespace NSDemoDisplay
                 tspbProgressBar.Visible = true;
                 // RunWorkerAsync throws while the worker is still busy, and that message lands in
                 // the status bar.
-                this.ExcelExport_worker.RunWorkerAsync();
+                ExcelExport_worker.RunWorkerAsync();
             }
             catch (Exception exp)
             {
@@ -515,7 +515,7 @@ namespace NSDemoDisplay
                 excel_export_option = 1;
                 this.tsslStatus.Text = "Busy Exporting Data ...";
                 tspbProgressBar.Visible = true;
-                this.ExcelExport_worker.RunWorkerAsync();
+                ExcelExport_worker.RunWorkerAsync();
             }
             catch (Exception exp)
             {

@@ -12,7 +12,6 @@ using System.Net.Security;
 using Ionic.Zip;
 using MySql.Data.MySqlClient;
 using System.Data.SqlServerCe;
-using static NSAllClasses.GrandDuke;
 using System.Net.Http;
 using NSAllClasses;
 namespace NSDemoDisplay
@@ -33,7 +32,7 @@ namespace NSDemoDisplay
                 this.RemoveAllCurves("Left");
                 this.RemoveAllCurves("Right");
                 this.ZoomOut();
-                NSDemoDisplay.DemoPlotLevels.clearLevels(this.main_charts[this.main_charts.Count - 1]);
+                DemoPlotLevels.clearLevels(this.main_charts[this.main_charts.Count - 1]);
             }
             catch (Exception ex)
             {
@@ -148,7 +147,7 @@ namespace NSDemoDisplay
                     }
                 }
                 anstr = this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
-                NSAllClasses.DemoSeriesList.PlotIfActive(this.main_charts[this.main_charts.Count - 1]);
+                DemoSeriesList.PlotIfActive(this.main_charts[this.main_charts.Count - 1]);
                 this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = anstr;
                 Constants.DoNotRunDateTimeEventHandler = false;
                 this.CursorStatusUpdate();
@@ -205,7 +204,7 @@ namespace NSDemoDisplay
                     }
                 }
                 anstr = this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
-                NSAllClasses.DemoSeriesList.PlotIfActive(this.main_charts[this.main_charts.Count - 1]);
+                DemoSeriesList.PlotIfActive(this.main_charts[this.main_charts.Count - 1]);
                 this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = anstr;
                 Constants.DoNotRunDateTimeEventHandler = false;
                 this.CursorStatusUpdate();
@@ -275,7 +274,7 @@ namespace NSDemoDisplay
                 };
                 if (colorDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    this.chart_area_color = colorDialog1.Color;
+                    chart_area_color = colorDialog1.Color;
                     main_charts[main_charts.Count - 1].BackColor = chart_area_color;
                 }
             }
@@ -465,7 +464,7 @@ namespace NSDemoDisplay
                     }
                 }
 
-                this.status_label_text = "Ready";
+                status_label_text = "Ready";
             }
             catch (Exception ex)
             {
@@ -582,7 +581,7 @@ namespace NSDemoDisplay
             try
             {
                 this.CursorStatusUpdate();
-                this.tabpage_info.Clear();
+                tabpage_info.Clear();
                 this.stcAnalysis.TabPages.Clear();
 
                 if (!BrimeDex.Analysis.use_existing_synchronized_streams_for_analysys)
@@ -635,7 +634,7 @@ namespace NSDemoDisplay
 
                     BrimeDex.Analysis.statistical_analysis_single_stream(All_Streams_to_process[streamIndex], 10, distributionChart.Series[quantityName].Points);
                     this.stcAnalysis.TabPages[this.stcAnalysis.TabPages.Count - 1].Controls.Add(distributionChart);
-                    this.tabpage_info.Add(BrimeDex.Analysis.CreateSingleStatisticsRichText(All_Streams_to_process[streamIndex]));
+                    tabpage_info.Add(BrimeDex.Analysis.CreateSingleStatisticsRichText(All_Streams_to_process[streamIndex]));
                     tabCounter++;
                 }
 
@@ -656,13 +655,13 @@ namespace NSDemoDisplay
                                         this.tsslStatus.Text = "Busy Processing Streams ...";
                                         this.tspbProgressBar.Visible = true;
                                         this.init_progress_bar_analysis(All_Streams_to_process[secondIndex], All_Streams_to_process[firstIndex], SynchronizedStreams);
-                                        this.StatisticsProcessStreams_worker.RunWorkerAsync();
+                                        StatisticsProcessStreams_worker.RunWorkerAsync();
                                     }
                                     else
                                     {
                                         this.init_progress_bar_scatter_plot(SynchronizedStreams);
                                         this.tspbProgressBar.Visible = true;
-                                        this.StatisticsScatterPlot_worker.RunWorkerAsync();
+                                        StatisticsScatterPlot_worker.RunWorkerAsync();
                                     }
                                     break;
                                 }
@@ -674,7 +673,7 @@ namespace NSDemoDisplay
                 this.stcAnalysis.Visible = true;
                 if (this.stcAnalysis.TabCount > 0)
                 {
-                    this.richtxtStat.Text = this.tabpage_info[0];
+                    this.richtxtStat.Text = tabpage_info[0];
                 }
                 this.CursorStatusUpdate();
                 this.tsslStatus.Text = "Processing ... ";
@@ -692,7 +691,7 @@ namespace NSDemoDisplay
                 bool flag = tabpage_info.Count > 0 & this.stcAnalysis.SelectedIndex > -1 & this.stcAnalysis.SelectedTab.Text != "Export";
                 if (flag)
                 {
-                    this.richtxtStat.Text = this.tabpage_info[this.stcAnalysis.SelectedIndex];
+                    this.richtxtStat.Text = tabpage_info[this.stcAnalysis.SelectedIndex];
                 }
             }
             catch (Exception ex)

@@ -10,7 +10,7 @@ using System.Linq;
 using Ionic.Zip;
 using Task = System.Threading.Tasks.Task;
 using BrimeDex;
-using BrimeDex.BrimeDexCharts;
+using static BrimeDex.BrimeDexCharts;
 namespace NSDemoDisplay
 {
     public partial class frmDemoDisplay : Form

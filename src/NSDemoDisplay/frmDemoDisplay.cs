@@ -8,7 +8,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Threading;
 using System.IO.Ports;              //for serialPort
 using NSAllClasses;                 // AllClasses
-using NSLicense;
 using System.Data.Common;
 using Ionic.Zip;
 using NSAirUpdate;                  // AirUpdate

@@ -2,26 +2,12 @@
 #pragma warning disable CA1416
 #pragma warning disable CS0116
 using NSAccounts;
-using NSAddDeviceBySearch;
-using NSAddDeviceToList;
-using NSAddDevToSite;
-using NSAddSinkToList;
-using NSAddSinkToSite;
-using NSAddUserToDataBase;
 using NSAllClasses;
-using NSAnalysis;
-using NSAssignDeviceToSink;
-using NSChartControl;
-using NSCreateNewAccount;
 using NSDataBaseAccess;
-using NSDataFormatDefinition;
 using NSDeviceProperties;
 using NSLogin;
-using NSLowFlowSensor;
 using NSMyFileOperation;
 using NSMyMath;
-using NSPlotter;
-using NSTimer;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1929,7 +1929,7 @@ namespace NSMyParser
 
                 if (PKT.Payload[4] >= 0x1F && PKT.Payload[4] <= 0x26)
                 {
-                    frmAirUpdate.CheckHighPerfVibPktsMKK(PKT);
+                    frmAirUpdate.CheckHighPerfVibPktMKK(PKT);
                     return false;
                 }
                 else

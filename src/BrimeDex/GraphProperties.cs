@@ -1,0 +1,6 @@
+// SHELL: declarations only, to be replaced by the real code.
+using System.Windows.Forms;
+namespace BrimeDex
+{
+    public class GraphProperties : Form { }
+}

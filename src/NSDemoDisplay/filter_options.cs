@@ -1,0 +1,6 @@
+// SHELL: declarations only, to be replaced by the real code.
+using System.Windows.Forms;
+namespace NSDemoDisplay
+{
+    public class filter_options : Form { }
+}
