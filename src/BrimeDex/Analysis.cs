@@ -138,7 +138,7 @@ namespace BrimeDex
                         series.Points.RemoveAt(i);
                 }
                 double[] after = series.Points.Select(p => p.YValues[0]).ToArray();
-                result.Add(new statistics(after.Length > 0 ? after : new double[] { double.NaN }));
+                result.Add(new statistics(after));
                 if (!all_series)
                     break;
             }
@@ -487,7 +487,7 @@ namespace BrimeDex
             if (v.Length < 4)
                 return 0;
             int n = LargestPowerOfTwo(v.Length);
-            double dt = MedianStep(stream.Time.Take(n).Select(t => t.ToOADate()).ToArray()) * 86400.0;
+            double dt = MedianStep(Seconds(stream.Time, n));
             if (!(dt > 0))
                 return 0;
             double[] amplitude = AverageAmplitudeSpectrum(v.Take(n).ToArray(), n);
@@ -525,7 +525,7 @@ namespace BrimeDex
             int n = Math.Min(v.Length, stream.Time.Count);
             if (n < 2)
                 return;
-            double[] t = stream.Time.Take(n).Select(time => time.ToOADate()).ToArray();
+            double[] t = Seconds(stream.Time, n);
             double step = MedianStep(t);
             int minLength = Math.Max(2, (int)minDftLength);
             int runStart = 0;
@@ -550,7 +550,7 @@ namespace BrimeDex
                     double[] runTimes = new double[length];
                     Array.Copy(t, runStart, runTimes, 0, length);
                     dft.Add(spectrum);
-                    sampleRates.Add(MedianStep(runTimes) * 86400000.0);
+                    sampleRates.Add(MedianStep(runTimes) * 1000.0);
                     peaksTime.Add(stream.Time[runStart]);
                 }
                 runStart = i;
@@ -569,24 +569,45 @@ namespace BrimeDex
             int n = Math.Min(Math.Min(va.Length, vb.Length), a.Time.Count);
             if (n < 8)
                 return;
-            double dt = MedianStep(a.Time.Take(n).Select(t => t.ToOADate()).ToArray()) * 86400.0;
-            if (!(dt > 0))
+            double dt = MedianStep(Seconds(a.Time, n));
+            double[] frequency, pxx, pyy, pxy;
+            if (!WelchSpectra(worker, va.Take(n).ToArray(), vb.Take(n).ToArray(), dt, out frequency, out pxx, out pyy, out pxy))
                 return;
+            for (int k = 1; k < frequency.Length; k++)
+            {
+                AddDecibel(p1, frequency[k], pxx[k]);
+                AddDecibel(p2, frequency[k], pyy[k]);
+                AddDecibel(p3, frequency[k], pxy[k]);
+            }
+        }
+
+        /// <summary>
+        /// One-sided Welch estimates (index 0..L/2) of the power spectral densities of x and y and
+        /// of the magnitude of their cross power spectral density, with the frequencies in Hz.
+        /// </summary>
+        private static bool WelchSpectra(BackgroundWorker worker, double[] x, double[] y, double dt, out double[] frequency, out double[] pxx, out double[] pyy, out double[] pxy)
+        {
+            frequency = pxx = pyy = pxy = null;
+            int n = Math.Min(x.Length, y.Length);
+            if (n < 8 || !(dt > 0))
+                return false;
             double fs = 1.0 / dt;
             int length = Math.Min(256, LargestPowerOfTwo(n));
             int hop = length / 2;
             double[] window = HannWindow(length);
             double windowPower = window.Sum(w => w * w);
-            double[] pxx = new double[length / 2 + 1];
-            double[] pyy = new double[length / 2 + 1];
+            pxx = new double[length / 2 + 1];
+            pyy = new double[length / 2 + 1];
+            pxy = new double[length / 2 + 1];
+            frequency = new double[length / 2 + 1];
             double[] pxyRe = new double[length / 2 + 1];
             double[] pxyIm = new double[length / 2 + 1];
             int segments = 0;
             int segmentCount = (n - length) / hop + 1;
             for (int start = 0; start + length <= n; start += hop)
             {
-                double[] xr = Segment(va, start, length, window);
-                double[] yr = Segment(vb, start, length, window);
+                double[] xr = Segment(x, start, length, window);
+                double[] yr = Segment(y, start, length, window);
                 double[] xi = new double[length];
                 double[] yi = new double[length];
                 Fft(xr, xi, false);
@@ -602,14 +623,15 @@ namespace BrimeDex
                 segments++;
                 ReportProgress(worker, segments, segmentCount);
             }
-            for (int k = 1; k <= length / 2; k++)
+            for (int k = 0; k <= length / 2; k++)
             {
-                double scale = (k == length / 2 ? 1.0 : 2.0) / (fs * windowPower * segments);
-                double frequency = k * fs / length;
-                AddDecibel(p1, frequency, pxx[k] * scale);
-                AddDecibel(p2, frequency, pyy[k] * scale);
-                AddDecibel(p3, frequency, Math.Sqrt(pxyRe[k] * pxyRe[k] + pxyIm[k] * pxyIm[k]) * scale);
+                double scale = (k == 0 || k == length / 2 ? 1.0 : 2.0) / (fs * windowPower * segments);
+                frequency[k] = k * fs / length;
+                pxx[k] *= scale;
+                pyy[k] *= scale;
+                pxy[k] = Math.Sqrt(pxyRe[k] * pxyRe[k] + pxyIm[k] * pxyIm[k]) * scale;
             }
+            return true;
         }
 
         private static void AddDecibel(DataPointCollection points, double frequency, double power)
@@ -824,6 +846,15 @@ namespace BrimeDex
             Array.Sort(steps);
             int m = steps.Length / 2;
             return steps.Length % 2 == 1 ? steps[m] : (steps[m - 1] + steps[m]) / 2;
+        }
+
+        /// <summary>The first n times in seconds from the first one.</summary>
+        private static double[] Seconds(List<DateTime> time, int n)
+        {
+            double[] seconds = new double[n];
+            for (int i = 0; i < n; i++)
+                seconds[i] = (time[i] - time[0]).Ticks / (double)TimeSpan.TicksPerSecond;
+            return seconds;
         }
 
         private static double Interpolate(List<DateTime> time, double[] values, int j, DateTime t)
