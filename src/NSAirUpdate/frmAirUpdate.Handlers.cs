@@ -92,7 +92,8 @@ namespace NSAirUpdate
         public static int download_pending = 0;
 
         private static byte TxSeqNo = 0;
-        private bool InAirBlink = false;
+        private bool SenSpotInAirBlink = false;
+        private bool SylaTraInAirBlink = false;
         private int PacketGeneratorRemaining = 0;
         private byte[] PacketGeneratorPacket = null;
         private DateTime SylaTraStartTime = DateTime.Now;
@@ -227,9 +228,11 @@ namespace NSAirUpdate
         //  --------------------------------------------------------
         //  Form
         //  --------------------------------------------------------
-        private void frmAirUpdate_Load(object sender, EventArgs e)
+        /// <summary>
+        /// Reconfiguration needs the USB sink, which is not there in Server mode.
+        /// </summary>
+        private void ShowAvailability()
         {
-            // Reconfiguration needs the USB sink, which is not there in Server mode
             bool remote = NSDemoDisplay.frmDemoDisplay.Variables.SelectedDataSource == NSDemoDisplay.frmDemoDisplay.Constants.REMOTE_DATA_SOURCE;
             picSenspotNotAvailbale.Visible = remote;
             picSylatraNotAvailbale.Visible = remote;
@@ -237,7 +240,11 @@ namespace NSAirUpdate
             gBxSenspot.Visible = !remote;
             gBxSylatra.Visible = !remote;
             gBxDiagnostic.Visible = !remote;
+        }
 
+        private void frmAirUpdate_Load(object sender, EventArgs e)
+        {
+            ShowAvailability();
             Diagnostic_ARG.showHex = chbxHex.Checked;
             Diagnostic_ARG.showText = chbxText.Checked;
             chkbxIPSettings.Enabled = rbwifi.Checked;
@@ -257,6 +264,7 @@ namespace NSAirUpdate
 
         private void frmAirUpdate_Activated(object sender, EventArgs e)
         {
+            ShowAvailability();
             RefreshAirUpdateList();
         }
 
@@ -331,7 +339,9 @@ namespace NSAirUpdate
         public void RefreshSenSpotTabInfo(AirUpdateSenSpot info)
         {
             chbxRouting2.Checked = info.IsRepeated;
-            bool isVibration = info.DeviceType != null && info.DeviceType.IndexOf("Vibration", StringComparison.OrdinalIgnoreCase) >= 0;
+            // Only vibration sensors report option bytes and a trigger threshold step
+            bool isVibration = (info.DeviceType != null && info.DeviceType.IndexOf("Vibration", StringComparison.OrdinalIgnoreCase) >= 0)
+                || info.TriggerTresholdStep != 0;
             if (isVibration)
                 cmbxSensorSpecific.SelectedIndex = 0;
             else
@@ -447,9 +457,9 @@ namespace NSAirUpdate
                 ShowStatus(lblInDongle2, lblInAir2, lblUpdated2, false, false, false);
                 return;
             }
-            InAirBlink = !InAirBlink;
+            SenSpotInAirBlink = !SenSpotInAirBlink;
             bool inAir = info.InDongle && !info.Successfully_Updated;
-            ShowStatus(lblInDongle2, lblInAir2, lblUpdated2, info.InDongle || info.Successfully_Updated, info.Successfully_Updated || (inAir && InAirBlink), info.Successfully_Updated);
+            ShowStatus(lblInDongle2, lblInAir2, lblUpdated2, info.InDongle || info.Successfully_Updated, info.Successfully_Updated || (inAir && SenSpotInAirBlink), info.Successfully_Updated);
         }
 
         /// <summary>
@@ -504,18 +514,24 @@ namespace NSAirUpdate
                 AirUpdateSenSpot info = SenSpot_ARG_List[i];
                 DataGridViewRow row = dgAirUpdateList.Rows[i];
                 TimeSpan elapsed = DateTime.Now - info.StartTime;
-                row.Cells[ElapsedTime.Index].Value = info.Successfully_Updated ? "Updated" : ((int)elapsed.TotalHours).ToString("00") + ":" + elapsed.Minutes.ToString("00") + ":" + elapsed.Seconds.ToString("00");
-                row.Cells[DeviceID.Index].Value = HexIDToString(info.DeviceID);
-                row.Cells[SiteID.Index].Value = info.SiteIDSelected ? HexIDToString(info.SiteID) : "";
-                row.Cells[TxInterval.Index].Value = info.TxIntervalSelected ? info.TxInterval.ToString() : "";
-                row.Cells[LocalAddr.Index].Value = info.LocalAddrSelected ? info.LocalAddr.ToString() : "";
-                row.Cells[NextHubAddr.Index].Value = info.NextHopAddrSelected ? info.NextHopAddr.ToString() : "";
-                row.Cells[Spec1.Index].Value = info.OPTION_BYTE1Selected && info.OPTION_BYTE1.Count > 0 ? info.OPTION_BYTE1[info.OPTION_BYTE1.Count - 1].ToString() : "";
-                row.Cells[Spec2.Index].Value = info.OPTION_BYTE2Selected && info.OPTION_BYTE2.Count > 0 ? info.OPTION_BYTE2[info.OPTION_BYTE2.Count - 1].ToString() : "";
+                SetCell(row, ElapsedTime.Index, info.Successfully_Updated ? "Updated" : ((int)elapsed.TotalHours).ToString("00") + ":" + elapsed.Minutes.ToString("00") + ":" + elapsed.Seconds.ToString("00"));
+                SetCell(row, DeviceID.Index, HexIDToString(info.DeviceID));
+                SetCell(row, SiteID.Index, info.SiteIDSelected ? HexIDToString(info.SiteID) : "");
+                SetCell(row, TxInterval.Index, info.TxIntervalSelected ? info.TxInterval.ToString() : "");
+                SetCell(row, LocalAddr.Index, info.LocalAddrSelected ? info.LocalAddr.ToString() : "");
+                SetCell(row, NextHubAddr.Index, info.NextHopAddrSelected ? info.NextHopAddr.ToString() : "");
+                SetCell(row, Spec1.Index, info.OPTION_BYTE1Selected && info.OPTION_BYTE1.Count > 0 ? info.OPTION_BYTE1[info.OPTION_BYTE1.Count - 1].ToString() : "");
+                SetCell(row, Spec2.Index, info.OPTION_BYTE2Selected && info.OPTION_BYTE2.Count > 0 ? info.OPTION_BYTE2[info.OPTION_BYTE2.Count - 1].ToString() : "");
                 Color back = info.Successfully_Updated ? Color.LightGreen : (info.InDongle ? Color.LightYellow : Color.White);
                 if (row.DefaultCellStyle.BackColor != back)
                     row.DefaultCellStyle.BackColor = back;
             }
+        }
+
+        private static void SetCell(DataGridViewRow row, int column, string value)
+        {
+            if (!Equals(row.Cells[column].Value, value))
+                row.Cells[column].Value = value;
         }
 
         private void btnRemFromlist_Click(object sender, EventArgs e)
@@ -554,7 +570,8 @@ namespace NSAirUpdate
 
         private void txtLocalAddr2_TextChanged(object sender, EventArgs e)
         {
-            chbxLocalAddr2.Checked = txtLocalAddr2.Text.Length > 0;
+            byte value;
+            txtLocalAddr2.ForeColor = TryParseByte(txtLocalAddr2.Text, out value) ? SystemColors.WindowText : Color.Red;
         }
 
         private void txtLocalAddr2_KeyPress_1(object sender, KeyPressEventArgs e)
@@ -705,10 +722,10 @@ namespace NSAirUpdate
         /// </summary>
         private void SylaTraAirTx_timer_Tick(object sender, EventArgs e)
         {
-            InAirBlink = !InAirBlink;
+            SylaTraInAirBlink = !SylaTraInAirBlink;
             bool inAir = SylaTra_ARG.InDongle && !SylaTra_ARG.Successfully_Updated;
             ShowStatus(lblInDongle1, lblInAir1, lblUpdated1, SylaTra_ARG.InDongle || SylaTra_ARG.Successfully_Updated,
-                SylaTra_ARG.Successfully_Updated || (inAir && InAirBlink), SylaTra_ARG.Successfully_Updated);
+                SylaTra_ARG.Successfully_Updated || (inAir && SylaTraInAirBlink), SylaTra_ARG.Successfully_Updated);
             TimeSpan elapsed = DateTime.Now - SylaTraStartTime;
             toolTip1.SetToolTip(lblInAir1, "Elapsed: " + ((int)elapsed.TotalSeconds).ToString() + " s");
             if (SylaTra_ARG.Successfully_Updated)
@@ -760,9 +777,7 @@ namespace NSAirUpdate
         /// </summary>
         private void txtUserName_TextChanged(object sender, EventArgs e)
         {
-            int length = 1 + 3 + txtAPNName.Text.Length + txtUserName.Text.Length + txtPassword.Text.Length
-                + 1 + txtIPAddress1_wifi.Text.Length + 2;
-            lblWarning.Visible = length > NSMyParser.CPacket.Constants.NOTIFICATION_OPTION_LENGTH;
+            lblWarning.Visible = BuildSylaTraOptions().Count > NSMyParser.CPacket.Constants.NOTIFICATION_OPTION_LENGTH;
             if (lblWarning.Visible)
                 lblWarning.Text = "The settings are too long for one command";
         }
@@ -813,8 +828,6 @@ namespace NSAirUpdate
                 if (line != null)
                     AppendLine(vib_box_txt, line, true);
             }
-
-            btnDiagSend.Enabled = Constants.INTERACTIVE_MODE_STATE == 0x01;
         }
 
         private static void AppendLine(RichTextBox box, MyrtfString line, bool scroll)
@@ -1064,7 +1077,6 @@ namespace NSAirUpdate
             if (PacketGeneratorRemaining > 0 && PacketGeneratorPacket != null && SendToDongle(PacketGeneratorPacket))
             {
                 PacketGeneratorRemaining--;
-                textBoxPacketCount.Text = PacketGeneratorRemaining.ToString();
             }
             if (PacketGeneratorRemaining <= 0 || !IsPortOpen())
             {
@@ -1109,6 +1121,8 @@ namespace NSAirUpdate
             richTextBoxTXPacket.Text = BitConverter.ToString(pkt).Replace("-", " ");
             if (textBoxPacketCount.Text.Trim().Length == 0)
                 textBoxPacketCount.Text = "1";
+            if (textBoxPacketInterval.Text.Trim().Length == 0)
+                textBoxPacketInterval.Text = PacketGenerator_timer.Interval.ToString();
         }
 
         private void maskedTextBoxToUpdateSylaTraDeviceID_KeyPress(object sender, KeyPressEventArgs e)
@@ -1349,7 +1363,7 @@ namespace NSAirUpdate
         /// </summary>
         private void PacketSchedulerMK_timer_Tick(object sender, EventArgs e)
         {
-            if (download_pending == 1 && HighPerfVibMKK_ARG.get_state == 0)
+            if (download_pending == 1)
             {
                 List<byte> args = new List<byte>();
                 args.Add((byte)download_counter);
@@ -1373,6 +1387,7 @@ namespace NSAirUpdate
 
         private void progressBar_timer_Tick(object sender, EventArgs e)
         {
+            bool finished = false;
             if (HighPerfVibMKK_ARG.get_state == 2 && HighPerfVibMKK_ARG.test_len > 0)
             {
                 int received = Math.Min(HighPerfVibMKK_ARG.x_sampes_received_so_far,
@@ -1380,8 +1395,13 @@ namespace NSAirUpdate
                 progressBar.Value = Math.Max(0, Math.Min(100, (int)((long)received * 100 / HighPerfVibMKK_ARG.test_len)));
                 progressLabel.Text = "Downloading " + HighPerfVibMKK_ARG.test_name.Replace("\0", "") +
                     (download_pending != 0 ? " (" + (download_counter + 1).ToString() + "/" + Constants.BLOCK_NUMBER.ToString() + ")" : "");
+                finished = download_pending == 0 && received >= HighPerfVibMKK_ARG.test_len;
             }
             else if (HighPerfVibMKK_ARG.get_state == 0 && download_pending == 0 && progressBar.Value > 0)
+            {
+                finished = true;
+            }
+            if (finished)
             {
                 progressBar.Value = 100;
                 progressBar_timer.Stop();
@@ -1401,14 +1421,9 @@ namespace NSAirUpdate
             }
         }
 
-        private void Test_nameChanged()
-        {
-            button4.Enabled = Test_name.Text.Trim().Length > 0;
-        }
-
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
-            Test_nameChanged();
+            button4.Enabled = Test_name.Text.Trim().Length > 0;
         }
 
         private void tstname2_TextChanged(object sender, EventArgs e)
