@@ -266,6 +266,17 @@ namespace NSAirUpdate
         {
             ShowAvailability();
             RefreshAirUpdateList();
+            // The main window clears InDongle when it shows the window again: hand those requests over again
+            foreach (AirUpdateSenSpot info in SenSpot_ARG_List)
+            {
+                if (!info.InDongle && !info.Successfully_Updated)
+                {
+                    SenSpotPKT_timer.Start();
+                    SenSpotAirTx_timer.Start();
+                    StatusQuery_timer.Start();
+                    break;
+                }
+            }
         }
 
         private void frmAirUpdate_FormClosing(object sender, FormClosingEventArgs e)
