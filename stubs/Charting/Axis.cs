@@ -124,6 +124,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 return;
             }
             bool date = IsDateTime;
+            if (IsX)
+            {
+                // Columns are centred on their X value: leave room for the outer half columns.
+                double gap = ColumnGap();
+                lo -= gap;
+                hi += gap;
+            }
             if (!IsX && IsStartedFromZero)
             {
                 if (lo > 0)
@@ -140,12 +147,34 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (!date)
             {
                 // Round outward to whole steps so the axis ends on a label.
-                double step = NiceStep((hi - lo) / 5);
+                double step = NiceStep((hi - lo) / 10);
                 lo = Math.Floor(lo / step) * step;
                 hi = Math.Ceiling(hi / step) * step;
             }
             autoMinimum = lo;
             autoMaximum = hi;
+        }
+
+        /// <summary>Smallest distance between X values of the column series on this axis (0 when there are none).</summary>
+        private double ColumnGap()
+        {
+            List<double> xs = new List<double>();
+            foreach (Series s in BoundSeries())
+            {
+                if (s.ChartType != SeriesChartType.Column && s.ChartType != SeriesChartType.RangeColumn)
+                    continue;
+                foreach (DataPoint p in s.Points)
+                    xs.Add(p.XValue);
+            }
+            xs.Sort();
+            double gap = 0;
+            for (int i = 1; i < xs.Count; i++)
+            {
+                double d = xs[i] - xs[i - 1];
+                if (d > 0 && (gap == 0 || d < gap))
+                    gap = d;
+            }
+            return xs.Count == 1 ? 1 : gap;
         }
 
         /// <summary>Converts a size in the given interval type into axis units (days on date-time axes).</summary>

@@ -163,10 +163,23 @@ namespace System.Windows.Forms.DataVisualization.Charting
             get { return isX ? area.AxisX : area.AxisY; }
         }
 
-        /// <summary>Rounds a value to the cursor interval.</summary>
+        /// <summary>
+        /// Rounds a value to the cursor interval. With IntervalType Auto on a date-time axis the
+        /// interval counts in the unit of the axis labels (milliseconds up to days).
+        /// </summary>
         internal double Snap(double value)
         {
             double step = Axis.ToAxisUnits(Interval, IntervalType);
+            if (IntervalType == DateTimeIntervalType.Auto && Axis.IsDateTime)
+            {
+                double labels = Axis.LabelStep(), unit = 1 / 86400000.0;
+                foreach (double u in new[] { 1 / 86400.0, 1 / 1440.0, 1 / 24.0, 1.0 })
+                {
+                    if (u <= labels)
+                        unit = u;
+                }
+                step = Interval * unit;
+            }
             if (step <= 0 || double.IsNaN(step))
                 return value;
             return Math.Round(value / step) * step;

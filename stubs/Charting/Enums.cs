@@ -6,7 +6,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum SeriesChartType { Point, Line, Spline, Column, RangeColumn, Area }
 
-    public enum ChartValueType { Auto, Double, Int32, DateTime, String }
+    public enum ChartValueType { Auto, Double, DateTime }
 
     public enum MarkerStyle { None, Square, Circle, Diamond, Triangle, Cross, Star4, Star5, Star6, Star10 }
 
@@ -20,7 +20,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
 
-    public enum GradientStyle { None, LeftRight, TopBottom, Center, DiagonalLeft, DiagonalRight, HorizontalCenter, VerticalCenter }
+    public enum GradientStyle { None, VerticalCenter }
 
     public enum ChartHatchStyle { None, Percent25 }
 
@@ -30,13 +30,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public enum Docking { Top, Right, Bottom, Left }
 
-    public enum LightStyle { None, Simplistic, Realistic }
+    public enum LightStyle { Simplistic, Realistic }
 
-    public enum ChartImageFormat { Png, Jpeg, Bmp, Gif, Tiff, Emf }
+    public enum ChartImageFormat { Png, Jpeg, Bmp, Gif }
 
-    public enum ChartImageAlignmentStyle { TopLeft, Top, TopRight, Right, BottomRight, Bottom, BottomLeft, Left, Center }
+    public enum ChartImageAlignmentStyle { TopLeft, Top }
 
-    public enum ChartImageWrapMode { Tile, TileFlipX, TileFlipXY, TileFlipY, Unscaled, Scaled }
+    public enum ChartImageWrapMode { Tile, Scaled }
 
     public enum ChartColorPalette { None, BrightPastel }
 
