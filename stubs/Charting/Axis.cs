@@ -93,7 +93,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         }
 
         /// <summary>Recomputes the automatic range from the given series' points.</summary>
-        internal void Recalculate(List<Series> areaSeries)
+        internal void Recalculate()
         {
             double lo = double.MaxValue, hi = double.MinValue;
             foreach (Series s in BoundSeries())

@@ -80,7 +80,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public void RecalculateAxesScale()
         {
             foreach (Axis axis in Axes)
-                axis.Recalculate(SeriesInArea());
+                axis.Recalculate();
+            if (Chart != null)
+                Chart.Invalidate();
         }
 
         /// <summary>

@@ -31,6 +31,9 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Color Color { get; set; } = Color.Empty;
         public Color BorderColor { get; set; } = Color.Empty;
         public int BorderWidth { get; set; } = 1;
+        /// <summary>Gradient of filled shapes (columns, areas) from Color to BackSecondaryColor.</summary>
+        public GradientStyle BackGradientStyle { get; set; } = GradientStyle.None;
+        public Color BackSecondaryColor { get; set; } = Color.Empty;
         public MarkerStyle MarkerStyle { get; set; } = MarkerStyle.None;
         public int MarkerSize { get; set; } = 5;
         public Color MarkerColor { get; set; } = Color.Empty;
