@@ -154,7 +154,6 @@ namespace NSAllClasses
                     Stream.Time.Add(SampleTime);
                     Stream.Value.Add(Value);
                     Stream.SeqNo.Add(SeqNo);
-                    Stream.LastSampleTime = SampleTime;
 
                     // Keeps the stream within the vector length the display allows; the oldest
                     // samples go first.
