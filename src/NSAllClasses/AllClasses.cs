@@ -245,15 +245,15 @@ namespace NSAllClasses
             }
 
             /// <summary>
-            /// Last value of the stream of a data format, calibrated with the stream's coefficient
-            /// and offset; 0 when the stream holds no sample.
+            /// Last raw value of the stream of a data format (callers apply the calibration); 0 when
+            /// the stream holds no sample.
             /// </summary>
             public double GetLastMeas(uint DataFormat)
             {
                 QuantityDataStream TheStream = GetStream(DataFormat);
                 if (TheStream.Value.Count == 0)
                     return 0;
-                return (TheStream.Value[TheStream.Value.Count - 1] - TheStream.Offset) * TheStream.Coef;
+                return TheStream.Value[TheStream.Value.Count - 1];
             }
 
             /// <summary>
@@ -764,16 +764,18 @@ namespace NSAllClasses
         }
 
         /// <summary>
-        /// Type of the device, derived from its quantities: the SylaTra gateway status quantities
-        /// (22xxx) mark a gateway and the repeater info (14xxx) a repeater; any other device is a
-        /// SenSpot named after its kinds of measurement.
+        /// Type of the device, derived from its quantities: a device already known as a gateway
+        /// (from its notifications) or sending the SylaTra status quantities (22xxx) is a gateway,
+        /// one known as a repeater or sending the repeater info (14xxx) is a repeater; any other
+        /// device is a SenSpot named after its kinds of measurement.
         /// </summary>
         public static string GenerateTheSensorType(InfoClass Info)
         {
             List<uint> Formats = new List<uint>(Info.Sync_DataFormat);
-            if (Formats.Any(df => df >= 22001 && df <= 22008))
+            string KnownType = Info.DeviceType ?? "";
+            if (KnownType.Equals("Gateway -- SylaTra", StringComparison.OrdinalIgnoreCase) || Formats.Any(df => df >= 22001 && df <= 22008))
                 return "Gateway -- SylaTra";
-            if (Formats.Any(df => df >= 14001 && df <= 14003))
+            if (KnownType.Equals("Repeater", StringComparison.OrdinalIgnoreCase) || Formats.Any(df => df >= 14001 && df <= 14003))
                 return "Repeater";
 
             List<string> Kinds = new List<string>();
@@ -784,7 +786,7 @@ namespace NSAllClasses
                     Kinds.Add(Kind);
             }
             if (Kinds.Count == 0)
-                return Info.DeviceType ?? "";
+                return KnownType;
             return "SenSpot -- " + string.Join(", ", Kinds);
         }
 
