@@ -2,6 +2,19 @@ namespace NSDemoDisplay
 {
     partial class frmDemoDisplay
     {
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -1625,12 +1638,12 @@ namespace NSDemoDisplay
             this.udLeftAxisMax.DecimalPlaces = 2;
             this.udLeftAxisMax.Location = new System.Drawing.Point(75, 48);
             this.udLeftAxisMax.Maximum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             0});
             this.udLeftAxisMax.Minimum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             -2147483648});
@@ -1655,12 +1668,12 @@ namespace NSDemoDisplay
             this.udLeftAxisMin.DecimalPlaces = 2;
             this.udLeftAxisMin.Location = new System.Drawing.Point(75, 74);
             this.udLeftAxisMin.Maximum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             0});
             this.udLeftAxisMin.Minimum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             -2147483648});
@@ -1685,7 +1698,7 @@ namespace NSDemoDisplay
             this.udLeftAxisTick.DecimalPlaces = 2;
             this.udLeftAxisTick.Location = new System.Drawing.Point(75, 100);
             this.udLeftAxisTick.Maximum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             0});
@@ -1715,12 +1728,12 @@ namespace NSDemoDisplay
             this.udRightAxisMax.DecimalPlaces = 2;
             this.udRightAxisMax.Location = new System.Drawing.Point(75, 134);
             this.udRightAxisMax.Maximum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             0});
             this.udRightAxisMax.Minimum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             -2147483648});
@@ -1745,12 +1758,12 @@ namespace NSDemoDisplay
             this.udRightAxisMin.DecimalPlaces = 2;
             this.udRightAxisMin.Location = new System.Drawing.Point(75, 160);
             this.udRightAxisMin.Maximum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             0});
             this.udRightAxisMin.Minimum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             -2147483648});
@@ -1775,7 +1788,7 @@ namespace NSDemoDisplay
             this.udRightAxisTick.DecimalPlaces = 2;
             this.udRightAxisTick.Location = new System.Drawing.Point(75, 186);
             this.udRightAxisTick.Maximum = new decimal(new int[] {
-            1000000,
+            1000000000,
             0,
             0,
             0});
@@ -1840,11 +1853,12 @@ namespace NSDemoDisplay
             // 
             // tsbAddLevels
             // 
+            this.tsbAddLevels.CheckOnClick = true;
             this.tsbAddLevels.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.tsbAddLevels.Name = "tsbAddLevels";
             this.tsbAddLevels.Size = new System.Drawing.Size(30, 22);
             this.tsbAddLevels.Text = "Levels";
-            this.tsbAddLevels.ToolTipText = "Add levels";
+            this.tsbAddLevels.ToolTipText = "Show the alert levels of the sensor";
             // 
             // tsbAddChart
             // 
