@@ -1,8 +1,22 @@
-// SHELL: declarations only, to be replaced by the real code.
+using System;
+using System.Windows.Forms;
+using NSDemoDisplay;
+
 namespace BrimeDex
 {
     static class Program
     {
-        static void Main() { }
+        /// <summary>
+        /// Entry point: opens the main window with the default input argument (an empty
+        /// account, DemoDisplay_local_MODE) and runs the message loop until it closes.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            frmDemoDisplay.DemoDisplayInputArg Arg = new frmDemoDisplay.DemoDisplayInputArg();
+            Application.Run(new frmDemoDisplay(Arg));
+        }
     }
 }

@@ -1,6 +1,12 @@
-// SHELL: declarations only, to be replaced by the real code.
 using System.Windows.Forms;
+
 namespace NSDemoDisplay
 {
-    public class SuperTabControl : TabControl { }
+    /// <summary>
+    /// Tab control of the analysis panels (stcAnalysis, superTabSpectrumAnalysys); the code uses
+    /// only the TabControl members, and result tabs are added and cleared at run time.
+    /// </summary>
+    public class SuperTabControl : TabControl
+    {
+    }
 }
