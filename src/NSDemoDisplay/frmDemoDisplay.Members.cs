@@ -127,7 +127,7 @@ namespace NSDemoDisplay
                 }
                 txtDeviceNumAll.Text = AllClasses.DemoSensorList.Sensor.Count.ToString();
                 // The grid's new-row placeholder is not a sensor.
-                txtDeviceNumFiltered.Text = (dgSensorList.AllowUserToAddRows ? dgSensorList.RowCount - 1 : dgSensorList.RowCount).ToString();
+                txtDeviceNumFiltered.Text = (dgSensorList.NewRowIndex >= 0 ? dgSensorList.RowCount - 1 : dgSensorList.RowCount).ToString();
             }
             finally
             {
@@ -325,13 +325,13 @@ namespace NSDemoDisplay
         }
 
         /// <summary>
-        /// Shows the quantity in the unit setting group and lists its unit in
+        /// Names the quantity in the unit setting label and lists its unit in
         /// cmbxUnitSettingSelect.
         /// </summary>
         public void generateUnitSelectionList(string QuantityName)
         {
             cmbxUnitSettingSelect.Items.Clear();
-            lblUnitSetting1.Text = QuantityName;
+            lblUnitSetting1.Text = "Unit Setting - " + QuantityName;
             uint dataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(QuantityName);
             string unit = AllClasses.QuantityBank.GetQuantityUnitFromDataFormat(1, dataFormat);
             if (!string.IsNullOrEmpty(unit))
