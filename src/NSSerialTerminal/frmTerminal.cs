@@ -359,29 +359,43 @@ namespace NSSerialTerminal
                     for (int i = 0; i < n; i++)
                         Buffer.Add(ReadBuf[i]);
                     LastByteTime = DateTime.Now;
+                    CutPackets(Buffer);
                 }
                 else if (Buffer.Count > 0 && (DateTime.Now - LastByteTime).TotalMilliseconds > Constants.PartialPacketTimeOut_ms)
                 {
-                    // A packet that never completed: drop it so the next one starts aligned.
-                    Buffer.Clear();
-                }
-
-                while (Buffer.Count >= Constants.HeaderLength)
-                {
-                    int Len = Buffer[Constants.LengthByteOffset];
-                    if (Len < Constants.MinPacketLength)
+                    // The line is quiet but the buffer does not start with a whole packet: the
+                    // start was wrong (noise, or bytes lost). Slide byte by byte until whole
+                    // packets line up again; what is left at the end is dropped.
+                    while (Buffer.Count > 0)
                     {
-                        // Not a packet start: slide by one byte.
                         Buffer.RemoveAt(0);
-                        continue;
+                        CutPackets(Buffer);
                     }
-                    if (Buffer.Count < Len)
-                        break;
-
-                    byte[] Frame = Buffer.GetRange(0, Len).ToArray();
-                    Buffer.RemoveRange(0, Len);
-                    ReceivedPackets.Enqueue(Frame);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Takes every whole packet off the front of the buffer. Byte 6 of the header is the total
+        /// length; a length too short for a packet means the buffer is not at a packet start, so
+        /// one byte is skipped.
+        /// </summary>
+        private void CutPackets(List<byte> Buffer)
+        {
+            while (Buffer.Count >= Constants.HeaderLength)
+            {
+                int Len = Buffer[Constants.LengthByteOffset];
+                if (Len < Constants.MinPacketLength)
+                {
+                    Buffer.RemoveAt(0);
+                    continue;
+                }
+                if (Buffer.Count < Len)
+                    break;
+
+                byte[] Frame = Buffer.GetRange(0, Len).ToArray();
+                Buffer.RemoveRange(0, Len);
+                ReceivedPackets.Enqueue(Frame);
             }
         }
 
