@@ -397,11 +397,11 @@ namespace NSAccounts
                         cmd.Parameters.AddWithValue("@Email3", txtEmail3.Text.Trim());
                         cmd.Parameters.AddWithValue("@UserName", RowUser);
                         cmd.Parameters.AddWithValue("@SID", RowSite);
-                        int n = cmd.ExecuteNonQuery();
-                        lblStatus.Text = "E-mails saved (" + n + " row(s)).";
+                        cmd.ExecuteNonQuery();
                     }
                 }
                 LoadAccounts();
+                lblStatus.Text = "E-mails of " + RowUser + " for site " + RowSite + " saved.";
             }
             catch (Exception ex)
             {
@@ -458,10 +458,10 @@ namespace NSAccounts
                         cmd.ExecuteNonQuery();
                     }
                 }
-                lblStatus.Text = "Account " + NewUser + " added for site " + Site.SiteID + ".";
                 txtNewUserName.Clear();
                 txtNewPassword.Clear();
                 LoadAccounts();
+                lblStatus.Text = "Account " + NewUser + " added for site " + Site.SiteID + ".";
             }
             catch (Exception ex)
             {

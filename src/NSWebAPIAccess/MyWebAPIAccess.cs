@@ -50,10 +50,10 @@ namespace NSWebAPIAccess
 
             try
             {
-                using (HttpResponseMessage response = await client.GetAsync(url.ToString()))
+                using (HttpResponseMessage response = await client.GetAsync(url.ToString()).ConfigureAwait(false))
                 {
                     response.EnsureSuccessStatusCode();
-                    string body = await response.Content.ReadAsStringAsync();
+                    string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
 
                     List<string> lines = new List<string>();
                     using (StringReader reader = new StringReader(body))
