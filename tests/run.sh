@@ -1,10 +1,15 @@
 #!/usr/bin/env bash
-# Builds the program and its tests, runs the tests under Mono and Xvfb and prints "N passed, N failed".
+# Builds the program and its tests, prepares MariaDB and the pty shim, runs the tests under Mono and Xvfb and
+# prints "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")/.."
+root=$PWD
+mkdir -p .cache
+[ -f .cache/libptyshim.so ] || gcc -shared -fPIC -O2 -o .cache/libptyshim.so stubs/usb-sink/ptyshim.c -ldl || exit 1
+bash stubs/mariadb/setup.sh || exit 1
 dotnet build -c Release tests/BrimeDex.Tests/BrimeDex.Tests.csproj -nologo -v q || exit 1
 rm -rf tests/BrimeDex.Tests/TestResults
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" \
+MONO_IOMAP=all LANG=C LD_PRELOAD="$root/.cache/libptyshim.so" xvfb-run -a -s "-screen 0 1280x1024x24" \
   dotnet test tests/BrimeDex.Tests/BrimeDex.Tests.csproj -c Release --no-build -nologo \
   --logger "trx;LogFileName=results.trx"
 rc=$?
