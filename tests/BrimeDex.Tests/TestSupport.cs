@@ -51,6 +51,9 @@ namespace BrimeDex.Tests
     {
         public static frmDemoDisplay Create()
         {
+            // The update check runs on a static worker that each window starts; one at a time.
+            while (frmDemoDisplay.UpdateSetUpFileCheck_worker.IsBusy)
+                Priv.Pump(50);
             var form = new frmDemoDisplay(new frmDemoDisplay.DemoDisplayInputArg());
             form.Show();
             Priv.Pump(300);
