@@ -38,10 +38,11 @@ namespace BrimeDex.Tests
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             try
             {
-                Thread.Sleep(1000);
-                WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
                 using (var form = MainWindow.Create())
                 {
+                    while (NSDemoDisplay.frmDemoDisplay.UpdateSetUpFileCheck_worker.IsBusy)
+                        Priv.Pump(50);
+                    WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
                     string manifest = Path.Combine(Application.StartupPath, "UM.txt");
                     File.Delete(manifest);
                     Priv.Call(form, "UpdateSetUpFileCheck", new BackgroundWorker { WorkerReportsProgress = true });
