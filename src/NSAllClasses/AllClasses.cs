@@ -694,7 +694,7 @@ namespace NSAllClasses
 
         /// <summary>
         /// State of the synchronized Excel export: time window and step, output file, column
-        /// titles and the rows gathered so far.
+        /// titles (the timestamp column's first, then one per series) and the rows gathered so far.
         /// </summary>
         public class SyncDataExportInfo
         {
@@ -702,7 +702,7 @@ namespace NSAllClasses
             public DateTime SYNC_time_end;
             public TimeSpan SYNC_time_interval;
             public string SYNC_filename = "";
-            public List<string> titles = new List<string>();
+            public List<string> titles = new List<string> { "Time" };
             public LinkedList<List<double>> data_buffer = new LinkedList<List<double>>();
 
             public void Clear()
@@ -711,7 +711,7 @@ namespace NSAllClasses
                 SYNC_time_end = DateTime.MinValue;
                 SYNC_time_interval = TimeSpan.Zero;
                 SYNC_filename = "";
-                titles = new List<string>();
+                titles = new List<string> { "Time" };
                 data_buffer = new LinkedList<List<double>>();
             }
         }

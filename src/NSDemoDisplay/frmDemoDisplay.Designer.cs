@@ -314,7 +314,8 @@ namespace NSDemoDisplay
                     string invalids = new string(System.IO.Path.GetInvalidFileNameChars()) + new string(System.IO.Path.GetInvalidPathChars());
                     foreach (char invalid in invalids)
                         chart_name = chart_name.Replace(invalid.ToString(), "");
-                    Image2.Save(folderPath + "\\" + chart_name + ".bmp");
+                    using (System.IO.FileStream bmp_file = System.IO.File.Create(folderPath + "\\" + chart_name + ".bmp"))
+                        Image2.Save(bmp_file, System.Drawing.Imaging.ImageFormat.Png);
                     if (excel_export_option != 7)
                     {
                         string d2 = System.IO.Directory.GetCurrentDirectory();

@@ -626,6 +626,7 @@ namespace NSDemoDisplay
             // 
             this.SyncExport_ExcelGenWorker.WorkerReportsProgress = true;
             this.SyncExport_ExcelGenWorker.WorkerSupportsCancellation = true;
+            this.SyncExport_ExcelGenWorker.DoWork += new System.ComponentModel.DoWorkEventHandler((sender, e) => NSMyXMLOperations.Excel.Export_SYNC_ExcelGen(sender as System.ComponentModel.BackgroundWorker, e));
             // 
             // cmsSensorProperties
             // 
@@ -3112,6 +3113,7 @@ namespace NSDemoDisplay
             this.chbxReportGenSync.TabIndex = 2;
             this.chbxReportGenSync.Text = "Synchronized";
             this.chbxReportGenSync.UseVisualStyleBackColor = true;
+            this.chbxReportGenSync.CheckedChanged += new System.EventHandler(this.chbxReportGenSync_CheckedChanged);
             // 
             // toolStripReportGenerate
             // 

@@ -342,6 +342,15 @@ namespace NSDemoDisplay
         }
 
         /// <summary>
+        /// Synchronized report export: the report charts' data go into one resampled workbook
+        /// (option 7) instead of one workbook per chart (option 3).
+        /// </summary>
+        private void chbxReportGenSync_CheckedChanged(object sender, EventArgs e)
+        {
+            excel_export_option = chbxReportGenSync.Checked ? 7 : 3;
+        }
+
+        /// <summary>
         /// Takes the time window from the date pickers (local time) into DemoSeriesList (UTC)
         /// and shows its length in udWindowSize.
         /// </summary>
