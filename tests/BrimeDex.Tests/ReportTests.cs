@@ -76,15 +76,22 @@ namespace BrimeDex.Tests
             // The export worker is static and every main window made in this test run wired its handlers to it; only
             // this window's stay, as in the program, which has one (Mono's BackgroundWorker keeps them in fields).
             BackgroundWorker worker = frmDemoDisplay.ExcelExport_worker;
-            foreach (string name in new[] { "DoWork", "ProgressChanged", "RunWorkerCompleted" })
-                typeof(BackgroundWorker).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(worker, null);
+            ClearHandlers(worker);
             worker.DoWork += (DoWorkEventHandler)Delegate.CreateDelegate(typeof(DoWorkEventHandler), form, "ProgressBar_worker_DoWork");
             worker.ProgressChanged += (ProgressChangedEventHandler)Delegate.CreateDelegate(typeof(ProgressChangedEventHandler), form, "ExcelExport_worker_ProgressChanged");
             worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(typeof(RunWorkerCompletedEventHandler), form, "ExcelExport_worker_RunWorkerCompleted");
         }
 
+        static void ClearHandlers(BackgroundWorker worker)
+        {
+            foreach (string name in new[] { "DoWork", "ProgressChanged", "RunWorkerCompleted" })
+                typeof(BackgroundWorker).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(worker, null);
+        }
+
         public void Dispose()
         {
+            ClearHandlers(frmDemoDisplay.ExcelExport_worker);
+            frmDemoDisplay.excel_export_option = 0;
             form.Close();
             form.Dispose();
         }
