@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using NSAllClasses;
@@ -9,7 +10,8 @@ namespace NSDemoDisplay
     /// <summary>
     /// Remote configuration view of a site: every device the server lists for the site, with
     /// the settings the server holds for each of its quantities (calibration coefficient and
-    /// offset from Info, alert thresholds from QuantityList).
+    /// offset from Info, alert thresholds from QuantityList, the alert interval from the latest
+    /// Status summary).
     /// </summary>
     public class RemoteConfig : Form
     {
@@ -61,6 +63,7 @@ namespace NSDemoDisplay
             {
                 Cursor = Cursors.WaitCursor;
                 AllClasses.InfoListClass infoList = MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenSite(SiteID);
+                List<AllClasses.DeviceStausSummary> statusList = MyDataBaseAccess.GetTheAccountDevicesStatusFromServer();
                 for (int i = 0; i < infoList.Items.Count; i++)
                 {
                     AllClasses.InfoClass info = infoList.Items[i];
@@ -83,13 +86,16 @@ namespace NSDemoDisplay
                             offset = stream.Offset.ToString();
                         }
                         double lvlHH, lvlH, lvlL, lvlLL;
+                        AllClasses.DeviceStausSummary status = statusList.Find(st => st.DeviceID == AllClasses.HexID2Dec(info.DID_Hex) &&
+                            st.SiteID == AllClasses.HexID2Dec(info.SID_Hex) && st.Quantity == dataFormat);
                         bool levelsFound = MyDataBaseAccess.getAlertLevelsForPlotting(NSLogin.frmLogin.Variables.Account.USERNAME,
                             info.SID_Hex, info.DID_Hex, dataFormat, out lvlHH, out lvlH, out lvlL, out lvlLL) == 0;
                         dgvDevices.Rows.Add(info.DID_Hex, info.SID_Hex, info.CustomizedDeviceName, info.Description, info.DeviceType,
                             info.DeviceStatus ? "Active" : "Inactive", info.FirmwareVersion.ToString(),
                             AllClasses.QuantityBank.GetQuantityNameFromDataFormat(dataFormat), dataFormat.ToString(), coef, offset,
                             levelsFound ? lvlLL.ToString() : "", levelsFound ? lvlL.ToString() : "",
-                            levelsFound ? lvlH.ToString() : "", levelsFound ? lvlHH.ToString() : "");
+                            levelsFound ? lvlH.ToString() : "", levelsFound ? lvlHH.ToString() : "",
+                            status != null ? status.Interval : "");
                     }
                 }
                 tsslStatus.Text = infoList.Items.Count.ToString() + " device(s)";
@@ -145,6 +151,7 @@ namespace NSDemoDisplay
             this.dgvDevices.Columns.Add("THRL", "Low");
             this.dgvDevices.Columns.Add("THRH", "High");
             this.dgvDevices.Columns.Add("THRHH", "High-high");
+            this.dgvDevices.Columns.Add("Interval", "Alert interval");
             this.dgvDevices.Location = new Point(12, 32);
             this.dgvDevices.Name = "dgvDevices";
             this.dgvDevices.ReadOnly = true;

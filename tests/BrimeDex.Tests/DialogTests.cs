@@ -244,12 +244,16 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
-        public void RemoteConfig_ListsEachQuantityOfTheSitesDevices()
+        public void RemoteConfig_ListsEachQuantityOfTheSitesDevicesWithTheServersLatestInterval()
         {
+            TestAccountDb.Exec("INSERT INTO `" + Db + "`.Status (DeviceID, SiteID, Quantity, `Interval`, LastUpdateDateTime) VALUES " +
+                "(168496141, 43707, 2001, '1 hour', '2026-01-01 00:00:00'), (168496141, 43707, 2001, '10 minutes', '2026-01-02 00:00:00')");
             var form = Open(new RemoteConfig("AA-BB"));
             DataGridView grid = Priv.Get<DataGridView>(form, "dgvDevices");
             Assert.Equal(2, grid.Rows.Count - (grid.AllowUserToAddRows ? 1 : 0));
             Assert.Equal("0A-0B-0C-0D", grid.Rows[0].Cells[0].Value);
+            Assert.Equal("10 minutes", grid.Rows[0].Cells["Interval"].Value);
+            Assert.Equal("", grid.Rows[1].Cells["Interval"].Value);
             Assert.Equal("1 device(s)", Text(form, "tsslStatus"));
         }
 
