@@ -540,8 +540,8 @@ namespace NSDemoDisplay
                 if (SensorListToBeShown.Count > 0)
                 {
                     // Only the first selected cell's row is used, and column 1 holds the hex
-                    // sensor ID.
-                    if (dgSensorList.SelectedCells[0] != null)
+                    // sensor ID. After a reload the grid may have no selected cell at all.
+                    if (dgSensorList.SelectedCells.Count > 0)
                         if (dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value != null)
                         {
                             string HexSensorID = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
