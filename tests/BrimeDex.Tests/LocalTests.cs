@@ -299,6 +299,10 @@ namespace BrimeDex.Tests
 
         private frmDemoDisplay Window()
         {
+            // The window starts the program's one update check in its constructor; the program makes one window,
+            // the tests several, so the previous check must have finished.
+            for (int i = 0; i < 100 && frmDemoDisplay.UpdateSetUpFileCheck_worker.IsBusy; i++)
+                Priv.Pump(100);
             frmDemoDisplay form = MainWindow.Create();
             forms.Add(form);
             return form;
