@@ -141,6 +141,9 @@ namespace BrimeDex.Tests
                 Priv.Call(form, "openToolStripMenuItem_Click", form, EventArgs.Empty);
             Assert.Equal("BrimeDex -Local Mode -Data Source=" + recorded, form.Text);
             Assert.Contains("01-02-03-07", SensorIds(form));
+            // The plot timer keeps ticking over the reloaded list, which under Mono has no selected cell.
+            Priv.Get<DataGridView>(form, "dgSensorList").ClearSelection();
+            Priv.Call(form, "PlotTimer_Tick", form, EventArgs.Empty);
         }
 
         [Fact]
