@@ -323,6 +323,7 @@ namespace NSDemoDisplay
                 // starts with its own defaults.
                 DemoSeriesList = new SeriesList(15);
                 MotionDTSiteList = new MDSiteList();
+                AssignMotionDTPanelsToSites();
                 // The licence timer is made to fire almost at once.
                 LicenseTimer.Interval = 10;
                 if (Constants.Arg.OperationMode == (int)Constants.OPERATION_MODES.REMOTE_MODE)//Remote

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using NSAllClasses;
+using NSMotionDT;
 
 namespace NSDemoDisplay
 {
@@ -115,7 +116,11 @@ namespace NSDemoDisplay
                         }
                         if (rowIndx == -1)
                         {
-                            rowIndx = dgSensorList.Rows.Add(info.CustomizedDeviceName, info.DID_Hex, info.DeviceType);
+                            // The row gets its values before it is added: Mono's Rows.Add(values)
+                            // raises SelectionChanged for the new row while its cells are still empty.
+                            DataGridViewRow row = new DataGridViewRow();
+                            row.CreateCells(dgSensorList, info.CustomizedDeviceName, info.DID_Hex, info.DeviceType);
+                            rowIndx = dgSensorList.Rows.Add(row);
                         }
                     }
                     else if (mode == 0)
@@ -354,6 +359,28 @@ namespace NSDemoDisplay
             DemoSeriesList.EndTime = dateTimePickerTo.Value.ToUniversalTime();
             DemoSeriesList.BeginTime = dateTimePickerFrom.Value.ToUniversalTime();
             UpdateGraphWindowSize();
+        }
+
+        /// <summary>
+        /// Registers the Motion Detection tab's panels with MotionDTSiteList: per site, four sensor
+        /// panels and one actuator panel, so the motion and actuation packets find a free panel.
+        /// </summary>
+        private void AssignMotionDTPanelsToSites()
+        {
+            MotionDTPnl[,] SensorPanels =
+            {
+                { MD_SensorPnl0_Site0, MD_SensorPnl1_Site0, MD_SensorPnl2_Site0, MD_SensorPnl3_Site0 },
+                { MD_SensorPnl0_Site1, MD_SensorPnl1_Site1, MD_SensorPnl2_Site1, MD_SensorPnl3_Site1 },
+                { MD_SensorPnl0_Site2, MD_SensorPnl1_Site2, MD_SensorPnl2_Site2, MD_SensorPnl3_Site2 },
+                { MD_SensorPnl0_Site3, MD_SensorPnl1_Site3, MD_SensorPnl2_Site3, MD_SensorPnl3_Site3 }
+            };
+            MotionDTPnl[] ActuatorPanels = { MD_ActuatorPnl0_Site0, MD_ActuatorPnl0_Site1, MD_ActuatorPnl0_Site2, MD_ActuatorPnl0_Site3 };
+            for (int i = 0; i < Constants.MaxNumMotionDTSites; i++)
+            {
+                for (int j = 0; j < Constants.MaxNumMotionDTSensorInOneSite; j++)
+                    MotionDTSiteList.Site[i].AssignSensorPanelToSite(SensorPanels[i, j], j);
+                MotionDTSiteList.Site[i].AssignActuatorPanelToSite(ActuatorPanels[i], 0);
+            }
         }
     }
 }

@@ -336,6 +336,10 @@ namespace NSSerialTerminal
                 try
                 {
                     n = comport.BaseStream.Read(ReadBuf, 0, ReadBuf.Length);
+                    // A quiet line raises TimeoutException; a read of nothing is the end of the
+                    // stream (the device has hung up).
+                    if (n == 0)
+                        throw new IOException("The serial port has reached the end of its stream.");
                 }
                 catch (TimeoutException)
                 {

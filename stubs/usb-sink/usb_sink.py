@@ -7,6 +7,11 @@ It answers the commands the program sends: an air configuration command (notific
 its devices gets notification 0x01 (configuration accepted) from that device, for another device 0x02; an
 interactive-mode command (0x12) gets 0x12 with status 0x02 (entered).
 
+Of its sensors, a motion sensor on site AA-AA (the first site of the Motion Detection tab) reports motion
+(tag 11), and an actuator on site 11-22 reports its state (tag 12) and sends the actuation notifications 0x06
+(on) and 0x07 (off) in turn for its site; the notification carries the site in two signed bytes, so its site
+bytes stay below 0x80.
+
 Framing on the wire: a packet is sent as it is (8-byte header: device id big-endian, site id big-endian,
 total length, sequence number; then the payload). The length byte delimits it; there is no other framing.
 
@@ -28,6 +33,8 @@ SENSORS = [
     (0x01020305, 0xAABB, "strain"),
     (0x01020306, 0xAABB, "volt_temp"),
     (0x01020307, 0xAABB, "displacement"),
+    (0x0102030A, 0xAAAA, "motion"),
+    (0x0102030B, 0x1122, "actuator"),
 ]
 
 
@@ -56,10 +63,20 @@ def field_for(kind, t):
         a = int(21 + 4 * math.sin(t / 40.0))
         b = int(18 + 2 * math.cos(t / 50.0))
         return bytes([8, a & 0xFF, b & 0xFF, 0])
+    if kind == "motion":
+        # tag 11: motion detected (the parser records 1; the body is unused)
+        return bytes([11, 0, 0, 0])
+    if kind == "actuator":
+        # tag 12: [1] [2] [3] state bytes; 1 = off, 2 = on, as the notifications 0x07 / 0x06
+        return bytes([12, actuation_state(t), 0, 0])
     if kind == "displacement":
         # tag 5: [1] measurement length, [2-3] UInt16
         return bytes([5, 100]) + struct.pack("<H", int(2000 + 800 * math.sin(t / 18.0)))
     raise ValueError(kind)
+
+
+def actuation_state(t):
+    return 2 if int(t / 10) % 2 == 0 else 1
 
 
 def sync_packet(did, sid, seq, kind, t):
@@ -96,6 +113,10 @@ class Sink:
     def send_round(self, t):
         for did, sid, kind in SENSORS:
             self.write(sync_packet(did, sid, self.next_seq(did), kind, t))
+            if kind == "actuator":
+                # 0x06 actuated / 0x07 released, for the actuator's own site (reserved2, reserved3)
+                notif_type = 0x06 if actuation_state(t) == 2 else 0x07
+                self.write(notification(did, self.next_seq(did), 0xFEFEFEFE, notif_type, 0, sid >> 8, sid & 0xFF))
 
     def poll_commands(self):
         try:
