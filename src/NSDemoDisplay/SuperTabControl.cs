@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace NSDemoDisplay
@@ -8,5 +9,19 @@ namespace NSDemoDisplay
     /// </summary>
     public class SuperTabControl : TabControl
     {
+        /// <summary>
+        /// A page added gets its window at once, on the thread that adds it. The analysis
+        /// workers reach the UI thread through the last page's InvokeRequired, which Mono
+        /// answers from the thread that created the page's window (false while it has none, and
+        /// the plot would then be built on the worker thread).
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (IsHandleCreated && !e.Control.IsHandleCreated)
+            {
+                IntPtr handle = e.Control.Handle;
+            }
+        }
     }
 }

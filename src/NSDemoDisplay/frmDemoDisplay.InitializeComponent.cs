@@ -2837,6 +2837,7 @@ namespace NSDemoDisplay
             this.btn_RFC_Metirc.TabStop = true;
             this.btn_RFC_Metirc.Text = "Metric";
             this.btn_RFC_Metirc.UseVisualStyleBackColor = true;
+            this.btn_RFC_Metirc.CheckedChanged += new System.EventHandler(this.btn_RFC_Units_CheckedChanged);
             // 
             // btn_RFC_Imperial
             // 
@@ -2848,6 +2849,7 @@ namespace NSDemoDisplay
             this.btn_RFC_Imperial.TabIndex = 1;
             this.btn_RFC_Imperial.Text = "Imperial";
             this.btn_RFC_Imperial.UseVisualStyleBackColor = true;
+            this.btn_RFC_Imperial.CheckedChanged += new System.EventHandler(this.btn_RFC_Units_CheckedChanged);
             // 
             // label_RFC_7
             // 
@@ -2954,6 +2956,7 @@ namespace NSDemoDisplay
             this.btn_RFC_addDF1.TabIndex = 1;
             this.btn_RFC_addDF1.Text = "Add";
             this.btn_RFC_addDF1.UseVisualStyleBackColor = true;
+            this.btn_RFC_addDF1.Click += new System.EventHandler(this.btn_RFC_addDF_Click);
             // 
             // label_RFC_9
             // 
@@ -2973,6 +2976,7 @@ namespace NSDemoDisplay
             this.btn_RFC_addDF2.TabIndex = 3;
             this.btn_RFC_addDF2.Text = "Add";
             this.btn_RFC_addDF2.UseVisualStyleBackColor = true;
+            this.btn_RFC_addDF2.Click += new System.EventHandler(this.btn_RFC_addDF_Click);
             // 
             // btn_Rainflow_start
             // 
@@ -2993,6 +2997,7 @@ namespace NSDemoDisplay
             this.btn_Rainflow_export.TabIndex = 4;
             this.btn_Rainflow_export.Text = "Export";
             this.btn_Rainflow_export.UseVisualStyleBackColor = true;
+            this.btn_Rainflow_export.Click += new System.EventHandler(this.btn_Rainflow_export_Click);
             // 
             // chartRainFlowCounting
             // 

@@ -21,6 +21,9 @@ namespace NSDemoDisplay
                 MAIN_STATION_MODE = DemoDisplay_local_MODE,
                 REMOTE_MODE = DemoDisplay_Online_MODE
             }
+
+            /// <summary>Megapascals in one ksi (rain-flow stress units).</summary>
+            public const double MPaPerKsi = 6.894757;
         }
 
         /// <summary>
@@ -338,6 +341,89 @@ namespace NSDemoDisplay
             {
                 cmbxUnitSettingSelect.Items.Add(unit);
                 cmbxUnitSettingSelect.SelectedIndex = 0;
+            }
+        }
+
+        /// <summary>
+        /// The rain-flow quantity buttons show the quantity they stand for: a click takes the
+        /// quantity selected in dgQuantity, or puts "Add" back (no quantity) when none is selected.
+        /// btn_Rainflow_start_Click reads the names back from the button texts.
+        /// </summary>
+        private void btn_RFC_addDF_Click(object sender, EventArgs e)
+        {
+            Button button = (Button)sender;
+            string quantity = "";
+            if (dgQuantity.Rows.Count > 0 && dgQuantity.SelectedCells.Count > 0)
+            {
+                object value = dgQuantity[0, dgQuantity.SelectedCells[0].RowIndex].Value;
+                if (value != null)
+                {
+                    quantity = value.ToString();
+                }
+            }
+            button.Text = quantity.Length > 0 ? quantity : "Add";
+        }
+
+        /// <summary>
+        /// Metric or imperial stress units for the rain-flow counting: the unit labels of the
+        /// modulus and the cut-off (MPa or ksi, which the histogram axis title reads) and the values
+        /// typed in both, converted to the new unit.
+        /// </summary>
+        private void btn_RFC_Units_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!((RadioButton)sender).Checked)
+            {
+                return;
+            }
+            string unit = btn_RFC_Imperial.Checked ? "ksi" : "MPa";
+            if (label_RFC_YModUnit.Text == unit)
+            {
+                return;
+            }
+            double factor = btn_RFC_Imperial.Checked ? 1 / Constants.MPaPerKsi : Constants.MPaPerKsi;
+            double modulus;
+            if (double.TryParse(textBoxRainFlowYMod.Text, out modulus))
+            {
+                textBoxRainFlowYMod.Text = Math.Round(modulus * factor, 1).ToString();
+            }
+            numUD_RFC_CutOff.Value = Math.Min(numUD_RFC_CutOff.Maximum, (decimal)Math.Round((double)numUD_RFC_CutOff.Value * factor, 1));
+            label_RFC_YModUnit.Text = unit;
+            label_RFC_YModUnit2.Text = unit;
+        }
+
+        /// <summary>
+        /// Saves the rain-flow histogram shown (the Bin and Counts table bound to the chart by
+        /// btn_Rainflow_start_Click) as a CSV file the user names.
+        /// </summary>
+        private void btn_Rainflow_export_Click(object sender, EventArgs e)
+        {
+            System.Data.DataTable table = chartRainFlowCounting.DataSource as System.Data.DataTable;
+            if (table == null)
+            {
+                return;
+            }
+            try
+            {
+                SaveFileDialog sfd = new SaveFileDialog();
+                sfd.Filter = "csv files (*.csv)|*.csv|All files (*.*)|*.*";
+                sfd.DefaultExt = ".csv";
+                sfd.FileName = "Rainflow-" + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".csv";
+                sfd.RestoreDirectory = true;
+                if (sfd.ShowDialog() == DialogResult.OK)
+                {
+                    List<string> lines = new List<string>();
+                    lines.Add("Stress (" + label_RFC_YModUnit.Text + "),Count of cycles");
+                    foreach (System.Data.DataRow row in table.Rows)
+                    {
+                        lines.Add(((double)row["Bin"]).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + ((double)row["Counts"]).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                    System.IO.File.WriteAllLines(sfd.FileName, lines);
+                    tsslStatus.Text = "Saved " + sfd.FileName;
+                }
+            }
+            catch (Exception ex)
+            {
+                tsslStatus.Text = ex.Message;
             }
         }
 
