@@ -126,6 +126,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Add(item);
             return item;
         }
+
+        /// <summary>As the Chart control does, a series that names no chart area is put in the first one.</summary>
+        protected override void InsertItem(int index, Series item)
+        {
+            if (string.IsNullOrEmpty(item.ChartArea) && Chart.ChartAreas.Count > 0)
+                item.ChartArea = Chart.ChartAreas[0].Name;
+            base.InsertItem(index, item);
+        }
     }
 
     public class LegendCollection : ChartNamedElementCollection<Legend>
