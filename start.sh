@@ -12,6 +12,7 @@ bash stubs/mariadb/setup.sh --demo
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null || true' EXIT
 python3 stubs/update-server/update_server.py 8765 > .cache/update-server.log 2>&1 & pids+=($!)
+python3 stubs/rainflow-server/rainflow_server.py 8766 > .cache/rainflow-server.log 2>&1 & pids+=($!)
 socat pty,raw,echo=0,link="$root/.cache/ttySink" pty,raw,echo=0,link="$root/.cache/ttyUSB" & pids+=($!)
 for i in $(seq 1 50); do [ -e .cache/ttySink ] && [ -e .cache/ttyUSB ] && break; sleep 0.1; done
 python3 stubs/usb-sink/usb_sink.py "$root/.cache/ttySink" 2 > .cache/usb-sink.log 2>&1 & pids+=($!)

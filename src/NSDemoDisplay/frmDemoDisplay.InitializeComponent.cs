@@ -2838,6 +2838,7 @@ namespace NSDemoDisplay
             this.btn_RFC_Metirc.TabStop = true;
             this.btn_RFC_Metirc.Text = "Metric";
             this.btn_RFC_Metirc.UseVisualStyleBackColor = true;
+            this.btn_RFC_Metirc.CheckedChanged += new System.EventHandler(this.btn_RFC_Units_CheckedChanged);
             // 
             // btn_RFC_Imperial
             // 
@@ -2849,6 +2850,7 @@ namespace NSDemoDisplay
             this.btn_RFC_Imperial.TabIndex = 1;
             this.btn_RFC_Imperial.Text = "Imperial";
             this.btn_RFC_Imperial.UseVisualStyleBackColor = true;
+            this.btn_RFC_Imperial.CheckedChanged += new System.EventHandler(this.btn_RFC_Units_CheckedChanged);
             // 
             // label_RFC_7
             // 
@@ -2955,6 +2957,7 @@ namespace NSDemoDisplay
             this.btn_RFC_addDF1.TabIndex = 1;
             this.btn_RFC_addDF1.Text = "Add";
             this.btn_RFC_addDF1.UseVisualStyleBackColor = true;
+            this.btn_RFC_addDF1.Click += new System.EventHandler(this.btn_RFC_addDF_Click);
             // 
             // label_RFC_9
             // 
@@ -2974,6 +2977,7 @@ namespace NSDemoDisplay
             this.btn_RFC_addDF2.TabIndex = 3;
             this.btn_RFC_addDF2.Text = "Add";
             this.btn_RFC_addDF2.UseVisualStyleBackColor = true;
+            this.btn_RFC_addDF2.Click += new System.EventHandler(this.btn_RFC_addDF_Click);
             // 
             // btn_Rainflow_start
             // 
@@ -2994,6 +2998,7 @@ namespace NSDemoDisplay
             this.btn_Rainflow_export.TabIndex = 4;
             this.btn_Rainflow_export.Text = "Export";
             this.btn_Rainflow_export.UseVisualStyleBackColor = true;
+            this.btn_Rainflow_export.Click += new System.EventHandler(this.btn_Rainflow_export_Click);
             // 
             // chartRainFlowCounting
             // 
