@@ -350,14 +350,15 @@ namespace NSDemoDisplay
         }
 
         /// <summary>
-<<<<<<< HEAD
         /// Synchronized report export: the report charts' data go into one resampled workbook
         /// (option 7) instead of one workbook per chart (option 3).
         /// </summary>
         private void chbxReportGenSync_CheckedChanged(object sender, EventArgs e)
         {
             excel_export_option = chbxReportGenSync.Checked ? 7 : 3;
-=======
+        }
+
+        /// <summary>
         /// The rain-flow quantity buttons show the quantity they stand for: a click takes the
         /// quantity selected in dgQuantity, or puts "Add" back (no quantity) when none is selected.
         /// btn_Rainflow_start_Click reads the names back from the button texts.
@@ -438,7 +439,6 @@ namespace NSDemoDisplay
             {
                 tsslStatus.Text = ex.Message;
             }
->>>>>>> w2-analysis
         }
 
         /// <summary>
