@@ -158,16 +158,13 @@ namespace NSAirUpdate
         }
 
         /// <summary>
-        /// Writes one packet to the USB sink, followed by its CPacket checksum byte.
+        /// Writes one packet to the USB sink as it is: its length byte delimits it, as on the receive side.
         /// </summary>
         private static bool SendToDongle(byte[] pkt)
         {
             if (pkt == null || pkt.Length == 0 || !IsPortOpen())
                 return false;
-            byte[] frame = new byte[pkt.Length + 1];
-            pkt.CopyTo(frame, 0);
-            frame[pkt.Length] = (byte)NSMyParser.CPacket.ChkSumCalculate(pkt, pkt.Length);
-            NSSerialTerminal.frmTerminal.comport.Write(frame, 0, frame.Length);
+            NSSerialTerminal.frmTerminal.comport.Write(pkt, 0, pkt.Length);
             return true;
         }
 
@@ -666,12 +663,14 @@ namespace NSAirUpdate
             if (!CheckPortOpen())
                 return;
             List<byte> deviceID;
-            DID_Forgotten1.Visible = !TryParseHexID(txtDeviceID1.Text, 4, out deviceID);
-            if (DID_Forgotten1.Visible)
+            bool forgotten = !TryParseHexID(txtDeviceID1.Text, 4, out deviceID);
+            DID_Forgotten1.Visible = forgotten;
+            if (forgotten)
                 return;
             List<byte> siteID;
-            SID_Forgotten.Visible = chbxSiteID1.Checked && !TryParseHexID(txtSiteID1.Text, 2, out siteID);
-            if (SID_Forgotten.Visible)
+            forgotten = chbxSiteID1.Checked && !TryParseHexID(txtSiteID1.Text, 2, out siteID);
+            SID_Forgotten.Visible = forgotten;
+            if (forgotten)
                 return;
 
             byte onDuration = Constants.NOT_SELECTED;
@@ -860,8 +859,7 @@ namespace NSAirUpdate
         private void button1_Click(object sender, EventArgs e)
         {
             List<byte> id;
-            DID_Forgotten3.Visible = !TryParseHexID(txtDiagnosticDeviceID.Text, 4, out id);
-            if (DID_Forgotten3.Visible)
+            if (!GetDiagnosticDeviceID(out id))
                 return;
             Constants.SylaTraDiagDeviceID = HexIDToString(id);
             MyrtfString str = new MyrtfString();
@@ -916,8 +914,9 @@ namespace NSAirUpdate
 
         private bool GetDiagnosticDeviceID(out List<byte> id)
         {
-            DID_Forgotten3.Visible = !TryParseHexID(txtDiagnosticDeviceID.Text, 4, out id);
-            return !DID_Forgotten3.Visible;
+            bool valid = TryParseHexID(txtDiagnosticDeviceID.Text, 4, out id);
+            DID_Forgotten3.Visible = !valid;
+            return valid;
         }
 
         private static byte[] BuildInteractiveCommand(List<byte> id, byte request, string command)
