@@ -136,6 +136,56 @@ namespace BrimeDex.Tests
             return BitConverter.ToString(b, from, count);
         }
 
+        // ---- Opening ----
+
+        static void SelectSensor(frmDemoDisplay main, string hex)
+        {
+            DataGridView grid = Priv.Get<DataGridView>(main, "dgSensorList");
+            grid.CurrentCell = grid[1, grid.Rows.Cast<DataGridViewRow>().First(r => hex.Equals(r.Cells[1].Value)).Index];
+            Priv.Pump(100);
+        }
+
+        [Fact]
+        public void Opening_NeedsAnOpenPortAndFollowsTheSelectedSensor()
+        {
+            frmDemoDisplay main = MainWindow.Create();
+            frmAirUpdate window = frmDemoDisplay.new_frmAirUpdate;
+            try
+            {
+                Priv.Pump(800);
+                Priv.Get<RadioButton>(main, "rbUSBSink").Checked = true;
+                Priv.Pump(300);
+                Priv.Call(main, "airUpdateToolStripMenuItem_Click", main, EventArgs.Empty);
+                Assert.False(frmDemoDisplay.frmAirUpdate_IsOpen);
+                Assert.False(window.Visible);
+
+                OpenPort();
+                seq = 1;
+                Answer(0x01020304, 0xAABB, 3, 2, 0x19, 0xB4, 2, 1, 0x10, 0, 0, 0, 0, 0);
+                Answer(0x01020305, 0xAABB, 3, 2, 0x19, 0xB4, 2, 1, 0x10, 0, 0, 0, 0, 0);
+                Priv.Call(main, "AutomaticUpdateSensorList", 0);
+                SelectSensor(main, "01-02-03-04");
+                Priv.Call(main, "airUpdateToolStripMenuItem_Click", main, EventArgs.Empty);
+                Assert.True(window.Visible);
+                Assert.Equal("01-02-03-04", Priv.Get<MaskedTextBox>(window, "txtDeviceID2").Text);
+                Assert.Equal("AA-BB", Priv.Get<MaskedTextBox>(window, "txtSiteID2").Text);
+
+                SelectSensor(main, "01-02-03-05");                      // Auto Select is ticked
+                Assert.Equal("01-02-03-05", Priv.Get<MaskedTextBox>(window, "txtDeviceID2").Text);
+                Priv.Get<CheckBox>(window, "chbxAutoSelect2").Checked = false;
+                SelectSensor(main, "01-02-03-04");
+                Assert.Equal("01-02-03-05", Priv.Get<MaskedTextBox>(window, "txtDeviceID2").Text);
+            }
+            finally
+            {
+                Priv.Call(window, "frmAirUpdate_FormClosed", window, null);
+                window.Hide();
+                frmDemoDisplay.frmAirUpdate_IsOpen = false;
+                Priv.Get<TabPage>(main, "tabSerialPort").Controls.Remove(frmDemoDisplay.new_frmTerminal);
+                main.Dispose();
+            }
+        }
+
         // ---- SenSpot ----
 
         [Fact]
