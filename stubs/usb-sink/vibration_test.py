@@ -95,6 +95,8 @@ class TestConsole:
                 chosen = list(self.tests)
             if not chosen:
                 self.text(sink, did, sid, "NO SUCH TEST")
+                if sub == 3:
+                    self.text(sink, did, sid, "DATA SENT")   # an empty block: the program asks for the next one
             for test in chosen:
                 self.send_test(sink, did, sid, test)
         else:
