@@ -220,6 +220,9 @@ namespace NSLogin
                 builder.Database = Database;
             builder.ConnectionTimeout = MyDataBaseAccess.Constants.MySqlConnectionTimeOut;
             builder.DefaultCommandTimeout = MyDataBaseAccess.Constants.MySqlCommandExecTimeOut;
+            // Every connection starts a new session, as CreateMySqlConnection means it to: a pooled
+            // one would keep the session settings of its last user (e.g. SQL_SAFE_UPDATES).
+            builder.ConnectionReset = true;
             return builder.ConnectionString;
         }
 

@@ -150,6 +150,11 @@ class Sink:
             self.write(notification(did, self.next_seq(did), struct.unpack("<I", payload[:4])[0], 0x12, 0x02))
 
 
+# The high-performance vibration sensor's test console (vibration_test.py beside this file).
+import vibration_test  # noqa: E402
+vibration_test.install(Sink)
+
+
 def main():
     if len(sys.argv) < 2:
         print(__doc__)

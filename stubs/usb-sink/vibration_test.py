@@ -9,7 +9,7 @@ frmAirUpdate.cs (CheckHighPerfVibPktMKK) reads the replies: text packets (payloa
 then "DATA SENT".
 
 The device keeps the tests started on it (name, samples, interval) and answers every command with a text line.
-usb_sink.py uses it when this file is present (install(Sink)); run on its own it starts usb_sink.py with it:
+usb_sink.py installs it (install(Sink)); run on its own it starts usb_sink.py, with it:
     vibration_test.py PORT_PATH [PERIOD_SECONDS]
 """
 import math
@@ -119,5 +119,4 @@ def install(sink_class):
 
 if __name__ == "__main__":
     import usb_sink
-    install(usb_sink.Sink)
     sys.exit(usb_sink.main())
