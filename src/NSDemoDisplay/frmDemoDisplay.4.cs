@@ -452,6 +452,7 @@ namespace NSDemoDisplay
                 DemoSeriesList.Series[(int)i].DataFormat = DataFormat;
                 DemoSeriesList.Series[(int)i].Active = true;
                 DemoSeriesList.Series[(int)i].SeriesIndex = i;
+                DemoSeriesList.Series[(int)i].ChartName = main_charts[(main_charts.Count) - 1].Name;
                 // The chart series index is the first chart series with no points, which can
                 // differ from the DemoSeriesList slot. If no chart series is empty, SeriesIndex
                 // keeps the slot number set just above.

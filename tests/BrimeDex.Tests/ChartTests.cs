@@ -92,6 +92,16 @@ namespace BrimeDex.Tests
             AddCurve("Tilt Y", true);
             Assert.Equal(2, Curves.Length);
             Assert.StartsWith("Incompatible data: Right axis", Status);
+            AddCurve("Tilt X");
+            Assert.Equal("This selection already exists!", Status);
+            SelectQuantity("Internal Temperature");
+            Click("toolStripButton3_Click");
+            Assert.Single(Curves);
+            Click("ts_find_points_Click");
+            MouseOn(Curves[0], 10, MouseButtons.Right);
+            Click("CurveRemovetoolStripMenuItem1_Click");
+            Assert.Empty(Curves);
+            AddCurve("Tilt X");
             Click("toolStripButton7_Click_1");
             Assert.Empty(Curves);
         }
