@@ -322,5 +322,26 @@ namespace BrimeDex.Tests
             Click("CurveRemovetoolStripMenuItem1_Click");
             Assert.Equal(raw, Curves[0].Points.Max(p => p.YValues[0]));
         }
+
+        [Fact]
+        public void FilterOptions_OK_SetsTheTrendFilter()
+        {
+            Click("toolStripButton20_Click");
+            Form dialog = Application.OpenForms.OfType<filter_options>().Single();
+            try
+            {
+                Priv.Get<RadioButton>(dialog, "rbFIR").Checked = true;
+                Priv.Get<NumericUpDown>(dialog, "udCutOff").Value = 0.2m;
+                Priv.Get<Button>(dialog, "btnOK").PerformClick();
+                Assert.False(BrimeDex.Analysis.using_butterworth_filter);
+                Assert.Equal(0.2, BrimeDex.Analysis.filter_cutting_freq_ratio);
+            }
+            finally
+            {
+                BrimeDex.Analysis.using_butterworth_filter = true;
+                BrimeDex.Analysis.filter_cutting_freq_ratio = 0.1;
+                dialog.Dispose();
+            }
+        }
     }
 }
