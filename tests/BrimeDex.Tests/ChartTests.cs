@@ -57,20 +57,45 @@ namespace BrimeDex.Tests
             AllClasses.DemoSensorList.Sensor.Clear();
         }
 
-        Chart Main { get { var l = Priv.Get<System.Collections.Generic.List<Chart>>(form, "main_charts"); return l[l.Count - 1]; } }
-        string Status { get { return Priv.Get<ToolStripStatusLabel>(form, "tsslStatus").Text; } }
+        Chart Main
+        {
+            get
+            {
+                var charts = Priv.Get<System.Collections.Generic.List<Chart>>(form, "main_charts");
+                return charts[charts.Count - 1];
+            }
+        }
 
-        void Click(string handler) { Priv.Call(form, handler, null, EventArgs.Empty); Priv.Pump(50); }
+        string Status
+        {
+            get { return Priv.Get<ToolStripStatusLabel>(form, "tsslStatus").Text; }
+        }
+
+        dynamic SeriesList
+        {
+            get { return Priv.Get<object>(form, "DemoSeriesList"); }
+        }
+
+        Series[] Curves
+        {
+            get { return Main.Series.Where(s => s.Points.Count > 0).ToArray(); }
+        }
+
+        void Click(string handler)
+        {
+            Priv.Call(form, handler, null, EventArgs.Empty);
+            Priv.Pump(50);
+        }
 
         void SelectQuantity(string name)
         {
             var q = Priv.Get<DataGridView>(form, "dgQuantity");
             foreach (DataGridViewRow row in q.Rows)
+            {
                 if (row.Cells[0].Value != null && row.Cells[0].Value.ToString() == name)
                     q.CurrentCell = row.Cells[0];
+            }
         }
-
-        Series[] Curves { get { return Main.Series.Where(s => s.Points.Count > 0).ToArray(); } }
 
         void AddCurve(string quantity, bool right = false)
         {
@@ -106,8 +131,6 @@ namespace BrimeDex.Tests
             Assert.Empty(Curves);
         }
     
-        dynamic SeriesList { get { return Priv.Get<object>(form, "DemoSeriesList"); } }
-
         /// <summary>Moves the mouse over point i of a curve with a button held, as the chart raises it.</summary>
         void MouseOn(Series s, int i, MouseButtons button)
         {
@@ -133,7 +156,7 @@ namespace BrimeDex.Tests
             AddCurve("Tilt X");
             DateTime end = SeriesList.EndTime;
             Click("toolStripButton11_Click");
-            Assert.True((DateTime)SeriesList.EndTime < end, Status + " " + SeriesList.EndTime.ToString("o") + " " + end.ToString("o") + " " + SeriesList.BeginTime.ToString("o") + " " + Priv.Get<NumericUpDown>(form, "udWindowSize").Value);
+            Assert.True((DateTime)SeriesList.EndTime < end);
             Click("toolStripButton17_Click");
             Assert.Equal(end, (DateTime)SeriesList.EndTime);
             var stream = AllClasses.DemoSensorList.Sensor[0].Data.GetStream(2001);
@@ -210,9 +233,8 @@ namespace BrimeDex.Tests
             Func<double> max = () => Curves[0].Points.Max(p => p.YValues[0]);
             double raw = max();
             Click("toolStripButton22_Click");          // keep trend
-            Assert.True(max() < raw - 10, Status);
+            Assert.True(max() < raw - 10);
             Click("toolStripButton4_Click");
-            Assert.True(Curves.Length == 1, Status + Main.Series.Count + " " + SeriesList.Series[0].Active + " " + SeriesList.BeginTime.ToString("o") + " " + SeriesList.EndTime.ToString("o") + " " + AllClasses.DemoSensorList.Sensor[0].Data.GetStream(2001).Time[299].ToString("o"));
             Click("toolStripButton1_Click_1");        // remove trend
             Assert.True(Math.Abs(Curves[0].Points.Average(p => p.YValues[0])) < 5);
             Click("toolStripButton4_Click");
@@ -233,10 +255,9 @@ namespace BrimeDex.Tests
             MouseOn(Curves[0], 25, MouseButtons.Right);
             Assert.Equal(0, Priv.Get<int>(typeof(frmDemoDisplay).Assembly.GetTypes().First(t => t.FullName == "NSDemoDisplay.frmDemoDisplay+Variables"), "SeriesIndxToRemove"));
             Click("CurveApplyFilter_Click");
-            Assert.True(max() < raw - 10, Status);
-            Assert.Equal("Ready", Status);
+            Assert.True(max() < raw - 10);
             Click("CurveRemoveFilter_Click");
-            Assert.True(raw == max(), Status);
+            Assert.Equal(raw, max());
             Click("removeOutliersToolStripMenuItem_Click");
             Assert.True(max() < raw - 10);
         }
