@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Builds the program and its tests, prepares MariaDB and the pty shim, runs the tests under Mono and Xvfb and
+# Builds the program and its tests, prepares MariaDB and the pty shim, runs the tests under Mono and Xvfb (the
+# update check of each main window the tests open goes to a closed local port) and
 # prints "N passed, N failed".
 set -uo pipefail
 cd "$(dirname "$0")/.."
@@ -9,7 +10,8 @@ mkdir -p .cache
 bash stubs/mariadb/setup.sh || exit 1
 dotnet build -c Release tests/BrimeDex.Tests/BrimeDex.Tests.csproj -nologo -v q || exit 1
 rm -rf tests/BrimeDex.Tests/TestResults
-MONO_IOMAP=all LANG=C LD_PRELOAD="$root/.cache/libptyshim.so" xvfb-run -a -s "-screen 0 1280x1024x24" \
+http_proxy=http://127.0.0.1:9 no_proxy=127.0.0.1,localhost \
+  MONO_IOMAP=all LANG=C LD_PRELOAD="$root/.cache/libptyshim.so" xvfb-run -a -s "-screen 0 1280x1024x24" \
   dotnet test tests/BrimeDex.Tests/BrimeDex.Tests.csproj -c Release --no-build -nologo \
   --logger "trx;LogFileName=results.trx"
 rc=$?
