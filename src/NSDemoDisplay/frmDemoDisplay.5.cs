@@ -797,6 +797,9 @@ namespace NSDemoDisplay
                 // Each new row is a clone of row 0 so it keeps the grid's cell layout. Row 0 must
                 // exist, and it does, because the grid's empty row remains after Clear.
                 DataGridViewRow row = (DataGridViewRow)this.dgSensorList.Rows[0].Clone();
+                // Mono's Clone shares row 0's style and keeps its cells' selection; the new row starts apart and unselected as in .NET.
+                row.DefaultCellStyle = new DataGridViewCellStyle(row.DefaultCellStyle);
+                foreach (DataGridViewCell cell in row.Cells) cell.Selected = false;
                 if (ThisSensorPassesThroughFilter(AllClasses.DemoSensorList.Sensor[i].Info, QuantityFilter))
                 {
                     row.Cells[0].Value = AllClasses.DemoSensorList.Sensor[i].Info.CustomizedDeviceName;

@@ -56,7 +56,8 @@ namespace NSDemoDisplay
             {
                 control.Enabled = true;
             }
-            foreach (System.Windows.Forms.TabPage tabPage in this.tcMainPanel.TabPages)
+            // A copy: Mono's TabPages enumerator is live and would skip every second page.
+            foreach (System.Windows.Forms.TabPage tabPage in new System.Collections.ArrayList(this.tcMainPanel.TabPages))
             {
                 this.tcMainPanel.TabPages.Remove(tabPage);
             }
