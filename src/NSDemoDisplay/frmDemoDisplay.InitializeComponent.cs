@@ -1432,6 +1432,7 @@ namespace NSDemoDisplay
             // 
             // dgQuantity
             // 
+            this.dgQuantity.AllowUserToAddRows = false;
             this.dgQuantity.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgQuantity.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Quantity,

@@ -1,7 +1,8 @@
 -- Demo accounts for trying the program against the local MariaDB server (run by stubs/mariadb/setup.sh --demo,
 -- after the account databases `Admin` and `demo` got src/Database/ServerAccount.sql).
 -- Sites AA-BB (North Bridge) and CC-DD (South Bridge). "Admin" (password admin) sees every site; "demo"
--- (password demo) may see AA-BB only (CC-DD is listed but not enabled). Samples every 5 minutes over the last 3 days.
+-- (password demo) may see AA-BB only (CC-DD is listed but not enabled). Samples every 5 minutes over the last 3 days,
+-- their sequence numbers counting up with time and one packet in a hundred lost.
 DELETE FROM `Admin`.Accounts;
 INSERT INTO `Admin`.Accounts (UserName,Password,SID,SIDName,AccountType,Email1,Enable) VALUES
  ('Admin','admin','AA-BB','North Bridge','Administrator','admin@localhost',1),
@@ -60,7 +61,8 @@ BEGIN
   SET @s = CONCAT('DELETE FROM `', db, '`.`', tbl, '`');
   PREPARE st FROM @s; EXECUTE st; DEALLOCATE PREPARE st;
   SET @s = CONCAT('INSERT INTO `', db, '`.`', tbl, '` SELECT UTC_TIMESTAMP() - INTERVAL seq*300 SECOND, ',
-    'ROUND(', base, ' + ', amp, '*SIN(seq/', period, ') + ', amp, '*0.1*SIN(seq*1.7)), seq % 256, 0 FROM seq_0_to_863');
+    'ROUND(', base, ' + ', amp, '*SIN(seq/', period, ') + ', amp, '*0.1*SIN(seq*1.7)), (863 - seq) % 256, 0 ',
+    'FROM seq_0_to_863 WHERE seq % 100 <> 37');
   PREPARE st FROM @s; EXECUTE st; DEALLOCATE PREPARE st;
 END//
 DELIMITER ;
