@@ -694,6 +694,8 @@ namespace NSDemoDisplay
                             // Removing and reinserting the item refreshes the text shown at that
                             // index.
                             cmbxSiteName.Items.RemoveAt(Index);
+                            // Mono keeps the typed-over item selected and clears the text when it is removed; put the new name back.
+                            cmbxSiteName.Text = SiteNameListToBeShown[Index];
                             cmbxSiteName.Items.Insert(Index, cmbxSiteName.Text);
                             if (rbServer.Checked)
                             {

@@ -228,6 +228,7 @@ namespace BrimeDex.Tests
             Click(form, "btnGo_Click");
             Assert.Equal(new[] { "Site Name has sucessfully been updated to Renamed Span" }, messages);
             Assert.Equal("Renamed Span", MyDataBaseAccess.GetTheCurrentSiteNameFromServer("5A-5D"));
+            Assert.Equal(new object[] { "Test Span", "Renamed Span" }, Priv.Get<ComboBox>(form, "cmbxSiteName").Items.Cast<object>());
         }
 
         [Fact]
