@@ -112,7 +112,7 @@ namespace NSLogin
             //
             this.lblStatus.Location = new System.Drawing.Point(12, 98);
             this.lblStatus.Name = "lblStatus";
-            this.lblStatus.Size = new System.Drawing.Size(264, 22);
+            this.lblStatus.Size = new System.Drawing.Size(264, 26);
             this.lblStatus.ForeColor = System.Drawing.Color.Red;
             //
             // frmLogin

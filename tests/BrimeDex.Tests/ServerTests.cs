@@ -224,7 +224,7 @@ namespace BrimeDex.Tests
             Assert.Equal("Side Span", Priv.Get<ComboBox>(form, "cmbxSiteName").Text);
             Assert.Equal(new[] { "05-0A-05-0E" }, Rows(Priv.Get<DataGridView>(form, "dgSensorList")));
 
-            Priv.Get<ComboBox>(form, "cmbxSiteName").Text = "Renamed Span";
+            Priv.Get<Control>(Priv.Get<ComboBox>(form, "cmbxSiteName"), "textbox_ctrl").Text = "Renamed Span";   // typed
             Click(form, "btnGo_Click");
             Assert.Equal(new[] { "Site Name has sucessfully been updated to Renamed Span" }, messages);
             Assert.Equal("Renamed Span", MyDataBaseAccess.GetTheCurrentSiteNameFromServer("5A-5D"));
