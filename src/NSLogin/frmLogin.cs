@@ -220,6 +220,9 @@ namespace NSLogin
                 builder.Database = Database;
             builder.ConnectionTimeout = MyDataBaseAccess.Constants.MySqlConnectionTimeOut;
             builder.DefaultCommandTimeout = MyDataBaseAccess.Constants.MySqlCommandExecTimeOut;
+            // Each CreateMySqlConnection starts a fresh session: the sign-in's SET SQL_SAFE_UPDATES = 1 must not
+            // follow a pooled connection into the site rename's UPDATE.
+            builder.ConnectionReset = true;
             return builder.ConnectionString;
         }
 

@@ -224,11 +224,28 @@ namespace BrimeDex.Tests
             Assert.Equal("Side Span", Priv.Get<ComboBox>(form, "cmbxSiteName").Text);
             Assert.Equal(new[] { "05-0A-05-0E" }, Rows(Priv.Get<DataGridView>(form, "dgSensorList")));
 
-            Priv.Get<Control>(Priv.Get<ComboBox>(form, "cmbxSiteName"), "textbox_ctrl").Text = "Renamed Span";   // typed
-            Click(form, "btnGo_Click");
-            Assert.Equal(new[] { "Site Name has sucessfully been updated to Renamed Span" }, messages);
-            Assert.Equal("Renamed Span", MyDataBaseAccess.GetTheCurrentSiteNameFromServer("5A-5D"));
-            Assert.Equal(new object[] { "Test Span", "Renamed Span" }, Priv.Get<ComboBox>(form, "cmbxSiteName").Items.Cast<object>());
+            foreach (string name in new[] { "Renamed Span", "Side Bridge" })
+            {
+                Priv.Get<Control>(Priv.Get<ComboBox>(form, "cmbxSiteName"), "textbox_ctrl").Text = name;   // typed
+                Click(form, "btnGo_Click");
+            }
+            Assert.Equal(new[] { "Site Name has sucessfully been updated to Renamed Span", "Site Name has sucessfully been updated to Side Bridge" }, messages);
+            Assert.Equal("Side Bridge", MyDataBaseAccess.GetTheCurrentSiteNameFromServer("5A-5D"));
+            Assert.Equal(new object[] { "Test Span", "Side Bridge" }, Priv.Get<ComboBox>(form, "cmbxSiteName").Items.Cast<object>());
+        }
+
+        [Fact]
+        public void AConnectionAfterSignIn_DoesNotKeepItsSafeUpdateMode()
+        {
+            frmLogin.Variables.Account.USERNAME = User;
+            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
+            Assert.NotEmpty(MyDataBaseAccess.FindTheListOfSiteAllowedForThisUser(User, "pw").AllowedSiteIDs);   // SET SQL_SAFE_UPDATES = 1
+            Assert.True(MyDataBaseAccess.CreateMySqlConnection());
+            using (MyDataBaseAccess.Variables.conn)
+            {
+                var safe = new MySql.Data.MySqlClient.MySqlCommand("SELECT @@SESSION.sql_safe_updates", MyDataBaseAccess.Variables.conn).ExecuteScalar();
+                Assert.Equal(0L, Convert.ToInt64(safe));   // else the site rename's UPDATE is refused
+            }
         }
 
         [Fact]
