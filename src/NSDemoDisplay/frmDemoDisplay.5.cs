@@ -694,6 +694,8 @@ namespace NSDemoDisplay
                             // Removing and reinserting the item refreshes the text shown at that
                             // index.
                             cmbxSiteName.Items.RemoveAt(Index);
+                            // Mono keeps the typed-over item selected and clears the text when it is removed; put the new name back.
+                            cmbxSiteName.Text = SiteNameListToBeShown[Index];
                             cmbxSiteName.Items.Insert(Index, cmbxSiteName.Text);
                             if (rbServer.Checked)
                             {
@@ -797,6 +799,9 @@ namespace NSDemoDisplay
                 // Each new row is a clone of row 0 so it keeps the grid's cell layout. Row 0 must
                 // exist, and it does, because the grid's empty row remains after Clear.
                 DataGridViewRow row = (DataGridViewRow)this.dgSensorList.Rows[0].Clone();
+                // Mono's Clone shares row 0's style and keeps its cells' selection; the new row starts apart and unselected as in .NET.
+                row.DefaultCellStyle = new DataGridViewCellStyle(row.DefaultCellStyle);
+                foreach (DataGridViewCell cell in row.Cells) cell.Selected = false;
                 if (ThisSensorPassesThroughFilter(AllClasses.DemoSensorList.Sensor[i].Info, QuantityFilter))
                 {
                     row.Cells[0].Value = AllClasses.DemoSensorList.Sensor[i].Info.CustomizedDeviceName;

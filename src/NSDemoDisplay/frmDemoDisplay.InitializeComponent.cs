@@ -1433,6 +1433,7 @@ namespace NSDemoDisplay
             // 
             // dgQuantity
             // 
+            this.dgQuantity.AllowUserToAddRows = false;
             this.dgQuantity.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgQuantity.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.Quantity,
