@@ -568,10 +568,8 @@ namespace NSDemoDisplay
             {
            t2.Enabled = false;
             }
-            // Removing items from TabPages while a foreach is enumerating it throws an
-            // InvalidOperationException. The exception is reported in the status bar by the
-            // caller.
-            foreach (TabPage tabP in this.tcMainPanel.TabPages)
+            // A copy: removing pages from the live TabPages collection while enumerating it skips pages.
+            foreach (TabPage tabP in new System.Collections.ArrayList(this.tcMainPanel.TabPages))
             {
                 this.tcMainPanel.TabPages.Remove(tabP);
             }

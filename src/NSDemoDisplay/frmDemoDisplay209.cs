@@ -219,7 +219,7 @@ namespace NSDemoDisplay
                 }
             }
 
-            foreach (TabPage item in tcMainPanel.TabPages)
+            foreach (TabPage item in new System.Collections.ArrayList(tcMainPanel.TabPages))
             {
                 tcMainPanel.TabPages.Remove(item);
             }
