@@ -288,7 +288,11 @@ namespace NSAllClasses
             public double Offset = 0;
             public double TempCoef = 0;
             public double TempOff = 0;
-            public uint TempCalibDF = 0;
+            /// <summary>
+            /// Data format of the temperature stream the quantity is compensated with: the internal
+            /// temperature (3002) unless a TempCalib row names another.
+            /// </summary>
+            public uint TempCalibDF = 3002;
 
             public int DecimalPointNum = 0;
             public string TimeFormat = Constants.STR_DATETIME_FORMAT_LONG;

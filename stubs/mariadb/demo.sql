@@ -74,7 +74,7 @@ CALL brimedex.demo_samples('Data_AABB', 'Data.01020304.AABB.2002', 100, 300, 36)
 CALL brimedex.demo_samples('Data_AABB', 'Data.01020304.AABB.2003', -200, 50, 12);
 CALL brimedex.demo_samples('Data_AABB', 'Data.01020304.AABB.3002', 18, 6, 288);
 CALL brimedex.demo_samples('Data_AABB', 'Data.01020304.AABB.3003', 180, 4, 144);
-CALL brimedex.demo_samples('Data_AABB', 'Data.01020305.AABB.1', 12000, 3000, 20);
+CALL brimedex.demo_samples('Data_AABB', 'Data.01020305.AABB.1', 400, 300, 20);
 CALL brimedex.demo_samples('Data_AABB', 'Data.01020307.AABB.5003', 2000, 800, 30);
 CALL brimedex.demo_samples('Data_CCDD', 'Data.01020308.CCDD.2001', 0, 400, 40);
 CALL brimedex.demo_samples('Data_CCDD', 'Data.01020308.CCDD.2002', 50, 250, 30);

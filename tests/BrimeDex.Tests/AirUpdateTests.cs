@@ -54,7 +54,7 @@ namespace BrimeDex.Tests
             messageTimer.Stop();
             Priv.Call(form, "frmAirUpdate_FormClosed", form, null);   // stops the window's timers
             if (frmTerminal.comport.IsOpen)
-                frmTerminal.comport.Close();
+                frmDemoDisplay.new_frmTerminal.FASerialPortOpenClose(null, EventArgs.Empty);   // the terminal's own close: its reader stops too
             form.Dispose();
             if (sinkOut != null)
                 sinkOut.Dispose();

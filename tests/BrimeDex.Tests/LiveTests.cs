@@ -30,7 +30,7 @@ namespace BrimeDex.Tests
         public void Dispose()
         {
             if (frmTerminal.comport.IsOpen)
-                frmTerminal.comport.Close();
+                frmDemoDisplay.new_frmTerminal.FASerialPortOpenClose(null, EventArgs.Empty);   // the terminal's own close: its reader stops too
             Priv.Get<TabPage>(Form, "tabSerialPort").Controls.Remove(frmDemoDisplay.new_frmTerminal);
             Form.Dispose();
         }

@@ -165,6 +165,26 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
+        public void Plot_OfATilt_ReadsItsTemperatureStreamFirst()
+        {
+            Use(NewSession("tilt"));
+            Exec("insert into Info (DID,TTL,SID,STT,FirmVer,M1,COF1,DOF1,M2,COF2,DOF2) values ('01-02-03-04','Pier','AA-BB',1,2,2001,1,0,3002,1,0)");
+            foreach (string df in new[] { "2001", "3002" })
+            {
+                MyDataBaseAccess.CreatLocalDBTableIfNotExists("01-02-03-04", df);
+                Exec("insert into Data_01020304_" + df + " (SiteID,SeqNo,Time,Value) values (-21829,1,'2026-12-13 10:00:10.000'," + (df == "2001" ? 250 : 21) + ")");
+            }
+            foreach (AllClasses.DeviceClass loaded in MyDataBaseAccess.GetTheSensorInfoListFromLocalServer())
+                AllClasses.DemoSensorList.Sensor.Add(loaded);
+            AllClasses.DeviceClass device = AllClasses.DemoSensorList.Sensor[0];
+            DateTime from = new DateTime(2026, 12, 13, 10, 0, 0);
+
+            Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, from.AddMinutes(1), 2001, 0));
+            Assert.Equal(new[] { 250 }, device.Data.GetStream(2001).Value);
+            Assert.Equal(new[] { 21 }, device.Data.GetStream(3002).Value);
+        }
+
+        [Fact]
         public void ExportThenImport_KeepsTheOldInfoUnderADatedName_AndLoadsTheFile()
         {
             Use(NewSession("xml"));
