@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$PWD
-mkdir -p .cache
+mkdir -p .cache "$HOME/Desktop"   # Mono's file dialogs stop on a message box when the desktop folder is missing
 dotnet build -c Release src/BrimeDex.csproj -nologo -v q
 bash stubs/mariadb/setup.sh --demo
 [ -f .cache/libptyshim.so ] || gcc -shared -fPIC -O2 -o .cache/libptyshim.so stubs/usb-sink/ptyshim.c -ldl

@@ -7,6 +7,9 @@ set -uo pipefail
 cd "$(dirname "$0")/.."
 root=$PWD
 mkdir -p .cache
+# Mono's file dialogs open on the desktop folder when they have no folder of their own, and stop on a message box
+# when it is missing.
+mkdir -p "$HOME/Desktop"
 [ -f .cache/libptyshim.so ] || gcc -shared -fPIC -O2 -o .cache/libptyshim.so stubs/usb-sink/ptyshim.c -ldl || exit 1
 bash stubs/mariadb/setup.sh || exit 1
 dotnet build -c Release tests/BrimeDex.Tests/BrimeDex.Tests.csproj -nologo -v q || exit 1
