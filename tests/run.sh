@@ -18,7 +18,7 @@ rm -rf "$results"
 rc=0
 for class in $(grep -ho 'public class [A-Za-z]*Tests\b' tests/BrimeDex.Tests/*.cs | awk '{print $3}' | sort); do
   http_proxy=http://127.0.0.1:9 no_proxy=127.0.0.1,localhost \
-    MONO_IOMAP=all LANG=C LD_PRELOAD="$root/.cache/libptyshim.so" timeout 600 xvfb-run -a -s "-screen 0 1280x1024x24" \
+    MONO_IOMAP=all LANG=C LD_PRELOAD="$root/.cache/libptyshim.so" timeout 240 xvfb-run -a -s "-screen 0 1280x1024x24" \
     dotnet test tests/BrimeDex.Tests/BrimeDex.Tests.csproj -c Release --no-build -nologo \
     --filter "FullyQualifiedName~BrimeDex.Tests.$class." --logger "trx;LogFileName=$class.trx" || rc=1
   [ -f "$results/$class.trx" ] || { echo "$class: no results"; rc=1; }
