@@ -540,7 +540,7 @@ namespace BrimeDex
                     double[] re = new double[length];
                     double[] im = new double[length];
                     Array.Copy(v, runStart, re, 0, length);
-                    Fft(re, im, false);
+                    Fft(re, im);
                     Complex[] spectrum = new Complex[length];
                     for (int k = 0; k < length; k++)
                     {
@@ -610,8 +610,8 @@ namespace BrimeDex
                 double[] yr = Segment(y, start, length, window);
                 double[] xi = new double[length];
                 double[] yi = new double[length];
-                Fft(xr, xi, false);
-                Fft(yr, yi, false);
+                Fft(xr, xi);
+                Fft(yr, yi);
                 for (int k = 0; k <= length / 2; k++)
                 {
                     pxx[k] += xr[k] * xr[k] + xi[k] * xi[k];
@@ -669,7 +669,7 @@ namespace BrimeDex
                 double[] re = new double[n];
                 double[] im = new double[n];
                 Array.Copy(Segment(data, start, used, window), re, used);
-                Fft(re, im, false);
+                Fft(re, im);
                 for (int k = 0; k <= n / 2; k++)
                     amplitude[k] += (k == 0 || k == n / 2 ? 1.0 : 2.0) * Math.Sqrt(re[k] * re[k] + im[k] * im[k]) / windowSum;
                 segments++;
@@ -685,45 +685,24 @@ namespace BrimeDex
 
         #region numeric cores
 
-        /// <summary>In-place radix-2 FFT (length a power of two), unscaled in both directions.</summary>
-        private static void Fft(double[] re, double[] im, bool inverse)
+        /// <summary>
+        /// In-place forward FFT (length a power of two), unscaled: FourierTransform's forward
+        /// transform divided by N, multiplied back.
+        /// </summary>
+        private static void Fft(double[] re, double[] im)
         {
             int n = re.Length;
-            for (int i = 1, j = 0; i < n; i++)
+            Complex[] data = new Complex[n];
+            for (int i = 0; i < n; i++)
             {
-                int bit = n >> 1;
-                for (; (j & bit) != 0; bit >>= 1)
-                    j ^= bit;
-                j ^= bit;
-                if (i < j)
-                {
-                    double tr = re[i]; re[i] = re[j]; re[j] = tr;
-                    double ti = im[i]; im[i] = im[j]; im[j] = ti;
-                }
+                data[i].Re = re[i];
+                data[i].Im = im[i];
             }
-            for (int size = 2; size <= n; size <<= 1)
+            FourierTransform.FFT(data, FourierTransform.Direction.Forward);
+            for (int i = 0; i < n; i++)
             {
-                double angle = (inverse ? 2 : -2) * Math.PI / size;
-                double wr = Math.Cos(angle);
-                double wi = Math.Sin(angle);
-                for (int start = 0; start < n; start += size)
-                {
-                    double cr = 1, ci = 0;
-                    for (int k = 0; k < size / 2; k++)
-                    {
-                        int p = start + k;
-                        int q = p + size / 2;
-                        double xr = re[q] * cr - im[q] * ci;
-                        double xi = re[q] * ci + im[q] * cr;
-                        re[q] = re[p] - xr;
-                        im[q] = im[p] - xi;
-                        re[p] += xr;
-                        im[p] += xi;
-                        double nr = cr * wr - ci * wi;
-                        ci = cr * wi + ci * wr;
-                        cr = nr;
-                    }
-                }
+                re[i] = data[i].Re * n;
+                im[i] = data[i].Im * n;
             }
         }
 
