@@ -353,8 +353,8 @@ namespace NSDemoDisplay
                 // balloon.
                 if (UpdateResult != null && MyCurrentVersion != UpdateResult[1])
                 {
-                    notifyIcon1.ShowBalloonTip(4000, "New Updates Available!",
-                    "Click here to download last version",ToolTipIcon.Info);
+                    Invoke((MethodInvoker)(() => notifyIcon1.ShowBalloonTip(4000, "New Updates Available!",
+                    "Click here to download last version",ToolTipIcon.Info)));
 
                 }
         }

@@ -2595,8 +2595,9 @@ namespace NSMyParser
                 System.Windows.Forms.DialogResult result;
                 System.Windows.Forms.MessageBoxIcon icon = System.Windows.Forms.MessageBoxIcon.Warning;
 
-                // Displays the MessageBox.
-                result = System.Windows.Forms.MessageBox.Show(message, title, buttons, icon);
+                // Displays the MessageBox on the main window's thread.
+                result = (System.Windows.Forms.DialogResult)System.Windows.Forms.Application.OpenForms["frmDemoDisplay"].Invoke(
+                    new Func<System.Windows.Forms.DialogResult>(() => System.Windows.Forms.MessageBox.Show(message, title, buttons, icon)));
                 switch (result)
                 {
                     case System.Windows.Forms.DialogResult.OK:

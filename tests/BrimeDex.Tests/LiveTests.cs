@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -146,12 +145,20 @@ namespace BrimeDex.Tests
                     if (f.GetType().Name.Contains("MessageBox") && b != null)
                     {
                         timer.Stop();
-                        shown.Add(string.Join(" ", AllControls(f).Select(c => c.Text)) + " " + f.Text);
+                        shown.Add(string.Join(" ", AllControls(f).Select(c => c.Text)) + " " + f.Text + (f.InvokeRequired ? " on a worker thread" : " on the window's thread"));
                         b.PerformClick();
                     }
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Runs an export as its menu item does, on the export worker, until the worker is done.</summary>
+        void Export(string handler)
+        {
+            Click(handler);
+            while (frmDemoDisplay.ExcelExport_worker.IsBusy)
+                Priv.Pump(50);
         }
 
         static IEnumerable<Control> AllControls(Control c)
@@ -269,18 +276,17 @@ namespace BrimeDex.Tests
                 Assert.True(Parse(Tilt(0x21000003, seq, (short)(10 * seq))));
             Priv.Call(form, "AutomaticUpdateSensorList", 0);
             SelectSensor("21-00-00-03");
-            var worker = new BackgroundWorker { WorkerReportsProgress = true };
 
             // The first export fills the workbook the parser began (quantity rows from 13, record count in column D).
-            Priv.Call(form, "ExcelExport_selected", worker);
+            Export("selectedToolStripMenuItem_Click");
             Assert.Equal("Tilt X", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "A13"));
             Assert.Equal("21-00-00-03", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "B6"));
             Assert.Equal("4", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "D13"));
 
-            // The next export asks before appending; OK appends the samples again.
+            // The next export asks before appending, on the window's thread; OK appends the samples again.
             Answer("OK");
-            Priv.Call(form, "ExcelExport_All", worker);
-            Assert.Contains("Overwrite!", Assert.Single(shown));
+            Export("allToolStripMenuItem_Click");
+            Assert.EndsWith("Overwrite! on the window's thread", Assert.Single(shown));
             Assert.Equal("8", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "D13"));
             File.Delete(file);
         }
