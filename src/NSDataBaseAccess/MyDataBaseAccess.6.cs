@@ -12,6 +12,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Globalization;
 using System.Xml;
+using System.Text.RegularExpressions;
 using Ionic.Zip;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
@@ -385,23 +386,24 @@ namespace NSDataBaseAccess
 					// or DES.
 					string culture = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
-                    // Parameter names come from the XML column names, so every column in the
-                    // imported file must match a placeholder in the INSERT. A column with no
-                    // placeholder, such as PFil, Last_Update or idInfo, makes the parameter count
-                    // disagree with the statement and ExecuteNonQuery throws. Null cells are sent
-                    // as "0".
+                    // Parameter names are the INSERT's placeholders, each filled from the file's
+                    // column of that name. A column with no placeholder, such as PFil, Last_Update
+                    // or idInfo, is not read. Null cells, and the columns the export leaves out
+                    // because they are null in every row, are sent as "0".
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                     {
-                        for (int j = 0; j < ds.Tables[0].Columns.Count; j++)
+                        foreach (Match placeholder in Regex.Matches(command.CommandText, @"@(\w+)"))
                         {
-                            if (ds.Tables[0].Rows[i].ItemArray[j] != DBNull.Value)
+                            string column = placeholder.Groups[1].Value;
+                            object cell = ds.Tables[0].Columns.Contains(column) ? ds.Tables[0].Rows[i][column] : DBNull.Value;
+                            if (cell != DBNull.Value)
                             {
-                                command.Parameters.AddWithValue("@" + ds.Tables[0].Columns[j].ColumnName,
-                                ds.Tables[0].Rows[i].ItemArray[j].ToString().Replace(".", culture));
+                                command.Parameters.AddWithValue("@" + column,
+                                cell.ToString().Replace(".", culture));
                             }
                             else
                             {
-                                command.Parameters.AddWithValue("@" + ds.Tables[0].Columns[j].ColumnName, "0");
+                                command.Parameters.AddWithValue("@" + column, "0");
                             }
                         }
                         command.ExecuteNonQuery();

@@ -111,12 +111,11 @@ namespace NSDemoDisplay
                     }
                     uint colorCode = info.AlertAcked ? 0u : info.ColorCode;
                     int rowIndx = FindTheRowNumberInSensorListDataGridView(info.DID_Hex);
-                    if (SensorListToBeShown.IndexOf(info.DID_Hex) == -1 || rowIndx == -1)
+                    // A sensor already listed keeps its row, or stays without one when a filter or a
+                    // list being rebuilt left it out.
+                    if (SensorListToBeShown.IndexOf(info.DID_Hex) == -1)
                     {
-                        if (SensorListToBeShown.IndexOf(info.DID_Hex) == -1)
-                        {
-                            SensorListToBeShown.Add(info.DID_Hex);
-                        }
+                        SensorListToBeShown.Add(info.DID_Hex);
                         if (rowIndx == -1)
                         {
                             // The row gets its values before it is added: Mono's Rows.Add(values)
@@ -125,6 +124,10 @@ namespace NSDemoDisplay
                             row.CreateCells(dgSensorList, info.CustomizedDeviceName, info.DID_Hex, info.DeviceType);
                             rowIndx = dgSensorList.Rows.Add(row);
                         }
+                    }
+                    else if (rowIndx == -1)
+                    {
+                        continue;
                     }
                     else if (mode == 0)
                     {

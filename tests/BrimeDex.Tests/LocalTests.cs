@@ -185,23 +185,29 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
-        public void ExportThenImport_KeepsTheOldInfoUnderADatedName_AndLoadsTheFile()
+        public void ExportedSensorList_ImportsBackThroughTheDataMenu_KeepingTheOldInfoUnderADatedName()
         {
+            // PFil is in the file but not in the import's INSERT; M3 to M10 are null in every row, so the file lacks them.
             Use(NewSession("xml"));
-            string columns = "DID,TTL,DES,TYP,STT,SID,FirmVer" + string.Concat(Enumerable.Range(1, 10).Select(n => ",M" + n + ",DOF" + n + ",COF" + n));
-            string values = "'01-02-03-07','T','D','Y',1,'AA-BB',2" + string.Concat(Enumerable.Range(1, 10).Select(n => "," + n + ",0.5,1.25"));
-            Exec("insert into Info (" + columns + ") values (" + values + ")");
+            Exec("insert into Info (DID,TTL,DES,TYP,PFil,STT,SID,FirmVer,M1,DOF1,COF1,M2,DOF2,COF2) values ('01-02-03-07','T','D','Y','P',1,'AA-BB',2,5003,0.5,1.25,3002,0,1)");
+            Exec("insert into Info (DID,TTL,DES,STT,SID,FirmVer,M1,DOF1,COF1) values ('01-02-03-08','U','E',1,'AA-BB',2,3002,0,1)");
             string xml = Path.Combine(dir, "list.xml");
+            frmDemoDisplay form = Window();
+            using (new DialogAnswers("No"))
+                Priv.Get<RadioButton>(form, "rblocal").Checked = true;
 
             using (new DialogAnswers(xml))
-                MyDataBaseAccess.ExportLocalInfoTableToXml();
-            Assert.Contains("<DID>01-02-03-07</DID>", File.ReadAllText(xml));
+                Priv.Call(form, "exportSensorListToolStripMenuItem_Click", form, EventArgs.Empty);
+            Assert.DoesNotContain("<M3>", File.ReadAllText(xml));
 
             Exec("update Info set TTL = 'changed'");
-            using (new DialogAnswers(xml))
-                MyDataBaseAccess.ImportLocalInfoTableFromXml();
+            using (new DialogAnswers("Yes", xml))
+                Priv.Call(form, "importSensorListToolStripMenuItem_Click", form, EventArgs.Empty);
 
-            Assert.Equal("01-02-03-07|T|10|1.25", Row(Query("select DID, TTL, M10, COF10 from Info").Rows[0]));
+            Assert.Equal(new[] { "01-02-03-07|T|D|5003|1.25|3002|0", "01-02-03-08|U|E|3002|1|0|0" },
+                Query("select DID, TTL, DES, M1, COF1, M2, M3 from Info order by DID").Rows.Cast<DataRow>().Select(Row));
+            Assert.Equal(new[] { "01-02-03-07", "01-02-03-08" }, SensorIds(form));
+            Assert.Equal(new uint[] { 5003, 3002 }, AllClasses.DemoSensorList.Sensor[0].Info.Sync_DataFormat.Take(2));
             DataTable kept = Query("select name from sqlite_master where type = 'table' and name like 'Info2%'");
             Assert.Matches(@"^Info\d{4}-\d\d-\d\d--\d\d-\d\d-\d\d$", kept.Rows[0][0].ToString());
             Assert.Equal("changed", Query("select TTL from \"" + kept.Rows[0][0] + "\"").Rows[0][0]);
