@@ -689,12 +689,17 @@ namespace NSDemoDisplay
                     {
                         if (!cmbxSiteName.Text.Equals(SiteNameListToBeShown[Index], StringComparison.Ordinal))
                         {
+                            // The flag keeps the ID box's change handler from resetting the typed
+                            // name.
+                            lDoingcmbxSiteName = true;
                             cmbxSiteID.Text = SiteIDListToBeShown[Index];
+                            lDoingcmbxSiteName = false;
                             SiteNameListToBeShown[Index] = cmbxSiteName.Text; //Update Saved info.
                             // Removing and reinserting the item refreshes the text shown at that
                             // index.
                             cmbxSiteName.Items.RemoveAt(Index);
-                            // Mono keeps the typed-over item selected and clears the text when it is removed; put the new name back.
+                            // Mono keeps the typed-over item selected and clears the text when it is
+                            // removed; put the new name back.
                             cmbxSiteName.Text = SiteNameListToBeShown[Index];
                             cmbxSiteName.Items.Insert(Index, cmbxSiteName.Text);
                             if (rbServer.Checked)
@@ -799,7 +804,8 @@ namespace NSDemoDisplay
                 // Each new row is a clone of row 0 so it keeps the grid's cell layout. Row 0 must
                 // exist, and it does, because the grid's empty row remains after Clear.
                 DataGridViewRow row = (DataGridViewRow)this.dgSensorList.Rows[0].Clone();
-                // Mono's Clone shares row 0's style and keeps its cells' selection; the new row starts apart and unselected as in .NET.
+                // Mono's Clone shares row 0's style and keeps its cells' selection; the new row
+                // starts apart and unselected as in .NET.
                 row.DefaultCellStyle = new DataGridViewCellStyle(row.DefaultCellStyle);
                 foreach (DataGridViewCell cell in row.Cells) cell.Selected = false;
                 if (ThisSensorPassesThroughFilter(AllClasses.DemoSensorList.Sensor[i].Info, QuantityFilter))

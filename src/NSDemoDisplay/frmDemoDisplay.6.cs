@@ -477,7 +477,7 @@ namespace NSDemoDisplay
                 {
                     for (i = 0; (i < this.dgQuantity.RowCount); i++)
                     {
-                        if ((Convert.ToString(dgQuantity[0, i].Value).Equals(DemoSeriesList.RightAxisQuantityInfo.Name,
+                        if ((dgQuantity[0, i].Value.ToString().Equals(DemoSeriesList.RightAxisQuantityInfo.Name,
                             StringComparison.OrdinalIgnoreCase)))
                         {
                             break;
@@ -488,7 +488,7 @@ namespace NSDemoDisplay
                 {
                     for (i = 0; (i < this.dgQuantity.RowCount); i++)
                     {
-                        if ((Convert.ToString(dgQuantity[0, i].Value).Equals(DemoSeriesList.LeftAxisQuantityInfo.Name,
+                        if ((dgQuantity[0, i].Value.ToString().Equals(DemoSeriesList.LeftAxisQuantityInfo.Name,
                             StringComparison.OrdinalIgnoreCase)))
                         {
                             break;

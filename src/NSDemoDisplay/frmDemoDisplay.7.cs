@@ -68,6 +68,7 @@ namespace NSDemoDisplay
             this.tcMainPanel.TabPages.Insert(4, this.tabRainFlowAnalysis);
             this.tcMainPanel.TabPages.Insert(5, this.tabPageReportGenerator);
             this.tcMainPanel.TabPages.Insert(6, this.tabPageLab);
+            this.tcMainPanel.TabPages.Insert(7, this.tabPageStatus);
             this.Text = "BrimeDex -Remote Mode -Username=" + NSLogin.frmLogin.Variables.Account.USERNAME;
         }
         private void rblocal_CheckedChanged(object sender, EventArgs e)

@@ -130,6 +130,7 @@ namespace NSDemoDisplay
                 DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(-0.05 * DemoSeriesList.WindowLenInSec);
 
                 this.dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
+                this.dateTimePickerTo.Value = DemoSeriesList.EndTime.ToLocalTime();
                 UpdateGraphWindowSize();
 
                 string anstr;
@@ -188,6 +189,7 @@ namespace NSDemoDisplay
                 DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(0.05 * DemoSeriesList.WindowLenInSec);
                 DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(0.05 * DemoSeriesList.WindowLenInSec);
                 this.dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
+                this.dateTimePickerTo.Value = DemoSeriesList.EndTime.ToLocalTime();
                 this.UpdateGraphWindowSize();
                 string anstr;
                 if (this.rbServer.Checked)

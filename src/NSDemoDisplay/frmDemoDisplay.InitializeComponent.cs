@@ -2297,7 +2297,6 @@ namespace NSDemoDisplay
             // 
             // dgvGeneralTable
             // 
-            this.dgvGeneralTable.AllowUserToAddRows = false;
             this.dgvGeneralTable.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
             this.dgvGeneralTable.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dgvGeneralTable.Location = new System.Drawing.Point(6, 35);

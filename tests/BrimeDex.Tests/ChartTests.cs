@@ -16,6 +16,7 @@ namespace BrimeDex.Tests
         public ChartTests()
         {
             AllClasses.DemoSensorList.Sensor.Clear();
+            frmDemoDisplay.SensorListToBeShown.Clear();   // each test's window starts with an empty list, as the program's one window does
             // the form's constructor starts the shared update check; a second form waits for the first one's
             var check = typeof(frmDemoDisplay).Assembly.GetTypes().Select(t => t.GetField("UpdateSetUpFileCheck_worker")).First(f => f != null);
             for (int i = 0; i < 100 && ((System.ComponentModel.BackgroundWorker)check.GetValue(null)).IsBusy; i++)

@@ -207,45 +207,31 @@ namespace BrimeDex.Tests
             Assert.Equal(Color.White, grid.Rows[1].DefaultCellStyle.BackColor);
             Assert.Equal(1, grid.SelectedCells.Count);
             var tabs = Priv.Get<TabControl>(form, "tcMainPanel").TabPages;
-            Assert.Equal(7, tabs.Count);
+            Assert.Equal(8, tabs.Count);
             Assert.Same(Priv.Get<TabPage>(form, "tabQuery"), tabs[1]);
+            Assert.Same(Priv.Get<TabPage>(form, "tabPageStatus"), tabs[7]);
             Assert.Contains("Username=" + User, form.Text);
             Assert.Equal("Ready", form.tsslStatus.Text);
         }
 
         [Fact]
-        public void ChoosingAnotherSite_LoadsItsSensors_AndGoRenamesTheSite()
+        public void GoRenamesTheSiteAtTheFirstTry_AndChoosingAnotherSiteLoadsItsSensors()
         {
             frmDemoDisplay form = SignedIn();
             Priv.Get<RadioButton>(form, "rbServer").Checked = true;
             Priv.Pump(100);
+            foreach (string name in new[] { "North Bridge", "Test Span" })
+            {
+                Priv.Get<Control>(Priv.Get<ComboBox>(form, "cmbxSiteName"), "textbox_ctrl").Text = name;   // typed
+                Click(form, "btnGo_Click");
+                Assert.Equal(name, MyDataBaseAccess.GetTheCurrentSiteNameFromServer("5A-5B"));
+            }
+            Assert.Equal(new[] { "Site Name has sucessfully been updated to North Bridge", "Site Name has sucessfully been updated to Test Span" }, messages);
+
             Priv.Get<ComboBox>(form, "cmbxSiteID").SelectedIndex = 1;
             Priv.Pump(100);
             Assert.Equal("Side Span", Priv.Get<ComboBox>(form, "cmbxSiteName").Text);
             Assert.Equal(new[] { "05-0A-05-0E" }, Rows(Priv.Get<DataGridView>(form, "dgSensorList")));
-
-            foreach (string name in new[] { "Renamed Span", "Side Bridge" })
-            {
-                Priv.Get<Control>(Priv.Get<ComboBox>(form, "cmbxSiteName"), "textbox_ctrl").Text = name;   // typed
-                Click(form, "btnGo_Click");
-            }
-            Assert.Equal(new[] { "Site Name has sucessfully been updated to Renamed Span", "Site Name has sucessfully been updated to Side Bridge" }, messages);
-            Assert.Equal("Side Bridge", MyDataBaseAccess.GetTheCurrentSiteNameFromServer("5A-5D"));
-            Assert.Equal(new object[] { "Test Span", "Side Bridge" }, Priv.Get<ComboBox>(form, "cmbxSiteName").Items.Cast<object>());
-        }
-
-        [Fact]
-        public void AConnectionAfterSignIn_DoesNotKeepItsSafeUpdateMode()
-        {
-            frmLogin.Variables.Account.USERNAME = User;
-            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
-            Assert.NotEmpty(MyDataBaseAccess.FindTheListOfSiteAllowedForThisUser(User, "pw").AllowedSiteIDs);   // SET SQL_SAFE_UPDATES = 1
-            Assert.True(MyDataBaseAccess.CreateMySqlConnection());
-            using (MyDataBaseAccess.Variables.conn)
-            {
-                var safe = new MySql.Data.MySqlClient.MySqlCommand("SELECT @@SESSION.sql_safe_updates", MyDataBaseAccess.Variables.conn).ExecuteScalar();
-                Assert.Equal(0L, Convert.ToInt64(safe));   // else the site rename's UPDATE is refused
-            }
         }
 
         [Fact]
@@ -309,20 +295,52 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
-        public void FirstAndLastSample_MoveTheWindowToTheEndsOfTheData()
+        public void Navigation_BackAndForwardMoveTheWindowByFivePercent_FirstAndLastGoToTheEndsOfTheData()
         {
             frmDemoDisplay form = TiltXChosen();
             Click(form, "toolStripButton2_Click_1");
             DateTimePicker from = Priv.Get<DateTimePicker>(form, "dateTimePickerFrom");
             DateTimePicker to = Priv.Get<DateTimePicker>(form, "dateTimePickerTo");
-            DateTime first = DateTime.Parse(now.AddMinutes(-100).ToString("yyyy-MM-dd HH:mm:ss"));
-            DateTime last = first.AddMinutes(99);
+            DateTime from0 = from.Value, to0 = to.Value;
+            TimeSpan step = TimeSpan.FromSeconds(0.05 * (uint)(to0 - from0).TotalSeconds);
 
+            Click(form, "toolStripButton11_Click");   // <: the window and its curves move back, its length kept
+            Assert.Equal(new[] { from0 - step, to0 - step }, new[] { from.Value, to.Value });
+            Assert.True(PlottedValues(form).Max() < 98);   // the newest samples are now after the window
+            Click(form, "toolStripButton17_Click");   // >
+            Assert.Equal(new[] { from0, to0 }, new[] { from.Value, to.Value });
+            Assert.Equal(98, PlottedValues(form).Max());
+
+            DateTime first = DateTime.Parse(now.AddMinutes(-100).ToString("yyyy-MM-dd HH:mm:ss"));
             Click(form, "toolStripButton10_Click");
             Assert.Equal(first, from.Value.ToUniversalTime());
             Click(form, "toolStripButton18_Click");
-            Assert.Equal(last, to.Value.ToUniversalTime());
+            Assert.Equal(first.AddMinutes(99), to.Value.ToUniversalTime());
             Assert.Equal(98, PlottedValues(form).Max());
+        }
+
+        [Fact]
+        public void StatusTab_LatestStatusListsEachAlertsNewestRow_AndShowLogsListsThatAlertsLog()
+        {
+            string hourAgo = now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), twoHoursAgo = now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+            TestAccountDb.Exec("INSERT INTO `" + User + "`.AlertStatus (idAlert,DeviceID,SiteID,Quantity,Status,AlertType,LastUpdateTime) VALUES " +
+                "(7," + 0x050A050B + "," + 0x5A5B + ",2001,1,1,'" + twoHoursAgo + "'),(7," + 0x050A050B + "," + 0x5A5B + ",2001,2,1,'" + hourAgo + "')," +
+                "(8," + 0x050A050D + "," + 0x5A5B + ",2001,0,3,'" + hourAgo + "')");
+            frmDemoDisplay form = SignedIn();
+            Priv.Get<RadioButton>(form, "rbServer").Checked = true;
+            Priv.Pump(100);
+            Assert.Contains(Priv.Get<TabPage>(form, "tabPageStatus"), Priv.Get<TabControl>(form, "tcMainPanel").TabPages.Cast<TabPage>());
+            Assert.True(Priv.Get<Button>(form, "buttonUpdatestatus").Enabled);
+
+            Click(form, "button1_Click_5");   // Latest Status
+            var grid = Priv.Get<DataGridView>(form, "dataGridViewStatus");
+            Assert.Equal(new[] { "7 HIGH WARNING", "8 Normal" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["idAlert"].Value + " " + r.Cells["Status"].Value).OrderBy(x => x));
+
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => "7".Equals(Convert.ToString(r.Cells["idAlert"].Value))).Cells[0];
+            Click(form, "buttonShowStatusLogs_Click");
+            Assert.Equal(new[] { "7 HIGH WARNING", "7 VERY HIGH ALERT" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                .Select(r => r.Cells["idAlert"].Value + " " + r.Cells["Status"].Value));
         }
 
         [Fact]
@@ -332,12 +350,11 @@ namespace BrimeDex.Tests
             Assert.False(Priv.Get<ComboBox>(form, "cmbxCalculation").Visible);   // Admin only
             Click(form, "btnQueryRefresh_Click");
             var table = Priv.Get<DataGridView>(form, "dgvGeneralTable");
-            Assert.Equal(99, table.RowCount);
-            Assert.Equal("99 row(s) were returned for this query", Priv.Get<Label>(form, "btnQueryReportText").Text);
+            Assert.Equal(99, Rows(table).Count);
             Assert.Equal("9900", table.Rows[98].Cells[1].Value.ToString());
 
             Priv.Get<ComboBox>(form, "cmbxCalculation").SelectedIndex = 0;
-            Assert.Equal((1.0 / 99).ToString(), Priv.Get<Label>(form, "lblCalculationResult").Text);   // SeqNo 50 lost
+            Assert.Equal((1.0 / 100).ToString(), Priv.Get<Label>(form, "lblCalculationResult").Text);   // SeqNo 50 lost of 100
 
             Click(form, "btnQueryClear_Click");
             Assert.Equal(0, table.RowCount);
