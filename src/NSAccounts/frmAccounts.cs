@@ -59,7 +59,6 @@ namespace NSAccounts
         private Label lblNewAccountType;
         private ComboBox cmbxNewAccountType;
         private Button btnAddAccount;
-        private Button btnRefresh;
         private Button btnClose;
         private Label lblStatus;
 
@@ -91,7 +90,6 @@ namespace NSAccounts
             this.lblNewAccountType = new System.Windows.Forms.Label();
             this.cmbxNewAccountType = new System.Windows.Forms.ComboBox();
             this.btnAddAccount = new System.Windows.Forms.Button();
-            this.btnRefresh = new System.Windows.Forms.Button();
             this.btnClose = new System.Windows.Forms.Button();
             this.lblStatus = new System.Windows.Forms.Label();
             this.gbEmails.SuspendLayout();
@@ -236,13 +234,6 @@ namespace NSAccounts
             this.btnAddAccount.Text = "Add account";
             this.btnAddAccount.Click += new System.EventHandler(this.btnAddAccount_Click);
             //
-            // btnRefresh
-            //
-            this.btnRefresh.Location = new System.Drawing.Point(516, 390);
-            this.btnRefresh.Size = new System.Drawing.Size(75, 23);
-            this.btnRefresh.Text = "Refresh";
-            this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
-            //
             // btnClose
             //
             this.btnClose.Location = new System.Drawing.Point(597, 390);
@@ -261,7 +252,6 @@ namespace NSAccounts
             this.Controls.Add(this.dgvAccounts);
             this.Controls.Add(this.gbEmails);
             this.Controls.Add(this.gbAddAccount);
-            this.Controls.Add(this.btnRefresh);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.lblStatus);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
@@ -290,7 +280,6 @@ namespace NSAccounts
                 lblStatus.Text = "Sign in first.";
                 gbEmails.Enabled = false;
                 gbAddAccount.Enabled = false;
-                btnRefresh.Enabled = false;
                 return;
             }
 
@@ -456,6 +445,24 @@ namespace NSAccounts
                         cmd.Parameters.AddWithValue("@Email2", "");
                         cmd.Parameters.AddWithValue("@Email3", "");
                         cmd.ExecuteNonQuery();
+
+                        // The sign-in reads the account from the database named after the user: the new user gets
+                        // one with the account tables of the signed-in user's, and the new row in its Accounts.
+                        string NewSchema = "`" + NewUser.Replace("`", "``") + "`";
+                        List<string> Tables = new List<string>();
+                        using (MySqlCommand list = new MySqlCommand("select table_name from information_schema.tables where table_schema=@Schema and table_type='BASE TABLE'", conn))
+                        {
+                            list.Parameters.AddWithValue("@Schema", UserName);
+                            using (MySqlDataReader reader = list.ExecuteReader())
+                                while (reader.Read())
+                                    Tables.Add("`" + reader.GetString(0).Replace("`", "``") + "`");
+                        }
+                        new MySqlCommand("create database if not exists " + NewSchema, conn).ExecuteNonQuery();
+                        foreach (string Table in Tables)
+                            new MySqlCommand("create table if not exists " + NewSchema + "." + Table + " like `" + UserName.Replace("`", "``") + "`." + Table, conn).ExecuteNonQuery();
+                        cmd.CommandText = query.Replace(AccountsTable(), NewSchema + ".Accounts");
+                        if (cmd.CommandText != query)
+                            cmd.ExecuteNonQuery();
                     }
                 }
                 txtNewUserName.Clear();
@@ -469,11 +476,6 @@ namespace NSAccounts
                 MyErrorLog ErrorLog = new MyErrorLog();
                 ErrorLog.log_error_to_local_file(ex, "frmAccounts.cs@btnAddAccount_Click");
             }
-        }
-
-        private void btnRefresh_Click(object sender, EventArgs e)
-        {
-            LoadAccounts();
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -1433,58 +1433,46 @@ namespace NSAirUpdate
 
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
-            button4.Enabled = Test_name.Text.Trim().Length > 0;
         }
 
         private void tstname2_TextChanged(object sender, EventArgs e)
         {
-            button6.Enabled = tstname2.Text.Trim().Length > 0;
-            button8.Enabled = button6.Enabled;
         }
 
         private void maskedTextBox1_MaskInputRejected(object sender, MaskInputRejectedEventArgs e)
         {
-            toolTipAddresses.Show("Device ID: hexadecimal digits, e.g. 01-02-03-04", EnhancedVibDeviceID, 0, -20, 3000);
         }
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            toolTip1.SetToolTip(comboBox1, "Range of the next test: " + comboBox1.Text);
         }
 
         private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
         {
-            toolTip1.SetToolTip(comboBox2, "Bessel filter of the next test: " + comboBox2.Text);
         }
 
         private void label14_Click_1(object sender, EventArgs e)
         {
-            tstname2.Focus();
         }
 
         private void label15_Click(object sender, EventArgs e)
         {
-            EnhancedVibDeviceID.Focus();
         }
 
         private void label16_Click(object sender, EventArgs e)
         {
-            devName.Focus();
         }
 
         private void label18_Click_1(object sender, EventArgs e)
         {
-            num_samp1.Focus();
         }
 
         private void lebel27_Click(object sender, EventArgs e)
         {
-            comboBox2.Focus();
         }
 
         private void tabPage2_Click(object sender, EventArgs e)
         {
-            EnhancedVibDeviceID.Focus();
         }
 
         private void button7_Paint(object sender, PaintEventArgs e)

@@ -19,7 +19,6 @@ namespace NSDemoDisplay
 
         private Label lblSite;
         private DataGridView dgvDevices;
-        private Button btnRefresh;
         private Button btnClose;
         private StatusStrip statusStrip;
         private ToolStripStatusLabel tsslStatus;
@@ -33,11 +32,6 @@ namespace NSDemoDisplay
         }
 
         private void RemoteConfig_Load(object sender, EventArgs e)
-        {
-            LoadSiteDevices();
-        }
-
-        private void btnRefresh_Click(object sender, EventArgs e)
         {
             LoadSiteDevices();
         }
@@ -114,7 +108,6 @@ namespace NSDemoDisplay
         {
             this.lblSite = new Label();
             this.dgvDevices = new DataGridView();
-            this.btnRefresh = new Button();
             this.btnClose = new Button();
             this.statusStrip = new StatusStrip();
             this.tsslStatus = new ToolStripStatusLabel();
@@ -159,16 +152,6 @@ namespace NSDemoDisplay
             this.dgvDevices.Size = new Size(860, 400);
             this.dgvDevices.TabIndex = 0;
             // 
-            // btnRefresh
-            // 
-            this.btnRefresh.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.btnRefresh.Location = new Point(716, 440);
-            this.btnRefresh.Name = "btnRefresh";
-            this.btnRefresh.Size = new Size(75, 23);
-            this.btnRefresh.TabIndex = 1;
-            this.btnRefresh.Text = "Refresh";
-            this.btnRefresh.Click += new EventHandler(this.btnRefresh_Click);
-            // 
             // btnClose
             // 
             this.btnClose.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
@@ -197,7 +180,6 @@ namespace NSDemoDisplay
             this.ClientSize = new Size(884, 495);
             this.Controls.Add(this.lblSite);
             this.Controls.Add(this.dgvDevices);
-            this.Controls.Add(this.btnRefresh);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.statusStrip);
             this.Name = "RemoteConfig";

@@ -22,7 +22,6 @@ namespace NSDemoDisplay
         private Label lblSite;
         private ComboBox cmbxSite;
         private DataGridView dgvAlerts;
-        private Button btnRefresh;
         private Button btnAdd;
         private Button btnDelete;
         private Button btnClose;
@@ -112,11 +111,6 @@ namespace NSDemoDisplay
             {
                 LoadAlerts();
             }
-        }
-
-        private void btnRefresh_Click(object sender, EventArgs e)
-        {
-            LoadAlerts();
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
@@ -220,7 +214,6 @@ namespace NSDemoDisplay
             this.lblSite = new Label();
             this.cmbxSite = new ComboBox();
             this.dgvAlerts = new DataGridView();
-            this.btnRefresh = new Button();
             this.btnAdd = new Button();
             this.btnDelete = new Button();
             this.btnClose = new Button();
@@ -273,16 +266,6 @@ namespace NSDemoDisplay
             this.dgvAlerts.Size = new Size(760, 360);
             this.dgvAlerts.TabIndex = 1;
             // 
-            // btnRefresh
-            // 
-            this.btnRefresh.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.btnRefresh.Location = new Point(454, 408);
-            this.btnRefresh.Name = "btnRefresh";
-            this.btnRefresh.Size = new Size(75, 23);
-            this.btnRefresh.TabIndex = 2;
-            this.btnRefresh.Text = "Refresh";
-            this.btnRefresh.Click += new EventHandler(this.btnRefresh_Click);
-            // 
             // btnAdd
             // 
             this.btnAdd.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
@@ -332,7 +315,6 @@ namespace NSDemoDisplay
             this.Controls.Add(this.lblSite);
             this.Controls.Add(this.cmbxSite);
             this.Controls.Add(this.dgvAlerts);
-            this.Controls.Add(this.btnRefresh);
             this.Controls.Add(this.btnAdd);
             this.Controls.Add(this.btnDelete);
             this.Controls.Add(this.btnClose);

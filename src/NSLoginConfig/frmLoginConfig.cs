@@ -17,7 +17,6 @@ namespace NSLoginConfig
         public static class Constants
         {
             public const string RainFlowServiceEntry = "RainFlowServiceURI";
-            public const string DefaultRainFlowService = "http://127.0.0.1:8766/";
         }
 
         private Label lblServerURI;
@@ -28,14 +27,10 @@ namespace NSLoginConfig
         private TextBox txtServerUsername;
         private Label lblServerPassword;
         private TextBox txtServerPassword;
-        private Label lblServerDatabase;
-        private TextBox txtServerDatabase;
         private Label lblTableType;
         private NumericUpDown udTableType;
         private Label lblMaxPointsDisplayed;
         private NumericUpDown udMaxPointsDisplayed;
-        private Label lblRainFlowService;
-        private TextBox txtRainFlowService;
         private Label lblFile;
         private Button btnSave;
         private Button btnCancel;
@@ -55,14 +50,10 @@ namespace NSLoginConfig
             this.txtServerUsername = new System.Windows.Forms.TextBox();
             this.lblServerPassword = new System.Windows.Forms.Label();
             this.txtServerPassword = new System.Windows.Forms.TextBox();
-            this.lblServerDatabase = new System.Windows.Forms.Label();
-            this.txtServerDatabase = new System.Windows.Forms.TextBox();
             this.lblTableType = new System.Windows.Forms.Label();
             this.udTableType = new System.Windows.Forms.NumericUpDown();
             this.lblMaxPointsDisplayed = new System.Windows.Forms.Label();
             this.udMaxPointsDisplayed = new System.Windows.Forms.NumericUpDown();
-            this.lblRainFlowService = new System.Windows.Forms.Label();
-            this.txtRainFlowService = new System.Windows.Forms.TextBox();
             this.lblFile = new System.Windows.Forms.Label();
             this.btnSave = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -70,9 +61,9 @@ namespace NSLoginConfig
             ((System.ComponentModel.ISupportInitialize)(this.udMaxPointsDisplayed)).BeginInit();
             this.SuspendLayout();
 
-            Label[] labels = { lblServerURI, lblServerPort, lblServerUsername, lblServerPassword, lblServerDatabase, lblTableType, lblMaxPointsDisplayed, lblRainFlowService };
-            string[] texts = { "Server:", "Port:", "User name:", "Password:", "Database:", "Table type:", "Max points displayed:", "Rain-flow service:" };
-            Control[] editors = { txtServerURI, txtServerPort, txtServerUsername, txtServerPassword, txtServerDatabase, udTableType, udMaxPointsDisplayed, txtRainFlowService };
+            Label[] labels = { lblServerURI, lblServerPort, lblServerUsername, lblServerPassword, lblTableType, lblMaxPointsDisplayed };
+            string[] texts = { "Server:", "Port:", "User name:", "Password:", "Table type:", "Max points displayed:" };
+            Control[] editors = { txtServerURI, txtServerPort, txtServerUsername, txtServerPassword, udTableType, udMaxPointsDisplayed };
             for (int i = 0; i < labels.Length; i++)
             {
                 labels[i].AutoSize = true;
@@ -90,12 +81,12 @@ namespace NSLoginConfig
             //
             // lblFile
             //
-            this.lblFile.Location = new System.Drawing.Point(12, 240);
+            this.lblFile.Location = new System.Drawing.Point(12, 184);
             this.lblFile.Size = new System.Drawing.Size(348, 30);
             //
             // btnSave
             //
-            this.btnSave.Location = new System.Drawing.Point(204, 276);
+            this.btnSave.Location = new System.Drawing.Point(204, 220);
             this.btnSave.Size = new System.Drawing.Size(75, 23);
             this.btnSave.TabIndex = 20;
             this.btnSave.Text = "Save";
@@ -104,7 +95,7 @@ namespace NSLoginConfig
             // btnCancel
             //
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(285, 276);
+            this.btnCancel.Location = new System.Drawing.Point(285, 220);
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 21;
             this.btnCancel.Text = "Cancel";
@@ -114,7 +105,7 @@ namespace NSLoginConfig
             //
             this.AcceptButton = this.btnSave;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(374, 310);
+            this.ClientSize = new System.Drawing.Size(374, 254);
             this.Controls.Add(this.lblFile);
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.btnCancel);
@@ -144,10 +135,8 @@ namespace NSLoginConfig
             txtServerPort.Text = config.ServerPort;
             txtServerUsername.Text = config.ServerUsername;
             txtServerPassword.Text = config.ServerPassword;
-            txtServerDatabase.Text = NSLogin.frmLogin.ReadConfigEntry(NSLogin.frmLogin.Constants.ServerDatabaseEntry, "");
             udTableType.Value = Math.Max(udTableType.Minimum, Math.Min(udTableType.Maximum, config.TableType));
             udMaxPointsDisplayed.Value = Math.Max(udMaxPointsDisplayed.Minimum, Math.Min(udMaxPointsDisplayed.Maximum, config.MaxPointsDisplayed));
-            txtRainFlowService.Text = NSLogin.frmLogin.ReadConfigEntry(Constants.RainFlowServiceEntry, Constants.DefaultRainFlowService);
         }
 
         private void btnSave_Click(object sender, EventArgs e)
@@ -203,10 +192,8 @@ namespace NSLoginConfig
             values["ServerPort"] = config.ServerPort;
             values["ServerUsername"] = config.ServerUsername;
             values["ServerPassword"] = config.ServerPassword;
-            values[NSLogin.frmLogin.Constants.ServerDatabaseEntry] = txtServerDatabase.Text.Trim();
             values["TableType"] = config.TableType;
             values["MaxPointsDisplayed"] = config.MaxPointsDisplayed;
-            values[Constants.RainFlowServiceEntry] = txtRainFlowService.Text.Trim();
 
             using (MemoryStream ms = new MemoryStream())
             {

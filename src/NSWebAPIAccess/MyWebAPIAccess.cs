@@ -32,7 +32,7 @@ namespace NSWebAPIAccess
         /// </summary>
         public async Task<List<string>> start_RainFlowCounting(string name, string ctxID, uint quantityID1, uint quantityID2, string startDate, string endDate, int rainflowMode, string rainflowSetting, double rainflowParameter, double yModule)
         {
-            string baseAddress = NSLogin.frmLogin.ReadConfigEntry(NSLoginConfig.frmLoginConfig.Constants.RainFlowServiceEntry, NSLoginConfig.frmLoginConfig.Constants.DefaultRainFlowService);
+            string baseAddress = NSLogin.frmLogin.ReadConfigEntry(NSLoginConfig.frmLoginConfig.Constants.RainFlowServiceEntry, "");
             if (!baseAddress.EndsWith("/"))
                 baseAddress += "/";
 

@@ -85,32 +85,15 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 Chart.Invalidate();
         }
 
-        /// <summary>
-        /// Projects points given in relative chart coordinates (percent) with a depth in Z through the
-        /// area's 3D rotation and inclination; in a 2D area the points are left as they are.
-        /// </summary>
+        /// <summary>Points given in relative chart coordinates (percent) with a depth: a 2D area leaves them as they are.</summary>
         public void TransformPoints(Point3D[] points)
         {
-            if (!Area3DStyle.Enable3D || Chart == null)
-                return;
-            double rot = Area3DStyle.Rotation * Math.PI / 180.0;
-            double inc = Area3DStyle.Inclination * Math.PI / 180.0;
-            float cx = (PlotRect.Left + PlotRect.Width / 2f) * 100f / Math.Max(1, Chart.Width);
-            float cy = (PlotRect.Top + PlotRect.Height / 2f) * 100f / Math.Max(1, Chart.Height);
-            float depth = Area3DStyle.WallWidth;
-            foreach (Point3D p in points)
-            {
-                double z = (p.Z - 50.0) * depth / 100.0;
-                p.X = (float)(cx + (p.X - cx) * Math.Cos(rot) + z * Math.Sin(rot));
-                p.Y = (float)(cy + (p.Y - cy) * Math.Cos(inc) - z * Math.Sin(inc));
-            }
         }
     }
 
     /// <summary>3D look of a chart area.</summary>
     public class ChartArea3DStyle
     {
-        public bool Enable3D { get; set; }
         public int Inclination { get; set; } = 30;
         public bool IsClustered { get; set; }
         public bool IsRightAngleAxes { get; set; } = true;

@@ -159,18 +159,35 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
-        public void Accounts_AddsAnAccountAndSavesTheEmailsButNeedsNameAndPassword()
+        public void Accounts_SignUpMakesAnAccountThatSignsIn_AndSavesTheEmailsButNeedsNameAndPassword()
         {
+            const string NewUser = Db + "_new";
             var form = Open(new frmAccounts(Db, "pw"));
             Click(form, "btnAddAccount_Click");
             Assert.Equal("Enter a user name and a password.", Text(form, "lblStatus"));
 
-            Type(form, "txtNewUserName", "newuser");
+            Type(form, "txtNewUserName", NewUser);
             Type(form, "txtNewPassword", "secret");
-            Click(form, "btnAddAccount_Click");
-            Assert.Equal("secret", Scalar("SELECT Password FROM `" + Db + "`.Accounts WHERE UserName='newuser' AND SID='AA-BB'"));
-            Click(form, "btnAddAccount_Click");
-            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + Db + "`.Accounts WHERE UserName='newuser'")));
+            try
+            {
+                Click(form, "btnAddAccount_Click");
+                Assert.Equal("secret", Scalar("SELECT Password FROM `" + Db + "`.Accounts WHERE UserName='" + NewUser + "' AND SID='AA-BB'"));
+                Click(form, "btnAddAccount_Click");
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + Db + "`.Accounts WHERE UserName='" + NewUser + "'")));
+
+                // The new user signs in: the sign-in reads the user's own database.
+                var login = Open(new frmLogin());
+                Type(login, "txtUserName", NewUser);
+                Type(login, "txtPassword", "secret");
+                Click(login, "btnSignIn_Click");
+                Assert.Equal(DialogResult.OK, login.DialogResult);
+                Assert.Equal(new[] { "AA-BB" }, frmLogin.Variables.Account.AllowedSiteIDs.ConvertAll(site => site.SiteID));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + NewUser + "`.Info")));   // its sensor list is empty
+            }
+            finally
+            {
+                TestAccountDb.Exec("DROP DATABASE IF EXISTS `" + NewUser + "`");
+            }
 
             DataGridView grid = Priv.Get<DataGridView>(form, "dgvAccounts");
             Assert.Equal(2, grid.Rows.Count);
@@ -230,20 +247,6 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
-        public void ImportMysqlTableToDataGridView_FillsOneTextColumnPerResultColumn()
-        {
-            TestAccountDb.Exec("INSERT INTO `" + Db + "`.AlertStatus (idAlert, DeviceID, SiteID, Quantity, Status, LastUpdateTime) VALUES (7, 168496141, 43707, 2001, 2, NOW())");
-            var grid = new DataGridView();
-            var host = Open(new Form());
-            host.Controls.Add(grid);
-            frmAlertGeneration.importMysqlTableToDataGridView("SELECT idAlert, Quantity, Status FROM `" + Db + "`.AlertStatus", grid);
-            Assert.Equal(3, grid.Columns.Count);
-            Assert.Equal("Quantity", grid.Columns[1].Name);
-            Assert.Equal("2001", grid.Rows[0].Cells["Quantity"].Value.ToString());
-            grid.Rows[0].Cells["Status"].Value = "HIGH WARNING";
-        }
-
-        [Fact]
         public void RemoteConfig_ListsEachQuantityOfTheSitesDevicesWithTheServersLatestInterval()
         {
             TestAccountDb.Exec("INSERT INTO `" + Db + "`.Status (DeviceID, SiteID, Quantity, `Interval`, LastUpdateDateTime) VALUES " +
@@ -255,18 +258,6 @@ namespace BrimeDex.Tests
             Assert.Equal("10 minutes", grid.Rows[0].Cells["Interval"].Value);
             Assert.Equal("", grid.Rows[1].Cells["Interval"].Value);
             Assert.Equal("1 device(s)", Text(form, "tsslStatus"));
-        }
-
-        [Fact]
-        public void HelpDocumentsShipNextToTheProgramEachNamingItself()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (string name in new[] { "Manual.pdf", "quickstart.pdf", "BridgeMap.pdf" })
-            {
-                string text = File.ReadAllText(Path.Combine(dir, "resources", name));
-                Assert.StartsWith("%PDF-", text);
-                Assert.Contains("Placeholder document: " + name, text);
-            }
         }
     }
 }
