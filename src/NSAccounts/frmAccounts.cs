@@ -270,7 +270,7 @@ namespace NSAccounts
         /// <summary>`schema`.Accounts, the schema being the signed-in user name.</summary>
         private string AccountsTable()
         {
-            return "`" + UserName.Replace("`", "``") + "`.Accounts";
+            return MyDataBaseAccess.QuoteMySqlIdentifier(UserName) + ".Accounts";
         }
 
         private void frmAccounts_Load(object sender, EventArgs e)
@@ -448,18 +448,18 @@ namespace NSAccounts
 
                         // The sign-in reads the account from the database named after the user: the new user gets
                         // one with the account tables of the signed-in user's, and the new row in its Accounts.
-                        string NewSchema = "`" + NewUser.Replace("`", "``") + "`";
+                        string NewSchema = MyDataBaseAccess.QuoteMySqlIdentifier(NewUser);
                         List<string> Tables = new List<string>();
                         using (MySqlCommand list = new MySqlCommand("select table_name from information_schema.tables where table_schema=@Schema and table_type='BASE TABLE'", conn))
                         {
                             list.Parameters.AddWithValue("@Schema", UserName);
                             using (MySqlDataReader reader = list.ExecuteReader())
                                 while (reader.Read())
-                                    Tables.Add("`" + reader.GetString(0).Replace("`", "``") + "`");
+                                    Tables.Add(MyDataBaseAccess.QuoteMySqlIdentifier(reader.GetString(0)));
                         }
                         new MySqlCommand("create database if not exists " + NewSchema, conn).ExecuteNonQuery();
                         foreach (string Table in Tables)
-                            new MySqlCommand("create table if not exists " + NewSchema + "." + Table + " like `" + UserName.Replace("`", "``") + "`." + Table, conn).ExecuteNonQuery();
+                            new MySqlCommand("create table if not exists " + NewSchema + "." + Table + " like " + MyDataBaseAccess.QuoteMySqlIdentifier(UserName) + "." + Table, conn).ExecuteNonQuery();
                         cmd.CommandText = query.Replace(AccountsTable(), NewSchema + ".Accounts");
                         if (cmd.CommandText != query)
                             cmd.ExecuteNonQuery();

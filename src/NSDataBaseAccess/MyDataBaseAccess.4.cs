@@ -331,7 +331,7 @@ namespace NSDataBaseAccess
         /// Wraps a name in backticks and doubles any backtick inside it. For example, a`b becomes
         /// `a``b`. A null name becomes an empty quoted identifier.
         /// </summary>
-        private static string QuoteMySqlIdentifier(string identifier)
+        internal static string QuoteMySqlIdentifier(string identifier)
         {
             return "`" + (identifier ?? string.Empty).Replace("`", "``") + "`";
         }

@@ -179,7 +179,7 @@ namespace NSDemoDisplay
         /// <summary>Deletes the AlertGen row of a definition, matched on all its identifying columns.</summary>
         private static void DeleteAlertDefinition(frmAlertGeneration.AlertGenerationParameters a)
         {
-            string query = "delete from `" + NSLogin.frmLogin.Variables.Account.USERNAME.Replace("`", "``") + "`.AlertGen" +
+            string query = "delete from " + MyDataBaseAccess.QuoteMySqlIdentifier(NSLogin.frmLogin.Variables.Account.USERNAME) + ".AlertGen" +
                 " where SiteID1 = @SiteID1 and DeviceID1 = @DeviceID1 and Quantity1 = @Quantity1" +
                 " and SiteID2 = @SiteID2 and DeviceID2 = @DeviceID2 and Quantity2 = @Quantity2" +
                 " and AlertType = @AlertType and LastModifDateTime = @LastModifDateTime;";

@@ -372,7 +372,7 @@ namespace NSDeviceProperties
 
         private string ServerInfoTable()
         {
-            return "`" + (Arg.USERNAME ?? "").Replace("`", "``") + "`.Info";
+            return MyDataBaseAccess.QuoteMySqlIdentifier(Arg.USERNAME) + ".Info";
         }
 
         private DataTable ReadServerInfo()

@@ -184,7 +184,7 @@ namespace NSRegistration
 
         private string InfoTable()
         {
-            return "`" + (Account.USERNAME ?? "").Replace("`", "``") + "`.Info";
+            return MyDataBaseAccess.QuoteMySqlIdentifier(Account.USERNAME) + ".Info";
         }
 
         private class QuantitySlot
