@@ -47,7 +47,7 @@ namespace NSDataBaseAccess
                 SensorItem.Data.GetStream(18007).Time = new List<DateTime>();
             }
             
-            for (int i = 0; i < LocalAccXQty.Value.Count; i++)
+            for (int i = 0; i < Math.Min(LocalAccXQty.Value.Count, LocalAccZQty.Value.Count); i++)
             {
                 double Data1, Data2;
                 Data1 = Data2 = 0;
@@ -97,9 +97,8 @@ namespace NSDataBaseAccess
                 double Data1;
                 double DataY;
                 // This loop indexes the X displacement stream with the same i as the Y
-                // accelerometer. The Y row count must not exceed the X count, or Value[i] goes out
-                // of range.
-                for (int i = 0; i < LocalAccYQty.Value.Count; i++)
+                // accelerometer, so it stops at the shorter of the two.
+                for (int i = 0; i < Math.Min(LocalAccYQty.Value.Count, LocalDisplacementX.Value.Count); i++)
                 {
 
                     DataY = -Math.Min(1, Math.Max(-1, ((LocalAccYQty.Value[i] - LocalAccYQty.Offset) / 4096.0 * 3 * 1000 / 873 / 1.15)));
@@ -441,6 +440,7 @@ namespace NSDataBaseAccess
                             break;
                         }
                         seq = Convert.ToByte(Variables.reader.GetString("SeqNo"));
+                        timeStamp = DateTime.SpecifyKind(DateTime.Parse(Variables.reader.GetString("MY_UTC_TIME")), DateTimeKind.Utc);
                     }
                     if (isValid)
                         break;
@@ -519,9 +519,10 @@ namespace NSDataBaseAccess
                         }
                         else if (!interpFlag || timeStamp >= TempDataStream.Time[i])
                         {//if the time of the data point is greater than the one at the index i, find the index with its time
-                            // FindIndex returns -1 when no temperature sample has exactly this
-                            // time. That value leads to the 360 s tolerance branch below.
-                            i = TempDataStream.Time.FindIndex(t => t == timeStamp);
+                            // FindIndex gives the first temperature sample at or after this time,
+                            // and -1 when the point is past the last one. That value leads to the
+                            // 360 s tolerance branch below.
+                            i = TempDataStream.Time.FindIndex(t => t >= timeStamp);
                             if (i >= 0) //time is found at index i
                             {
                                 if (TempDataStream.Time[i] == timeStamp)
@@ -540,7 +541,7 @@ namespace NSDataBaseAccess
                                         // difference.
                                         Ti = TempDataStream.Time[i] - TempDataStream.Time[i-1];
                                         T = timeStamp - TempDataStream.Time[i-1];
-                                        data = ((TempMovingAvgList[i] - TempMovingAvgList[i-1]) * (T.TotalSeconds / Ti.TotalSeconds))+TempMovingAvgList[i];
+                                        data = ((TempMovingAvgList[i] - TempMovingAvgList[i-1]) * (T.TotalSeconds / Ti.TotalSeconds))+TempMovingAvgList[i-1];
                                     }
                                     else if (i == 0)
                                     {
@@ -567,7 +568,7 @@ namespace NSDataBaseAccess
                             {
                                 Ti = TempDataStream.Time[i] - TempDataStream.Time[i - 1];
                                 T = timeStamp - TempDataStream.Time[i-1];
-                                data = ((TempMovingAvgList[i] - TempMovingAvgList[i-1]) * (T.TotalSeconds / Ti.TotalSeconds)) + TempMovingAvgList[i];
+                                data = ((TempMovingAvgList[i] - TempMovingAvgList[i-1]) * (T.TotalSeconds / Ti.TotalSeconds)) + TempMovingAvgList[i-1];
                             }
                             else if (i == 0)
                             {
@@ -658,9 +659,9 @@ namespace NSDataBaseAccess
             {
                 int LocalMinOffset = Convert.ToInt32(Variables.reader.GetString("LocalMinOffset"));
                 int SignFlag = Convert.ToInt32(Variables.reader.GetString("SignFlag"));
-                // SignFlag 1 means UTC is ahead of the client clock. The sign of the offset is
-                // then flipped.
-                if (SignFlag == 1) LocalMinOffset = -1 * LocalMinOffset; //-1 is +, 0 is -
+                // SignFlag 1 means UTC is ahead of the client clock. The offset is then
+                // negative.
+                if (SignFlag == 1) LocalMinOffset = -1 * Math.Abs(LocalMinOffset); //-1 is +, 0 is -
                 int HourOffset = 0; //Always zero for this app. All dates must come in per displayed date regardless of time zones.
 
 
@@ -710,7 +711,7 @@ namespace NSDataBaseAccess
             {
                 int LocalMinOffset = Convert.ToInt32(Variables.reader.GetString("LocalMinOffset"));
                 int SignFlag = Convert.ToInt32(Variables.reader.GetString("SignFlag"));
-                if (SignFlag == 1) LocalMinOffset = -1 * LocalMinOffset; //-1 is +, 0 is -
+                if (SignFlag == 1) LocalMinOffset = -1 * Math.Abs(LocalMinOffset); //-1 is +, 0 is -
                 int HourOffset = 0; //Always zero for this app. All dates must come in per displayed date regardless of time zones.
 
 

@@ -69,15 +69,16 @@ namespace NSDataBaseAccess
                 }
                 else
                 {
-                    query = "SET SQL_SAFE_UDPATES = 0; ";
-                    query = "update " + "`" + NSLogin.frmLogin.Variables.Account.USERNAME + "`" + ".Accounts set LastLogin='" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "' where STRCMP (UserName,@UserName)=0; ";
-                    query = "SET SQL_SAFE_UPDATES = 1; ";
+                    query = "SET SQL_SAFE_UPDATES = 0; ";
+                    query += "update " + "`" + NSLogin.frmLogin.Variables.Account.USERNAME + "`" + ".Accounts set LastLogin='" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "' where STRCMP (UserName,@UserName)=0; ";
+                    query += "SET SQL_SAFE_UPDATES = 1; ";
                     if (!CreateMySqlConnection())
                     {
                         return tempAccount;
                     }
 
                     Variables.cmd = new MySql.Data.MySqlClient.MySqlCommand(query, Variables.conn);
+                    Variables.cmd.Parameters.AddWithValue("@UserName", Username);
                     Variables.cmd.ExecuteNonQuery();
 
                     query = "select distinct SID, SIDName,AccountType,Email1,Email2,Email3, Enable  from " + "`" + NSLogin.frmLogin.Variables.Account.USERNAME + "`" + ".Accounts where STRCMP (UserName,@UserName)=0 and STRCMP (Password,@Password)=0";
@@ -380,9 +381,11 @@ namespace NSDataBaseAccess
                 if (Variables.conn != null)
                     Variables.conn.Close();
             }
-            catch (SqlCeException ex)
+            catch (MySql.Data.MySqlClient.MySqlException ex)
             {
-                MyDataBaseAccess.LogSQLCeErrors(ex);
+                MyDataBaseAccess.LogErrorsInLocalServer(ex.InnerException, ex.HelpLink, ex.GetHashCode(), ex.Message, ex.ToString(), ex.Source, "DeleteAlertInserver");
+                if (Variables.conn != null)
+                    Variables.conn.Close();
 
                 frmDemoDisplay Dmf = Application.OpenForms["frmDemoDisplay"] as frmDemoDisplay;
 
@@ -474,9 +477,11 @@ namespace NSDataBaseAccess
                 if (Variables.conn != null)
                     Variables.conn.Close();
             }
-            catch (SqlCeException ex)
+            catch (MySql.Data.MySqlClient.MySqlException ex)
             {
-                MyDataBaseAccess.LogSQLCeErrors(ex);
+                MyDataBaseAccess.LogErrorsInLocalServer(ex.InnerException, ex.HelpLink, ex.GetHashCode(), ex.Message, ex.ToString(), ex.Source, "AddAlert2InServer");
+                if (Variables.conn != null)
+                    Variables.conn.Close();
 
                 frmDemoDisplay Dmf = Application.OpenForms["frmDemoDisplay"] as frmDemoDisplay;
 

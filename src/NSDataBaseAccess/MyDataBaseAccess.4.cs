@@ -370,13 +370,13 @@ namespace NSDataBaseAccess
         public static void insert_xml_into_mysql_table(string table_name)
         {
 
-            SqlConnection SS;
+            MySqlConnection SS;
 
 
 
-            SqlCommand InsertCmd;
+            MySqlCommand InsertCmd;
 
-            SqlDataAdapter DataAdapt = new SqlDataAdapter();
+            MySqlDataAdapter DataAdapt = new MySqlDataAdapter();
 
 
 
@@ -390,7 +390,7 @@ namespace NSDataBaseAccess
 
 
 
-            SS = new SqlConnection("Data Source=servername;Initial Catalog=databsename;User ID=username;Password=password");
+            SS = new MySqlConnection(NSLogin.frmLogin.CreateConnectionString());
             xmlFile = XmlReader.Create("Product.xml", new XmlReaderSettings());
             P_DS.ReadXml(xmlFile);
 
@@ -404,7 +404,7 @@ namespace NSDataBaseAccess
                 gPRODUCTDESC = P_DS.Tables[0].Rows[i].ItemArray[1].ToString();
                 uPrice = Convert.ToDouble(P_DS.Tables[0].Rows[i].ItemArray[2]);
 
-                InsertCmd = new SqlCommand("insert into Product values(@ProductID,@ProductDesc,@Price)", SS);
+                InsertCmd = new MySqlCommand("insert into " + QuoteMySqlIdentifier(NSLogin.frmLogin.Variables.Account.USERNAME) + "." + QuoteMySqlIdentifier(table_name) + " values(@ProductID,@ProductDesc,@Price)", SS);
                 InsertCmd.Parameters.AddWithValue("@ProductID", uPRODUCTID);
                 InsertCmd.Parameters.AddWithValue("@ProductDesc", gPRODUCTDESC);
                 InsertCmd.Parameters.AddWithValue("@Price", uPrice);
@@ -504,64 +504,64 @@ namespace NSDataBaseAccess
                     m_sqlStmt = m_sqlStmt + " order by MY_UTC_TIME asc";
                     break;
                 case 1:
-                    // The bucket maxima are taken from the shared Data table, filtered by
-                    // DeviceID. The per-quantity table is then restricted to those timestamps.
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/60) order by MY_UTC_TIME asc";
+                    // The bucket maxima are taken from the quantity's own table, which is then
+                    // restricted to those timestamps.
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/60) order by MY_UTC_TIME asc";
                     break;
 
                 case 2:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/360) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/360) order by MY_UTC_TIME asc";
                     break;
 
                 case 3:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/900) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/900) order by MY_UTC_TIME asc";
                     break;
 
                 case 4:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/1800) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/1800) order by MY_UTC_TIME asc";
                     break;
 
                 case 5:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/3600) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/3600) order by MY_UTC_TIME asc";
                     break;
 
                 case 6:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/14400) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/14400) order by MY_UTC_TIME asc";
                     break;
 
                 case 7:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/21600) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/21600) order by MY_UTC_TIME asc";
                     break;
                 case 8:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/43200) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/43200) order by MY_UTC_TIME asc";
                     break;
 
                 case 9:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/86400) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/86400) order by MY_UTC_TIME asc";
                     break;
 
                 case 10:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/604800) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/604800) order by MY_UTC_TIME asc";
                     break;
 
                 case 11:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/1209600) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/1209600) order by MY_UTC_TIME asc";
                     break;
 
                 case 12:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  Data where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/2592000) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/2592000) order by MY_UTC_TIME asc";
                     break;
 
                 case 13:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " Data group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/7776000) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/7776000) order by MY_UTC_TIME asc";
                     break;
 
                 case 14:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " Data group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/15552000) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/15552000) order by MY_UTC_TIME asc";
                     break;
 
                 case 15:
-                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " Data group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/31536000) order by MY_UTC_TIME asc";
+                    m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/31536000) order by MY_UTC_TIME asc";
                     break;
                 case 16:
                     TimeSpan automatedSpannedDate = EndDateTime - StartDateTime;
@@ -575,7 +575,7 @@ namespace NSDataBaseAccess
                     }
                     else
                     {
-                        m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from  where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and DeviceID=" + ((int)DID).ToString() + " Data group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/" + SpannedDate.ToString() + ") order by MY_UTC_TIME asc";
+                        m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/" + SpannedDate.ToString() + ") order by MY_UTC_TIME asc";
                     }
                     break;
             }
@@ -644,7 +644,7 @@ namespace NSDataBaseAccess
                     bool EndOfData = false;
                     while (seqNo % 2 == 1)
                     {
-                        if (!MyDataBaseAccess.Variables.reader.Read())
+                        if (++iCounter >= dt.Rows.Count)
                         {
                             EndOfData = true;
                             break;

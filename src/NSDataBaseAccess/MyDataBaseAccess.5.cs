@@ -125,9 +125,10 @@ namespace NSDataBaseAccess
 							SqlCeCommand cmd5 = new SqlCeCommand("INSERT INTO " + QuoteTableName(TableName) + "  (SiteID,SeqNo,Time,Value) select " + NSSerialTerminal.frmTerminal.LocalDBDataQuery.First.Value.DataQuery, conn);
 							SqlCeDataReader rdr5 = cmd5.ExecuteReader();
 
-							// The entry is removed only after its insert succeeds, so when the
-							// catch below creates the missing table, the next pass of the while
-							// loop retries the same sample against the new table.
+							// The entry is removed after its insert succeeds, or after an error
+							// other than a missing table, so when the catch below creates the
+							// missing table, the next pass of the while loop retries the same
+							// sample against the new table.
 							NSSerialTerminal.frmTerminal.LocalDBDataQuery.RemoveFirst();
 						}
 						catch (SqlCeException e)
@@ -144,6 +145,7 @@ namespace NSDataBaseAccess
 							{
 								BrimeDex.MyErrorLog ErrorLog = new BrimeDex.MyErrorLog();
 								ErrorLog.log_error_to_local_file(e, "MyDataBaseAccess.cs@InsertDataForAllDevicesToLocaSqlDataBase->Loop Query");
+								NSSerialTerminal.frmTerminal.LocalDBDataQuery.RemoveFirst();
 							}
 							NSSerialTerminal.frmTerminal.LocalDBBusy = false;
 						}
@@ -196,6 +198,7 @@ namespace NSDataBaseAccess
 					cmd.CommandText = "CREATE NONCLUSTERED INDEX time_index ON " + QuoteTableName(TableName) + " (Time ASC) ";
 					cmd.ExecuteNonQuery();
 				}
+				conn.Close();
 			}
 			catch (SqlCeException e)
 			{
@@ -450,7 +453,7 @@ namespace NSDataBaseAccess
 						// the format is below 32767.
 						if (ColumnVer == 11 && FirstEmptyColumnWithMatchingFMEnd > 0 && uint.Parse(TableName[2]) < 32767)
 						{
-							QueryString = "update Info set M" + FirstEmptyColumnWithMatchingFMEnd + "= " + TableName[2] + ",COF" + FirstEmptyColumnWithMatchingFMEnd + "=  '" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibCoef.ToString("0.########") + "', DOF" + FirstEmptyColumnWithMatchingFMEnd + "= '" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibOffset.ToString("0.######") + "' where DID = @DID;";
+							QueryString = "update Info set M" + FirstEmptyColumnWithMatchingFMEnd + "= " + TableName[2] + ",COF" + FirstEmptyColumnWithMatchingFMEnd + "=  '" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibCoef.ToString("0.########", System.Globalization.CultureInfo.InvariantCulture) + "', DOF" + FirstEmptyColumnWithMatchingFMEnd + "= '" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibOffset.ToString("0.######", System.Globalization.CultureInfo.InvariantCulture) + "' where DID = @DID;";
 
 							try
 							{
@@ -482,7 +485,7 @@ namespace NSDataBaseAccess
 					string temp = TableName[1].Insert(2, "-").Insert(5, "-").Insert(8, "-");
 					// A device that has a data table but no Info row gets a new row with STT '1',
 					// FirmVer '2', and its format in slot 1 with that quantity's calibration.
-					QueryString = "insert into Info (DID,STT,FirmVer,M1,COF1,DOF1) values (@DID,'1','2','" + TableName[2] + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibCoef.ToString() + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibOffset.ToString() + "');";
+					QueryString = "insert into Info (DID,STT,FirmVer,M1,COF1,DOF1) values (@DID,'1','2','" + TableName[2] + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibCoef.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibOffset.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');";
 					try
 					{
 						if (conn.State != System.Data.ConnectionState.Open)
@@ -575,7 +578,7 @@ namespace NSDataBaseAccess
 										}
 										else
 										{
-											QueryString = "update Info set M" + k + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + k + "=" + Device.Data.Stream[i].Coef + ",DOF" + k + "=" + Device.Data.Stream[i].Offset + " where DID = @DID;";
+											QueryString = "update Info set M" + k + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + k + "=" + Device.Data.Stream[i].Coef.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",DOF" + k + "=" + Device.Data.Stream[i].Offset.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where DID = @DID;";
 											AlreadyExists = true;
 										}
 
@@ -609,7 +612,7 @@ namespace NSDataBaseAccess
 							// ten slots are full, nothing is written.
 							if (!AlreadyExists && FirstEmptyColumn > 0)
 							{
-								QueryString = "update Info set M" + FirstEmptyColumn + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + FirstEmptyColumn + "=" + Device.Data.Stream[i].Coef + ",DOF" + FirstEmptyColumn + "=" + Device.Data.Stream[i].Offset + " where DID = @DID;";
+								QueryString = "update Info set M" + FirstEmptyColumn + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + FirstEmptyColumn + "=" + Device.Data.Stream[i].Coef.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",DOF" + FirstEmptyColumn + "=" + Device.Data.Stream[i].Offset.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where DID = @DID;";
 								try
 								{
 									if (conn.State != System.Data.ConnectionState.Open)
@@ -655,7 +658,7 @@ namespace NSDataBaseAccess
 
 							if (i < 10)
 							{
-								QueryString = "update Info set M" + (i + 1) + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + (i + 1) + "=" + Device.Data.Stream[i].Coef + ",DOF" + (i + 1) + "=" + Device.Data.Stream[i].Offset + " where DID = @DID;";
+								QueryString = "update Info set M" + (i + 1) + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + (i + 1) + "=" + Device.Data.Stream[i].Coef.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",DOF" + (i + 1) + "=" + Device.Data.Stream[i].Offset.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where DID = @DID;";
 								try
 								{
 									if (conn.State != System.Data.ConnectionState.Open)
@@ -700,9 +703,9 @@ namespace NSDataBaseAccess
 		}
 		
 		/// <summary>
-		/// Returns the earliest sample time for the device, taken as UTC. When the query returns no
-		/// row, the lookup throws, the outer catch handles it, and the result is returned as
-		/// constructed.
+		/// Returns the earliest sample time in the table of the device's first data format, taken
+		/// as UTC. When the query returns no row, the lookup throws, the outer catch handles it,
+		/// and the result is returned as constructed.
 		/// </summary>
 		public static AllClasses.ValidatedDateTime FindTheDateTimeOfEarliestSampleFromLocalDB_in_UTC(AllClasses.DeviceClass Device)
 		{
@@ -713,7 +716,7 @@ namespace NSDataBaseAccess
 				string QueryString;
 				int TempInt = (int)Device.Info.DID;
 
-				QueryString = "select top(1) Time as MIN_TIME from Data where  DeviceID = " + TempInt + " order by Time;";
+				QueryString = "select top(1) Time as MIN_TIME from " + QuoteTableName("Data_" + Device.Info.DID_Hex.Replace("-", "") + "_" + Device.Info.Sync_DataFormat[0]) + " order by Time;";
 
 				SqlCeConnection conn = new SqlCeConnection(MyDataBaseAccess.Variables.Local_DB_Connection_String);
 

@@ -59,8 +59,9 @@ namespace NSDataBaseAccess
         }
 
         /// <summary>
-        /// Returns the newest Time in Data for this device. On an SQL CE error the failure is
-        /// logged and shown in the status bar, and the result is left with its default validity.
+        /// Returns the newest Time in the table of the device's first data format. On an SQL CE
+        /// error the failure is logged and shown in the status bar, and the result is left with its
+        /// default validity.
         /// </summary>
         public static NSAllClasses.AllClasses.ValidatedDateTime FindTheDateTimeOfLatestSampleFromLocalDB_in_UTC(NSAllClasses.AllClasses.DeviceClass Device)
         {
@@ -71,10 +72,10 @@ namespace NSDataBaseAccess
 
             try
             {
-                // DID is an int, so concatenating it cannot inject text; top(1) with order by Time
-                // desc returns the newest sample only.
-                myQuery = "select top(1) Time as MAX_TIME_TO_RETURN from Data " +
-                    " where " + " DeviceID = " + did.ToString() + " order by Time desc;";
+                // The table name is bracketed; top(1) with order by Time desc returns the newest
+                // sample only.
+                myQuery = "select top(1) Time as MAX_TIME_TO_RETURN from " +
+                    QuoteTableName("Data_" + Device.Info.DID_Hex.Replace("-", "") + "_" + Device.Info.Sync_DataFormat[0]) + " order by Time desc;";
                 try
                 {
                     SqlCeConnection openCon = new SqlCeConnection(Variables.Local_DB_Connection_String);
@@ -88,10 +89,10 @@ namespace NSDataBaseAccess
 
                     DataTable tbl = new DataTable();
                     ada.Fill(tbl);
+                    openCon.Close();
 
-                    // Rows[0] throws IndexOutOfRange when the device has no rows in Data. That
-                    // falls to the outer catch, gets logged, and returns the default
-                    // ValidatedDateTime.
+                    // Rows[0] throws IndexOutOfRange when the table has no rows. That falls to
+                    // the outer catch, gets logged, and returns the default ValidatedDateTime.
                     if (tbl.Rows[0][0].ToString().Length > 0)
                     {
                         // A zero date in this exact text form counts as "no sample", and Valid is
@@ -143,6 +144,7 @@ namespace NSDataBaseAccess
                 }
 
                 command.ExecuteReader();
+                connection.Close();
                 return true;
 
             }
@@ -378,7 +380,7 @@ namespace NSDataBaseAccess
                     command.CommandText = "CREATE TABLE Info (  DID nvarchar(11) NULL,TTL nvarchar(100) NULL,DES nvarchar(100) NULL,TYP nvarchar(100) NULL,PFil nvarchar(11) NULL,STT tinyint NULL,SID nvarchar(11) NULL,FirmVer tinyint NULL,M1 integer NULL,DOF1 float NULL,COF1 float NULL,M2 integer NULL,DOF2 float NULL,COF2 float NULL,M3 integer NULL,DOF3 float NULL,COF3 float NULL,M4 integer NULL,DOF4 float NULL,COF4 float NULL,M5 integer NULL,DOF5 float  NULL,COF5 float  NULL,M6 integer NULL,DOF6 float  NULL,COF6 float  NULL,M7 integer NULL,DOF7 float  NULL,COF7 float  NULL,M8 integer NULL,DOF8 float  NULL,COF8 float  NULL,M9 integer NULL,DOF9 float  NULL,COF9 float  NULL,M10 integer NULL,DOF10 float  NULL,COF10 float  NULL,Last_Update datetime NULL,idInfo int NULL);";
                     command.ExecuteNonQuery();
 
-                    command.CommandText = "INSERT INTO Info  ([DID],[TTL],[DES],[TYP],[STT],[SID],[FirmVer],[M1],[DOF1],[COF1],[M2],[DOF2],[COF2],[M3],[DOF3],[COF3],[M4],[DOF4],[COF4],[M5],[DOF5],[COF5],[M6],[DOF6],[COF6],[M7],[DOF7],[COF7],[M8],[DOF8],[COF8],[M9],[DOF9],[COF9],[M10],[DOF10],[COF10]) VALUES (@DID,@TTL,@DES,@TYP,@STT,@SID,@FirmVer,@M1,@DOF1,@COF1,@M2,@DOF2,@COF2,@M3,@DOF3,@COF3,@M4,@DOF4,@COF4,@M5,@DOF5,@COF5,@M6,@DOF6,@COF6,@M7,@DOF7,@COF7,@M8,@DOF8,@COF8,@M9,@DOF9,@COF9,@M10,@DOF10,@COF10)";
+                    command.CommandText = "INSERT INTO Info  ([DID],[TTL],[DES],[TYP],[PFil],[STT],[SID],[FirmVer],[M1],[DOF1],[COF1],[M2],[DOF2],[COF2],[M3],[DOF3],[COF3],[M4],[DOF4],[COF4],[M5],[DOF5],[COF5],[M6],[DOF6],[COF6],[M7],[DOF7],[COF7],[M8],[DOF8],[COF8],[M9],[DOF9],[COF9],[M10],[DOF10],[COF10],[Last_Update],[idInfo]) VALUES (@DID,@TTL,@DES,@TYP,@PFil,@STT,@SID,@FirmVer,@M1,@DOF1,@COF1,@M2,@DOF2,@COF2,@M3,@DOF3,@COF3,@M4,@DOF4,@COF4,@M5,@DOF5,@COF5,@M6,@DOF6,@COF6,@M7,@DOF7,@COF7,@M8,@DOF8,@COF8,@M9,@DOF9,@COF9,@M10,@DOF10,@COF10,@Last_Update,@idInfo)";
 
 					// Imported numbers were written with '.' as the decimal separator; each '.' in
 					// a cell's text is replaced with the current culture's separator before the
@@ -387,9 +389,8 @@ namespace NSDataBaseAccess
 					string culture = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
                     // Parameter names are the INSERT's placeholders, each filled from the file's
-                    // column of that name. A column with no placeholder, such as PFil, Last_Update
-                    // or idInfo, is not read. Null cells, and the columns the export leaves out
-                    // because they are null in every row, are sent as "0".
+                    // column of that name. Null cells, and the columns the export leaves out
+                    // because they are null in every row, are sent as NULL.
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                     {
                         foreach (Match placeholder in Regex.Matches(command.CommandText, @"@(\w+)"))
@@ -403,7 +404,7 @@ namespace NSDataBaseAccess
                             }
                             else
                             {
-                                command.Parameters.AddWithValue("@" + column, "0");
+                                command.Parameters.AddWithValue("@" + column, DBNull.Value);
                             }
                         }
                         command.ExecuteNonQuery();

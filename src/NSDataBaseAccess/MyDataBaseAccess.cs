@@ -92,9 +92,9 @@ namespace NSDataBaseAccess
                 Variables.reader.Close();
             }
 
-            // j holds the number of devices read above; k starts at 0, so these indexes line up
-            // with the devices just added only when Sensor was empty before the call.
-            for (int j = i, k = 0; k < j; k++)
+            // j holds the number of devices in the list; k starts at the first of the i devices
+            // just added, so these indexes line up with them.
+            for (int j = AllClasses.DemoSensorList.Sensor.Count, k = j - i; k < j; k++)
             {
                 Query = "select Distinct DataFormat from Data where ";
                 // DID here is the decimal form produced by HexID2Dec.
@@ -155,9 +155,9 @@ namespace NSDataBaseAccess
                 Variables.reader.Close();
             }
 
-            for (int j = i, k = 0; k < j; k++)
+            for (int j = AllClasses.DemoSensorList.Sensor.Count, k = j - i; k < j; k++)
             {
-                Query = "select M1,M2,M3,M4,M5,M6,M7,M8 from `" + EscapeIdentifier(frmLogin.Variables.Account.USERNAME) + "`.Info where ";
+                Query = "select M1,M2,M3,M4,M5,M6,M7,M8,M9,M10 from `" + EscapeIdentifier(frmLogin.Variables.Account.USERNAME) + "`.Info where ";
                 Query = Query + "STRCMP(DID,@DID)=0 ";
                 Variables.cmd = new MySqlCommand(Query, Variables.conn);
                 Variables.cmd.Parameters.AddWithValue("@DID", AllClasses.DemoSensorList.Sensor[k].Info.DID_Hex);
@@ -572,9 +572,9 @@ namespace NSDataBaseAccess
             string SID = AllClasses.DemoSensorList.Sensor[Devindx].Info.SID.ToString();
             string DID_Hex = AllClasses.DemoSensorList.Sensor[Devindx].Info.DID_Hex;
             string Query;
-            Query = "select M1,M2,M3,M4,M5,M6,M7,M8,";
+            Query = "select M1,M2,M3,M4,M5,M6,M7,M8,M9,M10,";
             Query += "DOF1,COF1,DOF2,COF2,DOF3,COF3,DOF4,COF4,";
-            Query += "DOF5,COF5,DOF6,COF6,DOF7,COF7,DOF8,COF8 ";
+            Query += "DOF5,COF5,DOF6,COF6,DOF7,COF7,DOF8,COF8,DOF9,COF9,DOF10,COF10 ";
             Query += "from `" + EscapeIdentifier(frmLogin.Variables.Account.USERNAME) +"`.Info where STRCMP(DID,@DID)=0";
             if (!CreateMySqlConnection()) { return; }
             Variables.cmd = new MySqlCommand(Query, Variables.conn);
@@ -593,10 +593,12 @@ namespace NSDataBaseAccess
                         Convert.ToDouble(Variables.reader.GetString("DOF" + (i + 1).ToString()));
                 }
             }
+            Variables.reader.Close();
+            Variables.conn.Close();
 
-            Query = "select M1,M2,M3,M4,M5,M6,M7,M8,";
+            Query = "select M1,M2,M3,M4,M5,M6,M7,M8,M9,M10,";
             Query += "DOF1,COF1,DOF2,COF2,DOF3,COF3,DOF4,COF4,";
-            Query += "DOF5,COF5,DOF6,COF6,DOF7,COF7,DOF8,COF8 ";
+            Query += "DOF5,COF5,DOF6,COF6,DOF7,COF7,DOF8,COF8,DOF9,COF9,DOF10,COF10 ";
             Query += "from `" + EscapeIdentifier(frmLogin.Variables.Account.USERNAME) + "`.Info where STRCMP(DID,@DID)=0";
             if (!CreateMySqlConnection()) { return; }
             Variables.cmd = new MySqlCommand(Query, Variables.conn);
@@ -614,6 +616,8 @@ namespace NSDataBaseAccess
                         Convert.ToDouble(Variables.reader.GetString("DOF" + (i + 1).ToString()));
                 }
             }
+            Variables.reader.Close();
+            Variables.conn.Close();
         }
     }
 }

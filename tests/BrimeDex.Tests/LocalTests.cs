@@ -68,6 +68,14 @@ namespace BrimeDex.Tests
             // AA-BB is stored as the smallint -21829; the first sample is stamped 200 ms before its packet.
             Assert.Equal("-21829|5|10:00:00.300|123", Row(rows.Rows[0]));
             Assert.Equal("-21829|6|10:00:00.500|-7", Row(rows.Rows[1]));
+
+            // A sample whose table has another layout cannot be written: it is dropped and the queue still drains.
+            Exec("create table Data_01020304_2002 (Time datetime)");
+            Assert.True(MyDataBaseAccess.InsertDataForOneDeviceToLocaSqlDataBase(device, 2002, 1, 0, rx, 7));
+            Assert.True(MyDataBaseAccess.InsertDataForOneDeviceToLocaSqlDataBase(device, 2001, 8, 0, rx, 8));
+            Assert.True(System.Threading.Tasks.Task.Run(() => MyDataBaseAccess.InsertDataForAllDevicesToLocaSqlDataBase()).Wait(10000));
+            Assert.Empty(NSSerialTerminal.frmTerminal.LocalDBDataQuery);
+            Assert.Equal(3L, Query("select count(*) from Data_01020304_2001").Rows[0][0]);
         }
 
         [Fact]
@@ -85,6 +93,34 @@ namespace BrimeDex.Tests
             Assert.Equal(2.5, list[0].Data.Stream[0].Coef);
             Assert.Equal(new uint[] { 1 }, list[1].Info.Sync_DataFormat);
             Assert.Equal("01-02-03-05|1|2|1", Row(Query("select DID, STT, FirmVer, M1 from Info where DID = '01-02-03-05'").Rows[0]));
+        }
+
+        [Fact]
+        public void NewQuantities_GoIntoInfoWithTheirCalibration_UnderACultureWithADecimalComma()
+        {
+            Use(NewSession("comma"));
+            Exec("insert into Info (DID,STT,FirmVer,M1,COF1,DOF1) values ('01-02-03-04',1,2,2001,1,0)");
+            var devices = new[] { Device("01-02-03-04"), Device("01-02-03-05") };
+            foreach (AllClasses.DeviceClass device in devices)
+            {
+                device.AddStream(new AllClasses.QuantityDataStream { DataFormat = 2001, Coef = 0.5, Offset = 1.5 }, -1);
+                device.AddStream(new AllClasses.QuantityDataStream { DataFormat = 3002, Coef = 0.25, Offset = 0 }, -1);
+                device.Info.ANewQuantityIsJustAdded = true;
+            }
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                foreach (AllClasses.DeviceClass device in devices)
+                    MyDataBaseAccess.FillInfoForOneDeviceFromLOcalDataBase(device);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(new[] { "01-02-03-04|2001|0.5|1.5|3002|0.25|0", "01-02-03-05|2001|0.5|1.5|3002|0.25|0" },
+                Query("select DID, M1, COF1, DOF1, M2, COF2, DOF2 from Info order by DID").Rows.Cast<DataRow>().Select(Row));
         }
 
         [Fact]
@@ -147,7 +183,7 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
-        public void Plot_ReadsTheRangeRaw_DownSampledRatesReadTheDataTable_AndNavigationFindsNoSample()
+        public void Plot_ReadsTheRangeRaw_DownSampledRatesKeepEachBucketsLatestSample_AndNavigationFindsTheEnds()
         {
             AllClasses.DeviceClass device = RecordedDisplacement();
             DateTime from = new DateTime(2026, 12, 13, 10, 0, 0), to = from.AddMinutes(1);
@@ -155,13 +191,33 @@ namespace BrimeDex.Tests
             Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, to, 5003, 0));
             Assert.Equal(new[] { 1000, 1010, 1020 }, device.Data.GetStream(5003).Value);
 
-            // Rates 1-12 keep only the times found in the Data table, which nothing in the program writes.
-            frmDemoDisplay.Constants.DownSampleRate = 1;
-            Assert.False(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, to, 5003, 0));
+            // A 1-minute and a 90-day bucket each hold the three samples; the latest is kept.
+            foreach (int rate in new[] { 1, 13 })
+            {
+                frmDemoDisplay.Constants.DownSampleRate = rate;
+                Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, to, 5003, 0));
+                Assert.Equal(new[] { 1020 }, device.Data.GetStream(5003).Value);
+            }
 
-            // |< and >| look the first and last sample up in the same Data table.
-            Assert.False(MyDataBaseAccess.FindTheDateTimeOfEarliestSampleFromLocalDB_in_UTC(device).Valid);
-            Assert.False(MyDataBaseAccess.FindTheDateTimeOfLatestSampleFromLocalDB_in_UTC(device).Valid);
+            // |< and >| look the first and last sample up in the same table.
+            Assert.Equal(from.AddSeconds(10), MyDataBaseAccess.FindTheDateTimeOfEarliestSampleFromLocalDB_in_UTC(device).value);
+            Assert.Equal(from.AddSeconds(12), MyDataBaseAccess.FindTheDateTimeOfLatestSampleFromLocalDB_in_UTC(device).value);
+        }
+
+        [Fact]
+        public void Plot_OfAnAccelerometer_SkipsTheOddDuplicateRows()
+        {
+            Use(NewSession("acc"));
+            Exec("insert into Info (DID,TTL,SID,STT,FirmVer,M1,COF1,DOF1) values ('01-02-03-04','Deck','AA-BB',1,2,3001,1,0)");
+            MyDataBaseAccess.CreatLocalDBTableIfNotExists("01-02-03-04", "3001");
+            for (int i = 1; i <= 5; i++)
+                Exec("insert into Data_01020304_3001 (SiteID,SeqNo,Time,Value) values (-21829," + i + ",'2026-12-13 10:00:1" + i + ".000'," + (10 * i) + ")");
+            foreach (AllClasses.DeviceClass loaded in MyDataBaseAccess.GetTheSensorInfoListFromLocalServer())
+                AllClasses.DemoSensorList.Sensor.Add(loaded);
+            DateTime from = new DateTime(2026, 12, 13, 10, 0, 0);
+
+            Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(0x01020304, from, from.AddMinutes(1), 3001, 0));
+            Assert.Equal(new[] { 20, 40 }, AllClasses.DemoSensorList.Sensor[0].Data.GetStream(3001).Value);
         }
 
         [Fact]
@@ -187,7 +243,7 @@ namespace BrimeDex.Tests
         [Fact]
         public void ExportedSensorList_ImportsBackThroughTheDataMenu_KeepingTheOldInfoUnderADatedName()
         {
-            // PFil is in the file but not in the import's INSERT; M3 to M10 are null in every row, so the file lacks them.
+            // M3 to M10 are null in every row, so the file lacks them.
             Use(NewSession("xml"));
             Exec("insert into Info (DID,TTL,DES,TYP,PFil,STT,SID,FirmVer,M1,DOF1,COF1,M2,DOF2,COF2) values ('01-02-03-07','T','D','Y','P',1,'AA-BB',2,5003,0.5,1.25,3002,0,1)");
             Exec("insert into Info (DID,TTL,DES,STT,SID,FirmVer,M1,DOF1,COF1) values ('01-02-03-08','U','E',1,'AA-BB',2,3002,0,1)");
@@ -204,10 +260,10 @@ namespace BrimeDex.Tests
             using (new DialogAnswers("Yes", xml))
                 Priv.Call(form, "importSensorListToolStripMenuItem_Click", form, EventArgs.Empty);
 
-            Assert.Equal(new[] { "01-02-03-07|T|D|5003|1.25|3002|0", "01-02-03-08|U|E|3002|1|0|0" },
-                Query("select DID, TTL, DES, M1, COF1, M2, M3 from Info order by DID").Rows.Cast<DataRow>().Select(Row));
+            Assert.Equal(new[] { "01-02-03-07|T|D|P|5003|1.25|3002|", "01-02-03-08|U|E||3002|1||" },
+                Query("select DID, TTL, DES, PFil, M1, COF1, M2, M3 from Info order by DID").Rows.Cast<DataRow>().Select(Row));
             Assert.Equal(new[] { "01-02-03-07", "01-02-03-08" }, SensorIds(form));
-            Assert.Equal(new uint[] { 5003, 3002 }, AllClasses.DemoSensorList.Sensor[0].Info.Sync_DataFormat.Take(2));
+            Assert.Equal(new uint[] { 5003, 3002 }, AllClasses.DemoSensorList.Sensor[0].Info.Sync_DataFormat);
             DataTable kept = Query("select name from sqlite_master where type = 'table' and name like 'Info2%'");
             Assert.Matches(@"^Info\d{4}-\d\d-\d\d--\d\d-\d\d-\d\d$", kept.Rows[0][0].ToString());
             Assert.Equal("changed", Query("select TTL from \"" + kept.Rows[0][0] + "\"").Rows[0][0]);
@@ -220,15 +276,15 @@ namespace BrimeDex.Tests
             frmDemoDisplay form = Window();
             DateTime from = new DateTime(2026, 12, 13, 10, 0, 0), to = from.AddMinutes(1);
 
-            // Rate 13 sends a statement SQL CE rejects: the error goes to the Log table and the status bar.
-            frmDemoDisplay.Constants.DownSampleRate = 13;
-            Assert.False(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, to, 5003, 0));
+            // A quantity table of another layout, without SeqNo: the error goes to the Log table and the status bar.
+            Exec("create table Data_01020307_3004 (Time datetime, Value int)");
+            device.AddStream(new AllClasses.QuantityDataStream { DataFormat = 3004 }, -1);
+            Assert.False(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, to, 3004, 0));
             string logged = Query("select Message from Log").Rows[0][0].ToString();
-            Assert.Contains("syntax error", logged);
+            Assert.Contains("SeqNo", logged);
             Assert.Equal(logged, form.tsslStatus.Text);
 
             // A quantity with no table yet: the read fails with "table does not exist" and the table is made.
-            frmDemoDisplay.Constants.DownSampleRate = 0;
             device.AddStream(new AllClasses.QuantityDataStream { DataFormat = 3003 }, -1);
             Assert.False(MyDataBaseAccess.FillDataForOneDeviceFromLocaSqlDataBase(device.Info.DID, from, to, 3003, 0));
             Assert.Equal(1L, Query("select count(*) from sqlite_master where name = 'Data_01020307_3003'").Rows[0][0]);

@@ -156,6 +156,20 @@ namespace BrimeDex.Tests
             return values;
         }
 
+        static object Scalar(string sql)
+        {
+            using (var conn = new MySql.Data.MySqlClient.MySqlConnection(TestAccountDb.Connection))
+            {
+                conn.Open();
+                return new MySql.Data.MySqlClient.MySqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
+        static string Time(DateTime utc)
+        {
+            return utc.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
         static List<string> Rows(DataGridView grid, int column = 1)
         {
             var rows = new List<string>();
@@ -175,6 +189,7 @@ namespace BrimeDex.Tests
             Assert.Equal("Sign Out", label.Text);
             Assert.Equal(User, frmDemoDisplay.Constants.Account.USERNAME);
             Assert.Equal(new[] { "5A-5B", "5A-5D" }, frmDemoDisplay.Constants.Account.AllowedSiteIDs.ConvertAll(x => x.SiteID));
+            Assert.InRange((DateTime)Scalar("SELECT MAX(LastLogin) FROM `" + User + "`.Accounts"), now.AddMinutes(-1), now.AddMinutes(1));
 
             Priv.Call(form, "lblSignOut_Click", label, EventArgs.Empty);
             Assert.Equal("Sign In", label.Text);
@@ -373,6 +388,71 @@ namespace BrimeDex.Tests
             Assert.False(MyDataBaseAccess.FindTheDateTimeOfEarliestSampleFromDataBase_in_UTC(AllClasses.DemoSensorList.Sensor[indx]).Valid);
             // The Tilt A samples are older than this range.
             Assert.False(MyDataBaseAccess.FillDataForOneDeviceFromDataBase(0x050A050B, now.AddHours(1), now.AddHours(2), 2001));
+        }
+
+        [Fact]
+        public void Plot_CorrectsForTheTemperatureBetweenItsSamples_AndSkipsTheOddAccelerometerDuplicates()
+        {
+            // Temperature every 10 minutes, rising 2 a sample; Tilt X corrected by 1 per degree. An accelerometer
+            // stream whose odd sequence numbers are duplicates.
+            var temperatures = new List<string>();
+            for (int k = 0; k < 10; k++)
+                temperatures.Add("('" + Time(now.AddMinutes(10 * k - 100)) + "'," + (20 + 2 * k) + "," + k + ",0)");
+            TestAccountDb.Exec("INSERT INTO `" + User + "`.TempCalib (DID,Time,DataFormat,COF,DOF,SRC_DF) VALUES ('" + Tilt + "',UTC_TIMESTAMP(),2001,1,0,3002);" +
+                "UPDATE `" + User + "`.Info SET M3=3001 WHERE DID='" + Tilt + "';" +
+                "INSERT INTO Data_5A5B.`Data.050A050B.5A5B.3002` VALUES " + string.Join(",", temperatures) + ";" +
+                "CREATE TABLE Data_5A5B.`Data.050A050B.5A5B.3001` LIKE Data_5A5B.`Data.050A050B.5A5B.2001`;" +
+                "INSERT INTO Data_5A5B.`Data.050A050B.5A5B.3001` VALUES ('" + Time(now.AddMinutes(-4)) + "',10,1,0),('" +
+                Time(now.AddMinutes(-3)) + "',20,2,0),('" + Time(now.AddMinutes(-2)) + "',30,3,0),('" + Time(now.AddMinutes(-1)) + "',40,4,0)");
+            TiltXChosen();
+            AllClasses.DeviceClass tilt = AllClasses.DemoSensorList.Sensor[AllClasses.DemoSensorList.GetSensorIndxFromHexID(Tilt)];
+
+            Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromDataBase(tilt.Info.DID, now.AddDays(-1), now, 2001));
+            AllClasses.QuantityDataStream tiltX = tilt.Data.GetStream(2001);
+            int at25 = tiltX.Time.IndexOf(DateTime.Parse(Time(now.AddMinutes(-75))));
+            Assert.Equal(2500 - 25, tiltX.Value[at25]);   // halfway between the temperatures 24 and 26
+
+            Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromDataBase(tilt.Info.DID, now.AddDays(-1), now, 3001));
+            Assert.Equal(new[] { 20, 40 }, tilt.Data.GetStream(3001).Value);
+            Assert.Equal(new[] { Time(now.AddMinutes(-3)), Time(now.AddMinutes(-1)) }, tilt.Data.GetStream(3001).Time.Select(Time));
+        }
+
+        [Fact]
+        public void Displacement_FromAccelerometerStreamsOfUnequalLength_AndInfoOfADeviceWithNineQuantities()
+        {
+            const string Joint = "05-0A-05-0F";
+            TestAccountDb.Exec("INSERT INTO `" + User + "`.Info (DID,TTL,TYP,STT,SID,M1,M2,M3,M4,M5,M6,M7,M8,M9,COF9) VALUES ('" + Joint +
+                "','Joint E','Tilt',1,'5A-5B',18002,18003,18004,18005,18007,2001,3002,1,3001,0.5);" +
+                "CREATE TABLE Data_5A5B.`Data.050A050F.5A5B.18002` LIKE Data_5A5B.`Data.050A050B.5A5B.2001`;" +
+                "CREATE TABLE Data_5A5B.`Data.050A050F.5A5B.18003` LIKE Data_5A5B.`Data.050A050B.5A5B.2001`;" +
+                "CREATE TABLE Data_5A5B.`Data.050A050F.5A5B.18004` LIKE Data_5A5B.`Data.050A050B.5A5B.2001`;" +
+                "INSERT INTO Data_5A5B.`Data.050A050F.5A5B.18002` VALUES ('" + Time(now.AddMinutes(-3)) + "',2048,1,0),('" + Time(now.AddMinutes(-2)) + "',2048,2,0),('" + Time(now.AddMinutes(-1)) + "',2048,3,0);" +
+                "INSERT INTO Data_5A5B.`Data.050A050F.5A5B.18003` VALUES ('" + Time(now.AddMinutes(-3)) + "',2048,1,0),('" + Time(now.AddMinutes(-2)) + "',2048,2,0),('" + Time(now.AddMinutes(-1)) + "',2048,3,0);" +
+                "INSERT INTO Data_5A5B.`Data.050A050F.5A5B.18004` VALUES ('" + Time(now.AddMinutes(-3)) + "',1024,1,0),('" + Time(now.AddMinutes(-2)) + "',1024,2,0)");
+            TiltXChosen();
+            uint joint = 0x050A050F;
+            AllClasses.DeviceClass device = AllClasses.DemoSensorList.Sensor[AllClasses.DemoSensorList.GetSensorIndxFromDecID(joint)];
+
+            // A Z row is missing: X and Z pair up where both have a row, and Y where X has a displacement.
+            Assert.True(MyDataBaseAccess.FillDataForOneDeviceFromDataBase(joint, now.AddDays(-1), now, 18007));
+            Assert.Equal(2, device.Data.GetStream(18005).Value.Count);
+            Assert.Equal(2, device.Data.GetStream(18007).Value.Count);
+
+            MyDataBaseAccess.FillInfoForOneDeviceFromDataBase(joint);
+            Assert.Equal(3001u, device.Info.Sync_DataFormat[8]);
+            Assert.Equal(0.5, device.Data.Stream[8].Coef);
+        }
+
+        [Fact]
+        public void AlertThatTheServerRefuses_IsReportedInTheStatusBar()
+        {
+            frmDemoDisplay form = SignedIn();
+            // An e-mail address longer than its column, and a delete on a table that is gone.
+            MyDataBaseAccess.AddAlert2InServer("(Email1) VALUES ('" + new string('a', 101) + "@example.org')");
+            Assert.Contains("Email1", form.tsslStatus.Text);
+            TestAccountDb.Exec("DROP TABLE `" + User + "`.Alert");
+            MyDataBaseAccess.DeleteAlertInserver(new AllClasses.DeviceStausSummary { DeviceID = 0x050A050B, SiteID = 0x5A5B, Quantity = 2001 });
+            Assert.Contains("Alert", form.tsslStatus.Text);
         }
 
         [Fact]
