@@ -380,7 +380,7 @@ namespace NSDataBaseAccess
                     command.CommandText = "CREATE TABLE Info (  DID nvarchar(11) NULL,TTL nvarchar(100) NULL,DES nvarchar(100) NULL,TYP nvarchar(100) NULL,PFil nvarchar(11) NULL,STT tinyint NULL,SID nvarchar(11) NULL,FirmVer tinyint NULL,M1 integer NULL,DOF1 float NULL,COF1 float NULL,M2 integer NULL,DOF2 float NULL,COF2 float NULL,M3 integer NULL,DOF3 float NULL,COF3 float NULL,M4 integer NULL,DOF4 float NULL,COF4 float NULL,M5 integer NULL,DOF5 float  NULL,COF5 float  NULL,M6 integer NULL,DOF6 float  NULL,COF6 float  NULL,M7 integer NULL,DOF7 float  NULL,COF7 float  NULL,M8 integer NULL,DOF8 float  NULL,COF8 float  NULL,M9 integer NULL,DOF9 float  NULL,COF9 float  NULL,M10 integer NULL,DOF10 float  NULL,COF10 float  NULL,Last_Update datetime NULL,idInfo int NULL);";
                     command.ExecuteNonQuery();
 
-                    command.CommandText = "INSERT INTO Info  ([DID],[TTL],[DES],[TYP],[PFil],[STT],[SID],[FirmVer],[M1],[DOF1],[COF1],[M2],[DOF2],[COF2],[M3],[DOF3],[COF3],[M4],[DOF4],[COF4],[M5],[DOF5],[COF5],[M6],[DOF6],[COF6],[M7],[DOF7],[COF7],[M8],[DOF8],[COF8],[M9],[DOF9],[COF9],[M10],[DOF10],[COF10],[Last_Update],[idInfo]) VALUES (@DID,@TTL,@DES,@TYP,@PFil,@STT,@SID,@FirmVer,@M1,@DOF1,@COF1,@M2,@DOF2,@COF2,@M3,@DOF3,@COF3,@M4,@DOF4,@COF4,@M5,@DOF5,@COF5,@M6,@DOF6,@COF6,@M7,@DOF7,@COF7,@M8,@DOF8,@COF8,@M9,@DOF9,@COF9,@M10,@DOF10,@COF10,@Last_Update,@idInfo)";
+                    command.CommandText = "INSERT INTO Info  ([DID],[TTL],[DES],[TYP],[PFil],[STT],[SID],[FirmVer],[M1],[DOF1],[COF1],[M2],[DOF2],[COF2],[M3],[DOF3],[COF3],[M4],[DOF4],[COF4],[M5],[DOF5],[COF5],[M6],[DOF6],[COF6],[M7],[DOF7],[COF7],[M8],[DOF8],[COF8],[M9],[DOF9],[COF9],[M10],[DOF10],[COF10],[idInfo]) VALUES (@DID,@TTL,@DES,@TYP,@PFil,@STT,@SID,@FirmVer,@M1,@DOF1,@COF1,@M2,@DOF2,@COF2,@M3,@DOF3,@COF3,@M4,@DOF4,@COF4,@M5,@DOF5,@COF5,@M6,@DOF6,@COF6,@M7,@DOF7,@COF7,@M8,@DOF8,@COF8,@M9,@DOF9,@COF9,@M10,@DOF10,@COF10,@idInfo)";
 
 					// Imported numbers were written with '.' as the decimal separator; each '.' in
 					// a cell's text is replaced with the current culture's separator before the
@@ -389,8 +389,10 @@ namespace NSDataBaseAccess
 					string culture = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
                     // Parameter names are the INSERT's placeholders, each filled from the file's
-                    // column of that name. Null cells, and the columns the export leaves out
-                    // because they are null in every row, are sent as NULL.
+                    // column of that name. Last_Update, which the file holds with a UTC offset
+                    // that the datetime column does not take, has no placeholder and is not read.
+                    // Null cells, and the columns the export leaves out because they are null in
+                    // every row, are sent as NULL.
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                     {
                         foreach (Match placeholder in Regex.Matches(command.CommandText, @"@(\w+)"))

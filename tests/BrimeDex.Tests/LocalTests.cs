@@ -245,7 +245,7 @@ namespace BrimeDex.Tests
         {
             // M3 to M10 are null in every row, so the file lacks them.
             Use(NewSession("xml"));
-            Exec("insert into Info (DID,TTL,DES,TYP,PFil,STT,SID,FirmVer,M1,DOF1,COF1,M2,DOF2,COF2) values ('01-02-03-07','T','D','Y','P',1,'AA-BB',2,5003,0.5,1.25,3002,0,1)");
+            Exec("insert into Info (DID,TTL,DES,TYP,PFil,STT,SID,FirmVer,M1,DOF1,COF1,M2,DOF2,COF2,idInfo) values ('01-02-03-07','T','D','Y','P',1,'AA-BB',2,5003,0.5,1.25,3002,0,1,4)");
             Exec("insert into Info (DID,TTL,DES,STT,SID,FirmVer,M1,DOF1,COF1) values ('01-02-03-08','U','E',1,'AA-BB',2,3002,0,1)");
             string xml = Path.Combine(dir, "list.xml");
             frmDemoDisplay form = Window();
@@ -260,8 +260,8 @@ namespace BrimeDex.Tests
             using (new DialogAnswers("Yes", xml))
                 Priv.Call(form, "importSensorListToolStripMenuItem_Click", form, EventArgs.Empty);
 
-            Assert.Equal(new[] { "01-02-03-07|T|D|P|5003|1.25|3002|", "01-02-03-08|U|E||3002|1||" },
-                Query("select DID, TTL, DES, PFil, M1, COF1, M2, M3 from Info order by DID").Rows.Cast<DataRow>().Select(Row));
+            Assert.Equal(new[] { "01-02-03-07|T|D|P|5003|1.25|3002||4", "01-02-03-08|U|E||3002|1|||" },
+                Query("select DID, TTL, DES, PFil, M1, COF1, M2, M3, idInfo from Info order by DID").Rows.Cast<DataRow>().Select(Row));
             Assert.Equal(new[] { "01-02-03-07", "01-02-03-08" }, SensorIds(form));
             Assert.Equal(new uint[] { 5003, 3002 }, AllClasses.DemoSensorList.Sensor[0].Info.Sync_DataFormat);
             DataTable kept = Query("select name from sqlite_master where type = 'table' and name like 'Info2%'");
