@@ -1711,7 +1711,7 @@ namespace NSAirUpdate
             // btnAsciiClear
             // 
             this.btnAsciiClear.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnAsciiClear.Location = new System.Drawing.Point(664, 475);
+            this.btnAsciiClear.Location = new System.Drawing.Point(383, 485);
             this.btnAsciiClear.Name = "btnAsciiClear";
             this.btnAsciiClear.Size = new System.Drawing.Size(75, 23);
             this.btnAsciiClear.TabIndex = 5;

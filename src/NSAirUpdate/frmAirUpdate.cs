@@ -437,6 +437,7 @@ namespace NSAirUpdate
                             csv_file_name = csv_file_name.Replace(":", "");
                             csv_file_name = csv_file_name.Replace(" ", "");
                             csv_file_name = csv_file_name.Replace("\0", "");
+                            csv_file_name = csv_file_name.Replace("/", "").Replace("\\", "");
                             csv_file_name = "\\Data\\Log\\" + csv_file_name;
                             csv_file_name = System.IO.Directory.GetCurrentDirectory()+csv_file_name;
                             using (System.IO.StreamWriter csv_file = new System.IO.StreamWriter(csv_file_name))

@@ -393,6 +393,19 @@ namespace BrimeDex.Tests
             Assert.Equal("2026-12-13 10:00:00.0000,1,2,3", lines[1]);
             Click("Main_timer_Tick");
             Assert.Contains("Saved data", Get<RichTextBox>("vib_box_txt").Text);
+
+            // A test named with a slash is saved in the log folder, under its name without the slash.
+            Answer(0x01020308, 0x9292, text.Concat(Encoding.ASCII.GetBytes("SENDING TEST DATA. PLEASE WAIT")).ToArray());
+            block = new byte[72];
+            block[0] = 1; block[1] = 2; block[2] = 3; block[3] = 8; block[4] = 31;
+            Encoding.ASCII.GetBytes("PIER/01A-261213-10:00:00").CopyTo(block, 8);
+            block[36] = 32; block[40] = 20;
+            Answer(0x01020308, 0x9292, block);
+            csv = Path.Combine(dir, "01-02-03-08--PIER01A-261213-100000-UTC.csv");
+            File.Delete(csv);
+            Answer(0x01020308, 0x9292, text.Concat(Encoding.ASCII.GetBytes("DATA SENT")).ToArray());
+            Assert.Equal(33, File.ReadAllLines(csv).Length);
+            File.Delete(csv);
         }
 
         [Fact]
