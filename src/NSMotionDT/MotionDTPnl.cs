@@ -70,7 +70,7 @@ namespace NSMotionDT
                             {
                                 OneMDDevice.Device_Status = MotionDTPnl.Constants.EVENT_DETECTED_OR_ACTUATION;
                                 ChangeBackgroundColor2Red();
-                                OneMDDevice.LastDetectionOrActuationTime = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetLastMeasTime( 12 ).value;
+                                OneMDDevice.LastDetectionOrActuationTime = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetLastMeasTime( 11 ).value;
                                 // Stream times are compared against UTC in
                                 // RecheckTheSensorStatusNow, so they are converted to local time
                                 // only for display.

@@ -124,8 +124,8 @@ namespace NSMyParser
                 {
                     BitConverter.GetBytes((short)Header.SrcLocalAddr).CopyTo(outputBuf, 8);
                     BitConverter.GetBytes((short)Header.DstLocalAddr).CopyTo(outputBuf, 9);
-                    BitConverter.GetBytes((short)Header.NextHopLocalAddr).CopyTo(outputBuf, 9);
-                    BitConverter.GetBytes((short)Header.RelayedByLocalAddr).CopyTo(outputBuf, 10);
+                    BitConverter.GetBytes((short)Header.NextHopLocalAddr).CopyTo(outputBuf, 10);
+                    outputBuf[11] = Header.RelayedByLocalAddr;
 
                     // add actual payload
                     Payload.ToArray().CopyTo(outputBuf, 12);
@@ -1276,7 +1276,7 @@ namespace NSMyParser
             Byte mult = 0;
             mult = (Byte)(1 << (pkt_method.flg_bts & 0x3)); // number of bytes  = 2^(flg_bts & 0x3);
 
-            Byte size = (Byte)((int)mult * pkt_method.num_samp + 12);  // 12 = size of header + sensor_generic1_struct
+            Byte size = (Byte)((int)mult * pkt_method.num_samp + 16);  // 16 = size of the sensor_super_generic_struct header
             if (CheckPacket == false)
             {
                 if (max_potential_size < size)
@@ -1825,7 +1825,7 @@ namespace NSMyParser
                     option_holder = Convert.ToUInt32(pkt.notif_status);
                     Timeholder = ABS_NOTIF_RxTime;
                     reserved = Convert.ToInt16(pkt.reserved3 * 256 + pkt.reserved2);
-                    TimeOffset = (uint)(option_holder * 18); // 18 * 128 = 2.304 seconds
+                    TimeOffset = (uint)(option_holder * 21); // 21 samples of 6 bytes below; 21 * 128 = 2.688 seconds
                     NSAllClasses.AllClasses.QuantityDataStream TheDataStream5 = Device.Data.GetStream(15);
                     if (TheDataStream5.Time.Count > 1)
                     {
@@ -2420,7 +2420,7 @@ namespace NSMyParser
                     //loop back packet
                     case 0x0F:
                         analyze_check1 = analyze_check1.Skip(parsed_size).ToArray();
-                        if (analyze_check1.Length > 1)
+                        if (analyze_check1.Length > 1 && analyze_check1[1] != 0)
                             analyze_check_sum = (byte)(analyze_check_sum + analyze_check1[1]);
                         else
                             return false;

@@ -317,6 +317,9 @@ namespace BrimeDex.Tests
             Assert.True(Parse(Packet(0x2100000A, 0xAAAA, 1, 3, 2, 0x19, 0xB4, 11, 0, 0, 0)));
             Assert.Equal("21-00-00-0A", sensorPanel.OneMDDevice.DID_in_Hex);
             Assert.Equal("AA-AA", sensorPanel.OneMDDevice.SID_in_Hex);
+            // The next motion report shows its time as the last detection.
+            Assert.True(Parse(Packet(0x2100000A, 0xAAAA, 2, 3, 2, 0x19, 0xB4, 11, 0, 0, 0)));
+            Assert.Equal(Device("21-00-00-0A").Data.GetLastMeasTime(11).value, sensorPanel.OneMDDevice.LastDetectionOrActuationTime);
 
             // Actuation on (notification 0x06) for site 11-22, set as the second site's ID.
             frmDemoDisplay.MotionDTSiteList.Site[1].SiteID = "11-22";
@@ -343,6 +346,27 @@ namespace BrimeDex.Tests
             Assert.Single(Device("21-00-00-07").Data.GetStream(2001).Value);
             Assert.True(Parse(Tilt(0x21000007, 2, 30)));
             Assert.Equal(new[] { 10, 30 }, Device("21-00-00-07").Data.GetStream(2001).Value);
+        }
+
+        [Fact]
+        public void Parse_SuperGenericField_EmptyLoopBack_AndXyzVibrationTimes()
+        {
+            // Tag 60: 16-byte header (2-byte samples, average 100, 2 samples, interval 1), then the samples 4 and 6.
+            Assert.True(Parse(Packet(0x21000008, SiteAABB, 1, 3, 2, 0x19, 0xB4,
+                60, 0, 1, 0, 100, 0, 0, 0, 0, 0, 0, 0, 2, 0, 1, 0, 4, 0, 6, 0)));
+            Assert.Equal(new[] { 104, 106 }, Device("21-00-00-08").Data.GetStream(60000).Value);
+
+            // A leading loop-back field of length 0 is rejected.
+            var loopBack = System.Threading.Tasks.Task.Run(() => Parse(Packet(0x21000009, SiteAABB, 1, 0x0F, 0, 0, 0, 3, 2, 0x19, 0xB4)));
+            Assert.True(loopBack.Wait(5000));
+            Assert.False(loopBack.Result);
+
+            // XYZ vibration notification (0x14), 10 ms apart: its 21 samples end at the packet's arrival.
+            Assert.True(Parse(Tilt(0x2100000C, 1, 1)));
+            Assert.True(Parse(Packet(0x2100000C, 0xFEFE, 2, 0, 0, 0, 0, 0x14, 10, 0, 0)));
+            List<DateTime> times = Device("21-00-00-0C").Data.GetStream(15).Time;
+            Assert.Equal(21, times.Count);
+            Assert.All(times, t => Assert.InRange(t, DateTime.UtcNow.AddSeconds(-10), DateTime.UtcNow));
         }
     }
 }
