@@ -20,11 +20,14 @@ namespace BrimeDex
                     dst_fld.SetValue(dst, f.GetValue(src));
             }
             // Matching is by name only, so a same-named member of an incompatible type makes
-            // SetValue throw partway, leaving earlier members already copied.
+            // SetValue throw partway, leaving earlier members already copied. Indexers and
+            // read-only destination properties are skipped.
             foreach (PropertyInfo f in src_type.GetProperties())
             {
+                if (f.GetIndexParameters().Length > 0)
+                    continue;
                 PropertyInfo dst_prop = dst_type.GetProperty(f.Name);
-                if (dst_prop != null)
+                if (dst_prop != null && dst_prop.CanWrite)
                     dst_prop.SetValue(dst, f.GetValue(src, null), null);
             }
         }

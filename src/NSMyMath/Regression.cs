@@ -39,7 +39,7 @@ namespace NSMyMath
                 MeanY += Y[i];
             }
             MeanX /= X.Count;
-            MeanY /= Y.Count;
+            MeanY /= X.Count;
 
             // A1 sums the products of the deviations and A2 sums the squared X deviations. For X =
             // 1,2,3 and Y = 2,4,6, A1 = 4 and A2 = 2, so Coef = 2.
@@ -53,7 +53,7 @@ namespace NSMyMath
 
             // If every X is equal, A2 is zero and Coef becomes infinite or NaN.
             FittedVector.Coef = (A1 / A2);
-            FittedVector.Offset = (MeanX - MeanY / FittedVector.Coef);
+            FittedVector.Offset = (MeanY - FittedVector.Coef * MeanX);
 
             return FittedVector;
         }
