@@ -80,7 +80,7 @@ namespace NSMyFileOperation
         /// Deletes oldFilename and moves newFilename into its place, so the second file takes the
         /// first name. Nothing happens if oldFilename does not exist.
         /// </summary>
-        public static void RenameFile(string oldFilename, string newFilename)
+        public static void RenameFile(string oldFilename, string newFilename, int tries = 10)
         {
             var fileInfo = new FileInfo(oldFilename);
 
@@ -94,9 +94,11 @@ namespace NSMyFileOperation
                 }
                 catch
                 {
-                    // On any failure it calls itself again with the same arguments, so it keeps
-                    // retrying until both the delete and the move succeed.
-                    RenameFile(oldFilename, newFilename);
+                    // On any failure it calls itself again with the same files, up to tries
+                    // attempts in all; the last failure is thrown to the caller.
+                    if (tries <= 1)
+                        throw;
+                    RenameFile(oldFilename, newFilename, tries - 1);
                 }
             }
         }
@@ -400,6 +402,7 @@ namespace NSMyFileOperation
             int IndexOfProductLine;
             string line;
             line = Reader.ReadLine();
+            Reader.Close();
             uint ProductCodeInProductLine = 0;
             if (line == null)
             {
@@ -544,6 +547,10 @@ namespace NSMyFileOperation
         public static List<string> GetTheSiteIDsFromlocalData()
         {
             string StartupPath = Directory.GetCurrentDirectory();
+            if (!Directory.Exists(StartupPath + @"\Data\Log"))
+            {
+                Directory.CreateDirectory(StartupPath + @"\Data\Log");
+            }
             string[] fileEntries = Directory.GetFiles(StartupPath + @"\Data\Log", "*.*")
                 .Select(path => Path.GetFileName(path))
                 .ToArray();
@@ -565,6 +572,7 @@ namespace NSMyFileOperation
                         File.Delete(FileName);
                         continue;
                     }
+                    Reader.Close();
                     AllClasses.DeviceClass _Device = new AllClasses.DeviceClass();
                     _Device.Info.FileName = FileName;
                     GetTheSensorInfoFromExcelFileForLocalMode(_Device);
@@ -596,8 +604,8 @@ namespace NSMyFileOperation
         }
 
         /// <summary>
-        /// The info object here is new and never loaded from the file, so matches depend only on
-        /// its default SID_Hex and DID_Hex.
+        /// Returns the DID_Hex read from each file in Data\Log. "All" keeps every file; any other
+        /// SiteID keeps only exact, case-sensitive SID_Hex matches.
         /// </summary>
         public List<string> GetTheSensorIDsFromlocalDataForAGivenSite(string SiteID)
         {
@@ -613,7 +621,9 @@ namespace NSMyFileOperation
                 {
                     string FileName = StartupPath + @"\Data\Log\" + fileEntries[ii];
 
-                    AllClasses.InfoClass info = new AllClasses.InfoClass();
+                    AllClasses.DeviceClass DeviceBuf = new AllClasses.DeviceClass();
+                    DeviceBuf.Info.FileName = FileName;
+                    AllClasses.InfoClass info = GetTheSensorInfoFromExcelFileForLocalMode(DeviceBuf).Info;
                     bool ShouldAdd = true;
                     if (!(SiteID.Equals("All", StringComparison.Ordinal)))
                     {
