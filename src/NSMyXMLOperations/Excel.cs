@@ -672,7 +672,7 @@ namespace NSMyXMLOperations
                         {
                             string quantityName = NSAllClasses.AllClasses.QuantityBank.GetQuantityNameFromDataFormat(Device.Info.Sync_DataFormat[i]);
 
-                            Worksheet worksheetDataType = GetWorksheetPart(spreadSheetDocument.WorkbookPart, quantityName).Worksheet;
+                            Worksheet worksheetDataType = GetWorksheetPart(spreadSheetDocument.WorkbookPart, "_" + quantityName + "_").Worksheet;
                             for (int j = Device.Data.Stream[i].ExportedIndx; j < Device.Data.Stream[i].Value.Count; j++)
                             {
                                 // The row is j + ExcelIndx + 1. With ExportedIndx 0, ExcelIndx 0
@@ -753,11 +753,11 @@ namespace NSMyXMLOperations
 
                     // Each row must hold the sequence number, OADate time and value as its first
                     // three cells, in that order, with rows sorted by time.
-                    foreach (Row r in GetWorksheetPart(spreadSheetDocument.WorkbookPart, QuantityName).Worksheet.Elements<Row>())
+                    foreach (Row r in GetWorksheetPart(spreadSheetDocument.WorkbookPart, "_" + QuantityName + "_").Worksheet.Descendants<Row>())
                     {
                         //elements 0 - 2 (seqno, time, and value)
                         byte sql_SeqCount = Convert.ToByte(r.ElementAt(0).InnerText);
-                        ValueTime = DateTime.FromOADate(Convert.ToDouble(r.ElementAt(1).InnerText));
+                        ValueTime = DateTime.FromOADate(Convert.ToDouble(r.ElementAt(1).InnerText, CultureInfo.InvariantCulture));
                         // A sequence number above 255 or a value that is not an integer throws,
                         // and the catch returns false.
                         int sql_Value = Convert.ToInt32(r.ElementAt(2).InnerText);
@@ -801,10 +801,10 @@ namespace NSMyXMLOperations
                 string QuantityName = NSAllClasses.AllClasses.QuantityBank.GetQuantityNameFromDataFormat(Device.Info.Sync_DataFormat[0]);
                 // A missing B1 returns "Inaccesible", so the conversion throws and the result
                 // stays invalid.
-                string sqlFstVal = GetCellValue(Device.Info.FileName, QuantityName, "B1"); //* first row
+                string sqlFstVal = GetCellValue(Device.Info.FileName, "_" + QuantityName + "_", "B1"); //* first row
                 if (sqlFstVal.Length != 0)
                 {
-                    retVal.value = DateTime.FromOADate(Convert.ToDouble(sqlFstVal));
+                    retVal.value = DateTime.FromOADate(Convert.ToDouble(sqlFstVal, CultureInfo.InvariantCulture));
                     retVal.Valid = true;
                 }
             }
@@ -833,11 +833,11 @@ namespace NSMyXMLOperations
                     // "Inaccesible" rather than an empty string. The conversion then throws, and
                     // the catch ends the loop with the last timestamp read kept as valid. Example:
                     // with B1 to B3 present, B4 throws and B3's time is returned.
-                    string sqlFstVal = GetCellValue(Device.Info.FileName, QuantityName, "B" + (1 + rowCount));
+                    string sqlFstVal = GetCellValue(Device.Info.FileName, "_" + QuantityName + "_", "B" + (1 + rowCount));
 
                     if (sqlFstVal.Length == 0) break;
 
-                    retVal.value = DateTime.FromOADate(Convert.ToDouble(sqlFstVal));
+                    retVal.value = DateTime.FromOADate(Convert.ToDouble(sqlFstVal, CultureInfo.InvariantCulture));
                     retVal.Valid = true;
 
                     rowCount++;
@@ -1315,22 +1315,23 @@ namespace NSMyXMLOperations
                             //writes sequence number, timestamp and value of every record as a row
                             for (int j = Device.Data.Stream[i].ExportedIndx; j < Device.Data.Stream[i].Value.Count; j++)
                             {
-                                // Rows are appended after any existing rows, without RowIndex or
-                                // CellReference.
-                                Row excelRow = new Row();
-                                Cell cell = new Cell();
+                                // Rows are appended after any existing rows, at row j + ExcelIndx + 1
+                                // as in AppendData, and each cell carries its reference.
+                                uint rowIndex = (uint)(j + Device.Data.Stream[i].ExcelIndx + 1);
+                                Row excelRow = new Row() { RowIndex = rowIndex };
+                                Cell cell = new Cell() { CellReference = "A" + rowIndex };
 
                                 //sequence number
                                 cell.CellValue = new CellValue(Device.Data.Stream[i].SeqNo[j].ToString());
                                 excelRow.Append(cell);
 
-                                cell = new Cell();
-                                cell.CellValue = new CellValue(Device.Data.Stream[i].Time[j].ToOADate().ToString());
+                                cell = new Cell() { CellReference = "B" + rowIndex };
+                                cell.CellValue = new CellValue(Device.Data.Stream[i].Time[j].ToOADate().ToString(CultureInfo.InvariantCulture));
                                 cell.DataType = new EnumValue<CellValues>(CellValues.Number);
                                 cell.StyleIndex = 1;
                                 excelRow.Append(cell);
 
-                                cell = new Cell();
+                                cell = new Cell() { CellReference = "C" + rowIndex };
                                 // The sequence number and value are left untyped, so they read as
                                 // numbers.
                                 cell.CellValue = new CellValue(Device.Data.Stream[i].Value[j].ToString());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -283,11 +284,26 @@ namespace BrimeDex.Tests
             Assert.Equal("21-00-00-03", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "B6"));
             Assert.Equal("4", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "D13"));
 
-            // The next export asks before appending, on the window's thread; OK appends the samples again.
+            // The next export asks before appending, on the window's thread; OK appends the samples again,
+            // here on a machine whose decimal separator is a comma.
             Answer("OK");
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
             Export("allToolStripMenuItem_Click");
+            CultureInfo.DefaultThreadCurrentCulture = null;
             Assert.EndsWith("Overwrite! on the window's thread", Assert.Single(shown));
             Assert.Equal("8", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "D13"));
+            AllClasses.DeviceClass device = Device("21-00-00-03");
+            List<DateTime> times = device.Data.GetStream(2001).Time;
+            Assert.Equal(times[0].ToOADate().ToString(CultureInfo.InvariantCulture), NSMyXMLOperations.Excel.GetCellValue(file, "_Tilt X_", "B5"));
+
+            // The log reads back there too: its first and last times, and its records in a time range.
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            Assert.InRange(NSMyXMLOperations.Excel.GetWorkMinTime(device).value, times[0].AddSeconds(-1), times[0].AddSeconds(1));
+            Assert.InRange(NSMyXMLOperations.Excel.GetWorkMaxTime(device).value, times[3].AddSeconds(-1), times[3].AddSeconds(1));
+            Assert.True(NSMyXMLOperations.Excel.GetWorkSheetData(device, 2001, times[0].AddMinutes(-1), times[3].AddMinutes(1)));
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            Assert.Equal(new[] { 10, 20, 30, 40, 10, 20, 30, 40 }, device.Data.GetStream(2001).Value);
             File.Delete(file);
         }
 
