@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -283,11 +284,26 @@ namespace BrimeDex.Tests
             Assert.Equal("21-00-00-03", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "B6"));
             Assert.Equal("4", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "D13"));
 
-            // The next export asks before appending, on the window's thread; OK appends the samples again.
+            // The next export asks before appending, on the window's thread; OK appends the samples again,
+            // here on a machine whose decimal separator is a comma.
             Answer("OK");
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
             Export("allToolStripMenuItem_Click");
+            CultureInfo.DefaultThreadCurrentCulture = null;
             Assert.EndsWith("Overwrite! on the window's thread", Assert.Single(shown));
             Assert.Equal("8", NSMyXMLOperations.Excel.GetCellValue(file, "Info", "D13"));
+            AllClasses.DeviceClass device = Device("21-00-00-03");
+            List<DateTime> times = device.Data.GetStream(2001).Time;
+            Assert.Equal(times[0].ToOADate().ToString(CultureInfo.InvariantCulture), NSMyXMLOperations.Excel.GetCellValue(file, "_Tilt X_", "B5"));
+
+            // The log reads back there too: its first and last times, and its records in a time range.
+            CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            Assert.InRange(NSMyXMLOperations.Excel.GetWorkMinTime(device).value, times[0].AddSeconds(-1), times[0].AddSeconds(1));
+            Assert.InRange(NSMyXMLOperations.Excel.GetWorkMaxTime(device).value, times[3].AddSeconds(-1), times[3].AddSeconds(1));
+            Assert.True(NSMyXMLOperations.Excel.GetWorkSheetData(device, 2001, times[0].AddMinutes(-1), times[3].AddMinutes(1)));
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            Assert.Equal(new[] { 10, 20, 30, 40, 10, 20, 30, 40 }, device.Data.GetStream(2001).Value);
             File.Delete(file);
         }
 
@@ -317,6 +333,9 @@ namespace BrimeDex.Tests
             Assert.True(Parse(Packet(0x2100000A, 0xAAAA, 1, 3, 2, 0x19, 0xB4, 11, 0, 0, 0)));
             Assert.Equal("21-00-00-0A", sensorPanel.OneMDDevice.DID_in_Hex);
             Assert.Equal("AA-AA", sensorPanel.OneMDDevice.SID_in_Hex);
+            // The next motion report shows its time as the last detection.
+            Assert.True(Parse(Packet(0x2100000A, 0xAAAA, 2, 3, 2, 0x19, 0xB4, 11, 0, 0, 0)));
+            Assert.Equal(Device("21-00-00-0A").Data.GetLastMeasTime(11).value, sensorPanel.OneMDDevice.LastDetectionOrActuationTime);
 
             // Actuation on (notification 0x06) for site 11-22, set as the second site's ID.
             frmDemoDisplay.MotionDTSiteList.Site[1].SiteID = "11-22";
@@ -343,6 +362,27 @@ namespace BrimeDex.Tests
             Assert.Single(Device("21-00-00-07").Data.GetStream(2001).Value);
             Assert.True(Parse(Tilt(0x21000007, 2, 30)));
             Assert.Equal(new[] { 10, 30 }, Device("21-00-00-07").Data.GetStream(2001).Value);
+        }
+
+        [Fact]
+        public void Parse_SuperGenericField_EmptyLoopBack_AndXyzVibrationTimes()
+        {
+            // Tag 60: 16-byte header (2-byte samples, average 100, 2 samples, interval 1), then the samples 4 and 6.
+            Assert.True(Parse(Packet(0x21000008, SiteAABB, 1, 3, 2, 0x19, 0xB4,
+                60, 0, 1, 0, 100, 0, 0, 0, 0, 0, 0, 0, 2, 0, 1, 0, 4, 0, 6, 0)));
+            Assert.Equal(new[] { 104, 106 }, Device("21-00-00-08").Data.GetStream(60000).Value);
+
+            // A leading loop-back field of length 0 is rejected.
+            var loopBack = System.Threading.Tasks.Task.Run(() => Parse(Packet(0x21000009, SiteAABB, 1, 0x0F, 0, 0, 0, 3, 2, 0x19, 0xB4)));
+            Assert.True(loopBack.Wait(5000));
+            Assert.False(loopBack.Result);
+
+            // XYZ vibration notification (0x14), 10 ms apart: its 21 samples end at the packet's arrival.
+            Assert.True(Parse(Tilt(0x2100000C, 1, 1)));
+            Assert.True(Parse(Packet(0x2100000C, 0xFEFE, 2, 0, 0, 0, 0, 0x14, 10, 0, 0)));
+            List<DateTime> times = Device("21-00-00-0C").Data.GetStream(15).Time;
+            Assert.Equal(21, times.Count);
+            Assert.All(times, t => Assert.InRange(t, DateTime.UtcNow.AddSeconds(-10), DateTime.UtcNow));
         }
     }
 }
