@@ -437,9 +437,9 @@ namespace NSDemoDisplay
                     CursorStatusUpdate();
                     return;
                 }
-                // An empty series is left untouched. The filter needs at least two points, because
-                // the sample spacing is read from points 0 and 1.
-                if (main_charts[main_charts.Count - 1].Series[indx].Points.Count > 0)
+                // A series of fewer than two points is left untouched. The filter needs at least
+                // two points, because the sample spacing is read from points 0 and 1.
+                if (main_charts[main_charts.Count - 1].Series[indx].Points.Count > 1)
                 {
                     start = 0;
                     end = main_charts[main_charts.Count - 1].Series[indx].Points.Count - 1;
@@ -707,19 +707,20 @@ namespace NSDemoDisplay
                 HorizontalLineAnnotation hLine = new HorizontalLineAnnotation();
                 VerticalLineAnnotation vLine = new VerticalLineAnnotation();
 
-                // Only horizontal and vertical line annotations report a position. The status bar
-                // shows Y as a number and X converted from an OLE Automation date to a DateTime.
-                // Conversion errors are swallowed so that dragging is not interrupted.
-                if (sender.GetType().Equals(hLine.GetType()))
+                // Only horizontal and vertical line annotations report a position. The chart
+                // raises the event, so the annotation being dragged comes with the arguments. The
+                // status bar shows Y as a number and X converted from an OLE Automation date to a
+                // DateTime. Conversion errors are swallowed so that dragging is not interrupted.
+                if (e.Annotation.GetType().Equals(hLine.GetType()))
                 {
-                    hLine = (HorizontalLineAnnotation)sender;
+                    hLine = (HorizontalLineAnnotation)e.Annotation;
                     try
                     { tsslStatus.Text = "Y = " + hLine.Y.ToString("0.###"); }
                     catch { }
                 }
-                else if (sender.GetType().Equals(vLine.GetType()))
+                else if (e.Annotation.GetType().Equals(vLine.GetType()))
                 {
-                    vLine = (VerticalLineAnnotation)sender;
+                    vLine = (VerticalLineAnnotation)e.Annotation;
                     try
                     { tsslStatus.Text = "X = " + DateTime.FromOADate(vLine.X).ToString(); }
                     catch { }

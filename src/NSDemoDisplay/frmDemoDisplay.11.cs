@@ -137,6 +137,12 @@ namespace NSDemoDisplay
         }
 
         /// <summary>
+        ///     The calibration value applied to Series[0] of the power chart; 0 while its samples
+        ///     are as the power tool drew them.
+        /// </summary>
+        private double power_calibration_applied = 0;
+
+        /// <summary>
         ///     Set the calibration value
         /// </summary>
 
@@ -144,6 +150,10 @@ namespace NSDemoDisplay
         {
             for (int i = 0; i < power_analysis_chart.Series[0].Points.Count; i++)
             {
+                // A calibration applied before is undone first, so each value starts from the
+                // samples as the power tool drew them.
+                if (power_calibration_applied != 0)
+                    power_analysis_chart.Series[0].Points[i].YValues[0] = power_analysis_chart.Series[0].Points[i].YValues[0] * power_calibration_applied / 9.8 + power_calibration_applied;
                 // Series[0] is rewritten in place: the offset set in numericUpDown1 is subtracted,
                 // then the result is scaled by 9.8 divided by that same value. For example, with a
                 // value of 1000, a raw sample of 1500 becomes (1500 - 1000) * 9.8 / 1000 = 4.9.
@@ -167,6 +177,8 @@ namespace NSDemoDisplay
                                                                           50000;
                 }
             }
+
+            power_calibration_applied = (double)numericUpDown1.Value;
 
             // Series[2] and Series[3] are rebuilt from nothing on every change, so their point
             // count always matches Series[0] after this method.

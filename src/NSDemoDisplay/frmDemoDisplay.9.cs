@@ -95,13 +95,13 @@ namespace NSDemoDisplay
                                         if (New_Start == 0)
                                             break;
                                     }
-                                // The same widening is applied past the end. The index check runs
-                                // after the increment, so the loop can stop at Points.Count.
+                                // The same widening is applied past the end. The loop stops at
+                                // the last point.
                                 if (New_End < main_charts[main_charts.Count - 1].Series[i].Points.Count - 1)
                                     while ((main_charts[main_charts.Count - 1].Series[i].Points[New_End + 1].XValue - main_charts[main_charts.Count - 1].Series[i].Points[New_End].XValue) < 2 * Q2)
                                     {
                                         New_End++;
-                                        if (New_End == main_charts[main_charts.Count - 1].Series[i].Points.Count)
+                                        if (New_End == main_charts[main_charts.Count - 1].Series[i].Points.Count - 1)
                                             break;
                                     }
 
@@ -116,7 +116,7 @@ namespace NSDemoDisplay
                                 // before the new series is added, so that older spectra can be
                                 // told apart.
                                 for (int j = 0; j < spectrum_analysis_chart.Series.Count; j++)
-                                    spectrum_analysis_chart.Series[j].Color = Color.FromArgb(Math.Min(255, j * 100), 0, Math.Max(255, (j * 100) - 255));
+                                    spectrum_analysis_chart.Series[j].Color = Color.FromArgb(Math.Min(255, j * 100), 0, Math.Min(255, Math.Max(255, (j * 100) - 255)));
                                 graph_properties.chart_setup(spectrum_analysis_chart, "CompareSpectrums", spectrum_analysis_chart.Size, null, new chart_serie_params("CompareSpectrums", name, SeriesChartType.Spline, Color.OrangeRed, 2, Color.OrangeRed, GradientStyle.VerticalCenter, 2, MarkerStyle.Circle, Color.OrangeRed, Color.Black));
                                 tabSpectrumAnalysys.Controls.Add(spectrum_chart);
                                 superTabSpectrumAnalysys.TabPages[superTabSpectrumAnalysys.TabCount - 1].Controls.Add(spectrum_chart);
@@ -196,7 +196,7 @@ namespace NSDemoDisplay
                                 superTabSpectrumAnalysys.TabPages.Add(superTabSpectrumAnalysys.TabCount.ToString(), name);
                                 graph_properties.chart_setup(spectrum_chart, "spectrum_chart", new Size(superTabSpectrumAnalysys.TabPages[superTabSpectrumAnalysys.TabCount - 1].Width, superTabSpectrumAnalysys.TabPages[superTabSpectrumAnalysys.TabCount - 1].Height), new chart_area_params("spectrum_chart", DateTimeIntervalType.Auto, IntervalAutoMode.VariableCount, "e0", "e0", "Frequency", chkbxLogdisplay.Checked ? "Magnitude (DB)" : "Magnitude", -30, AxisEnabled.False, Color.Gray), new chart_serie_params("spectrum_chart", name, SeriesChartType.Spline, Color.OrangeRed, 2, Color.OrangeRed, GradientStyle.VerticalCenter, 2, MarkerStyle.Circle, Color.OrangeRed, Color.Black));
                                 for (int j = 0; j < spectrum_analysis_chart.Series.Count; j++)
-                                    spectrum_analysis_chart.Series[j].Color = Color.FromArgb(Math.Min(255, j * 100), 0, Math.Max(255, (j * 100) - 255));
+                                    spectrum_analysis_chart.Series[j].Color = Color.FromArgb(Math.Min(255, j * 100), 0, Math.Min(255, Math.Max(255, (j * 100) - 255)));
                                 graph_properties.chart_setup(spectrum_analysis_chart, "CompareSpectrums", spectrum_analysis_chart.Size, null, new chart_serie_params("CompareSpectrums", name, SeriesChartType.Spline, Color.OrangeRed, 2, Color.OrangeRed, GradientStyle.VerticalCenter, 2, MarkerStyle.Circle, Color.OrangeRed, Color.Black));
                                 tabSpectrumAnalysys.Controls.Add(spectrum_chart);
                                 superTabSpectrumAnalysys.TabPages[superTabSpectrumAnalysys.TabCount - 1].Controls.Add(spectrum_chart);
@@ -271,6 +271,7 @@ namespace NSDemoDisplay
                             power_analysis_chart.Series[1].Points.Clear();
                             power_analysis_chart.Series[2].Points.Clear();
                             power_analysis_chart.Series[3].Points.Clear();
+                            power_calibration_applied = 0;
                             // The end index is excluded, so the last point of the span is left
                             // out.
                             for (int j = New_Start; j < New_End; j++)

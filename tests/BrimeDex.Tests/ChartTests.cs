@@ -274,11 +274,28 @@ namespace BrimeDex.Tests
             Click("horizontalLineToolStripMenuItem_Click");
             Assert.Equal(3, Main.Annotations.Count);
             Assert.IsType<CalloutAnnotation>(Main.Annotations[0]);
+            // Dragging either line shows its position in the status bar.
+            ChartArea a = Main.ChartAreas[0];
+            int x = (int)a.AxisX.ValueToPixelPosition(Curves[0].Points[150].XValue);
+            int y = (int)a.AxisY.ValueToPixelPosition(((HorizontalLineAnnotation)Main.Annotations[2]).AnchorY);
+            Drag(x + 30, y, x + 30, y + 20);
+            Assert.StartsWith("Y = ", Status);
+            Drag(x, y + 60, x + 20, y + 60);
+            Assert.StartsWith("X = ", Status);
             Main.Annotations[1].IsSelected = true;
             Priv.Call(form, "chart1_KeyDown_1", Main, new KeyEventArgs(Keys.Delete));
             Assert.Equal(2, Main.Annotations.Count);
             Click("removeToolStripMenuItem_Click");
             Assert.Empty(Main.Annotations);
+        }
+
+        /// <summary>Drags with the left button from one pixel to another, as the chart raises it.</summary>
+        void Drag(int x0, int y0, int x1, int y1)
+        {
+            Priv.Get<ToolStripStatusLabel>(form, "tsslStatus").Text = "Ready";
+            Priv.Call(Main, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x0, y0, 0));
+            Priv.Call(Main, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x1, y1, 0));
+            Priv.Call(Main, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
         }
 
         [Fact]
@@ -317,9 +334,42 @@ namespace BrimeDex.Tests
             Assert.Equal(2, tabs.TabCount);
             Assert.Equal(64, compare.Series[0].Points.Count);
             Assert.Equal("Magnitude (DB)", compare.ChartAreas[0].AxisY.Title);
+            // The FFT cursor: a span whose even samples run on to the last point.
+            Click("event_FFT_Click");
+            Main.ChartAreas[0].AxisX.ScaleView.Zoom(Curves[0].Points[100].XValue, Curves[0].Points[250].XValue);
+            Priv.Call(form, "chart1_MouseUp", Main, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Assert.Equal(3, tabs.TabCount);
+            Assert.Equal(2, compare.Series.Count);
+            // Six and more spectra to compare.
+            for (int n = 0; n < 6; n++)
+            {
+                Click("toolStripButton19_Click_1");
+                Main.ChartAreas[0].AxisX.ScaleView.Zoom(Curves[0].Points[11 + 10 * n].XValue, Curves[0].Points[200].XValue);
+                Priv.Call(form, "chart1_MouseUp", Main, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            }
+            Assert.Equal(9, tabs.TabCount);
+            Assert.Equal(8, compare.Series.Count);
+            Assert.All(compare.Series, c => Assert.NotEmpty(c.Points));
             Click("reset_spectrum_graphs_Click");
             Assert.Equal(1, tabs.TabCount);
             Assert.Empty(compare.Series);
+        }
+
+        [Fact]
+        public void Power_CalibrationValue_ScalesTheDrawnSamplesOnce()
+        {
+            AddCurve("Tilt X");
+            Click("power_accel_Click");
+            Main.ChartAreas[0].AxisX.ScaleView.Zoom(Curves[0].Points[10].XValue, Curves[0].Points[200].XValue);
+            Priv.Call(form, "chart1_MouseUp", Main, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Series acceleration = Priv.Get<Chart>(form, "power_analysis_chart").Series[0];
+            double[] drawn = acceleration.Points.Select(p => p.YValues[0]).ToArray();
+            Assert.Equal(190, drawn.Length);
+            NumericUpDown calibration = Priv.Get<NumericUpDown>(form, "numericUpDown1");
+            calibration.Value = 500;
+            calibration.Value = 2000;
+            for (int i = 0; i < drawn.Length; i++)
+                Assert.Equal((drawn[i] - 2000) * 9.8 / 2000, acceleration.Points[i].YValues[0], 9);
         }
 
         [Fact]
