@@ -209,15 +209,13 @@ namespace NSDemoDisplay
                 // CursorStatusUpdate is called before and after the loop to bracket the work.
                 CursorStatusUpdate();
                 int row_indx = -1;
-                int cmprs_idx = -1;
-                // A row is exported once for each run of adjacent selected cells that share its
-                // row index. Cells of one row therefore add it only once while they sit next to
-                // each other in SelectedCells.
+                List<int> cmprs_idx = new List<int>();
+                // A row is exported once, however many of its cells are selected.
                 for (int i = 0; i < dgSensorList.SelectedCells.Count; i++)
                 {
-                    if (dgSensorList.SelectedCells[i].RowIndex != cmprs_idx)
+                    if (!cmprs_idx.Contains(dgSensorList.SelectedCells[i].RowIndex))
                     {
-                        cmprs_idx = dgSensorList.SelectedCells[i].RowIndex;
+                        cmprs_idx.Add(dgSensorList.SelectedCells[i].RowIndex);
                         row_indx++;
                         // The export takes the SensorID cell of the row. A null value in that cell
                         // throws here and ends the loop.
@@ -333,10 +331,10 @@ namespace NSDemoDisplay
                 });
 
 
-                // This adds samples while j/count <= i/100, so series i ends near index
-                // i*count/100. For example, with 1000 samples, i=0 adds only index 0 and i=1 adds
-                // indexes 1 to 10.
-                for (; (double)((double)j / (double)Streams[1].Time.Count) <= (double)((double)i / (double)point_length); j++)
+                // This adds samples while j/count <= i/99, so series i ends near index
+                // i*count/99 and the last series takes the samples up to the end. For example,
+                // with 1000 samples, i=0 adds only index 0 and i=1 adds indexes 1 to 10.
+                for (; j < Streams[1].Time.Count && (double)((double)j / (double)Streams[1].Time.Count) <= (double)((double)i / (double)(point_length - 1)); j++)
                 {
                     scatter_chart.Series[scatter_chart.Series.Count - 1].Points.AddXY(Streams[1].Statistics.dataArray[j], Streams[0].Statistics.dataArray[j]);
                 }

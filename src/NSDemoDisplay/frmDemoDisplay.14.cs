@@ -620,8 +620,8 @@ namespace NSDemoDisplay
 
 
 
-                    // Removing entries while walking forward moves the next entry down onto index
-                    // k, so the entry right after a removed one is not checked in this pass.
+                    // RemoveEntry resets the entry in place, so no entry moves and the walk
+                    // checks every one.
                     for( int k = 0; k < DemoSeriesList.Series.Count(); k++ )
 
                         {
@@ -981,7 +981,19 @@ namespace NSDemoDisplay
 
             List<string> deviceIDS = GetDataGridSensorID_new();
 
-            // Only the first sensor ID from the grid is plotted; an empty list would throw here.
+            // Only the first sensor ID from the grid is plotted.
+            if( deviceIDS.Count == 0 )
+
+                {
+
+                MessageBox.Show("Please select a device in the Sensor List!");
+
+                CursorStatusUpdate();
+
+                return;
+
+                }
+
             int index = AllClasses.DemoSensorList.GetSensorIndxFromHexID(deviceIDS[0]);
 
 
@@ -1086,6 +1098,10 @@ namespace NSDemoDisplay
 
 
 
+                            // Indicators 1 to 6 read the first, second or third peak; a slice
+                            // with fewer peaks than that adds no point.
+                            if( comboBoxIndicator.SelectedIndex < 1 || comboBoxIndicator.SelectedIndex > 6 || Points.Count > (comboBoxIndicator.SelectedIndex - 1) % 3 )
+
                             switch (comboBoxIndicator.SelectedIndex)
 
                                 {
@@ -1101,8 +1117,7 @@ namespace NSDemoDisplay
                                 case 1:
 
                                 // Indicators 1 to 3 take the X value (position) of the first,
-                                // second or third peak and 4 to 6 take the Y value (height); this
-                                // assumes FindPeaks returned at least three points.
+                                // second or third peak and 4 to 6 take the Y value (height).
                                 chart.Series[ 0 ].Points.AddXY(start_time.ToOADate(),Points[0].XValue);
 
                                 break;

@@ -72,13 +72,27 @@ namespace NSDemoDisplay
 
             QuantityDataStream NoMatter = new QuantityDataStream();
 
+            // The band edges and the minimum DFT length are read from their boxes below.
+            double number;
+            short length;
+            if (!double.TryParse(maskedTextBoxMinFreq.Text, out number) || !double.TryParse(maskedTextBoxMaxFreq.Text, out number) || !short.TryParse(maskedTextBoxMinDFTLen.Text, out length))
+            {
+                MessageBox.Show("Please enter numbers for the frequency band and the minimum DFT length!");
+                return;
+            }
+
             //start the busy cursor
             CursorStatusUpdate();
             
             //find the sensor first
            List<string> SensorSelectedID = GetDataGridSensorID_new();
-           // Only the first selected sensor is plotted. An empty selection makes
-           // SensorSelectedID[0] throw.
+           // Only the first selected sensor is plotted.
+           if (SensorSelectedID.Count == 0)
+           {
+               MessageBox.Show("Please select a device in the Sensor List!");
+               CursorStatusUpdate();
+               return;
+           }
            int SensorSelectedIndx = DemoSensorList.GetSensorIndxFromHexID(SensorSelectedID[0]);
 
             // An index at or past the sensor count is taken to mean the hex ID was not found.
@@ -143,8 +157,7 @@ namespace NSDemoDisplay
                             List<double> Sr = new List<double>();
                             
                             // This fills DFT, Sr and PeaksTime in step, one entry per transform.
-                            // The minimum length comes from a masked box via Convert.ToInt16, so
-                            // values over 32767 overflow.
+                            // The minimum length comes from a masked box via Convert.ToInt16.
                             BrimeDex.Analysis.ReturnDFTofStream(CompleteStream, DFT, Sr, PeaksTime, Convert.ToInt16(maskedTextBoxMinDFTLen.Text));
 
                             for (int n = 0; n < DFT.Count; n++)
@@ -161,8 +174,7 @@ namespace NSDemoDisplay
                                     // 10*1000/4/256 ≈ 9.77 Hz.
                                     double curfreq = k * 1000 / Sr[n] / DFT[n].Length;
                                     // Both band edges are excluded. The text boxes are parsed
-                                    // again for every bin, so text that is not a number throws
-                                    // here.
+                                    // again for every bin.
                                     if (curfreq < Convert.ToDouble(maskedTextBoxMaxFreq.Text) && curfreq > Convert.ToDouble(maskedTextBoxMinFreq.Text))
                                     {
                                         // The PeakThisDFT == 0 test makes the first in-band bin
@@ -174,13 +186,15 @@ namespace NSDemoDisplay
                                         }
                                     }
                                 }
-                                // A slice with no bin strictly inside the min/max band adds no
-                                // peak. Peaks can then hold fewer entries than PeaksTime, and the
-                                // plot loop below pairs them by index.
+                                // A transform with no bin strictly inside the min/max band adds no
+                                // peak, and its time is dropped from PeaksTime, so the plot loop
+                                // below can pair the two lists by index.
                                 if (PeakThisDFT > 0)
                                 {
                                     Peaks.Add(PeakThisDFT);
                                 }
+                                else
+                                    PeaksTime.RemoveAt(Peaks.Count);
                             }
                         }
 

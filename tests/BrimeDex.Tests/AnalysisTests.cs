@@ -268,6 +268,51 @@ namespace BrimeDex.Tests
             Chart chart = (Chart)Get<SplitContainer>("splitContainer12").Panel2.Controls[0];
             // The ramp rises 10 counts a minute: the slices [0,60], [60,120], [120,150] minutes.
             Assert.Equal(new[] { 300.0, 900.0, 1350.0 }, chart.Series[0].Points.Select(p => p.YValues[0]).ToArray());
+
+            // The third peak of a slice of two samples, which has none: no point.
+            Get<ComboBox>("comboBoxIndicator").SelectedIndex = 3;
+            Pick(fx.Start.AddMinutes(178), fx.Start.AddMinutes(179));
+            Priv.Call(form, "button1_Click_7", null, EventArgs.Empty);
+            chart = (Chart)Get<SplitContainer>("splitContainer12").Panel2.Controls[0];
+            Assert.Empty(chart.Series[0].Points);
+        }
+
+        [Fact]
+        public void Lab_without_a_sensor_or_with_a_band_that_is_no_number_asks_for_it()
+        {
+            using (MessageBoxCloser boxes = new MessageBoxCloser(form))
+            {
+                Select("Tilt X");
+                Get<ToolStripStatusLabel>("tsslStatus").Text = "Ready";
+                Get<MaskedTextBox>("maskedTextBoxMinFreq").Text = "0.0001";
+                Get<MaskedTextBox>("maskedTextBoxMaxFreq").Text = "high";
+                Priv.Call(form, "button2_Click_1", null, EventArgs.Empty);
+                Assert.Equal(1, boxes.Closed);
+                Get<MaskedTextBox>("maskedTextBoxMaxFreq").Text = "0.01";
+                Get<DataGridView>("dgSensorList").ClearSelection();
+                Priv.Call(form, "button1_Click_7", null, EventArgs.Empty);
+                Priv.Call(form, "button2_Click_1", null, EventArgs.Empty);
+                Assert.Equal(3, boxes.Closed);
+                Assert.Equal(Cursors.Default, form.Cursor);
+                Assert.Equal("Ready", Get<ToolStripStatusLabel>("tsslStatus").Text);
+            }
+        }
+
+        [Fact]
+        public void Scatter_plots_every_sample_of_a_long_stream()
+        {
+            var streams = new List<AllClasses.QuantityDataStream>();
+            foreach (uint df in new uint[] { 2001, 2002 })
+            {
+                var stream = new AllClasses.QuantityDataStream { DataFormat = df };
+                stream.Time.AddRange(Enumerable.Range(0, 1000).Select(i => fx.Start.AddSeconds(i)));
+                stream.Statistics = new statistic.statistics(Enumerable.Range(0, 1000).Select(i => (double)(df * i)).ToArray());
+                streams.Add(stream);
+            }
+            Chart chart = new Chart { Name = "scatter_chart" };
+            form.ScatterPlot(null, streams, chart);
+            // X is the second stream.
+            Assert.Contains(chart.Series.Where(c => c.Name != "Linear Trend Line").SelectMany(c => c.Points), p => p.XValue == 2002 * 999);
         }
 
         [Fact]
@@ -285,6 +330,29 @@ namespace BrimeDex.Tests
             // A period of 8 one-minute samples: 1/480 Hz in every one-hour slice.
             Assert.Equal(3, chart.Series.Last().Points.Count);
             Assert.All(chart.Series.Last().Points, p => Assert.Equal(1.0 / 480, p.YValues[0], 6));
+
+            // A slice whose first run is too short for any bin in the band: the peak of the next
+            // run is plotted at that run's start.
+            DateTime from = fx.Start.AddHours(8);
+            StringBuilder sql = new StringBuilder("USE Data_2525;");
+            foreach (int minute in new[] { 0, 1 }.Concat(Enumerable.Range(12, 32)))
+                sql.Append("INSERT INTO `Data.0A252501.2525.1` VALUES ('" + from.AddMinutes(minute).ToString("yyyy-MM-dd HH:mm:ss") + "'," + (int)Math.Round(1000 * Math.Sin(2 * Math.PI * minute / 8)) + ",0,0);");
+            TestAccountDb.Exec(sql.ToString());
+            try
+            {
+                Select("Strain");
+                Get<MaskedTextBox>("maskedTextBoxMinDFTLen").Text = "2";
+                Pick(from, from.AddMinutes(50));
+                Priv.Call(form, "button2_Click_1", null, EventArgs.Empty);
+                chart = (Chart)Get<SplitContainer>("splitContainer12").Panel2.Controls[0];
+                DataPoint peak = Assert.Single(chart.Series.Last().Points);
+                Assert.Equal(from.AddMinutes(12).ToLocalTime(), DateTime.FromOADate(peak.XValue));
+                Assert.Equal(1.0 / 480, peak.YValues[0], 6);
+            }
+            finally
+            {
+                TestAccountDb.Exec("USE Data_2525; DELETE FROM `Data.0A252501.2525.1` WHERE Time >= '" + from.ToString("yyyy-MM-dd HH:mm:ss") + "'");
+            }
         }
 
         [Fact]
