@@ -1,5 +1,6 @@
 using NSAllClasses;
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using static NSAllClasses.AllClasses;
@@ -34,7 +35,9 @@ namespace NSDemoDisplay
                         ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["ID2"]).Items.Add(AllClasses.DemoSensorList.Sensor[j].Info.DID_Hex);
                     }
                     ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity1"]).Value = ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity1"]).Items[0];
-                    ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity2"]).Value = ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity2"]).Items[1];
+                    // The second side starts on the second quantity, or on the first when the
+                    // sensor has only one.
+                    ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity2"]).Value = ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity2"]).Items[Math.Min(1, ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Quantity2"]).Items.Count - 1)];
                     dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Name1"].Value = AllClasses.DemoSensorList.Sensor[i].Info.CustomizedDeviceName;
                     dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["Name2"].Value = AllClasses.DemoSensorList.Sensor[i].Info.CustomizedDeviceName;
                     ((DataGridViewComboBoxCell)dataGridViewReportList.Rows[dataGridViewReportList.Rows.Count - 1].Cells["ID1"]).Value = AllClasses.DemoSensorList.Sensor[i].Info.DID_Hex;
@@ -110,13 +113,11 @@ namespace NSDemoDisplay
         }
         private void buttonRemoveReportList_Click(object sender, EventArgs e)
         {
-            // Removing a row while iterating SelectedCells changes that collection, and several
-            // selected cells in one row lead to RemoveAt being called for the same row index more
-            // than once.
-            foreach (DataGridViewCell oneCell in dataGridViewReportList.SelectedCells)
+            // The rows of the selected cells are collected first, each once, and then removed, so
+            // the selection does not change while it is read.
+            foreach (DataGridViewRow oneRow in dataGridViewReportList.SelectedCells.Cast<DataGridViewCell>().Select(c => c.OwningRow).Distinct().ToList())
             {
-                if (oneCell.Selected)
-                    dataGridViewReportList.Rows.RemoveAt(oneCell.RowIndex);
+                dataGridViewReportList.Rows.Remove(oneRow);
             }
         }
         private void buttonStartReport_Click(object sender, EventArgs e)

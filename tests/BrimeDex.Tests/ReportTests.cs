@@ -143,15 +143,22 @@ namespace BrimeDex.Tests
             Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("Report one", grid.Rows[0].Cells["Name1"].Value);
             Assert.Equal("Tilt Y", grid.Rows[0].Cells["Quantity2"].FormattedValue);
+            // A device with one quantity takes it on both sides.
+            Assert.Equal("Report empty", grid.Rows[1].Cells["Name2"].Value);
+            Assert.Equal("Tilt X", grid.Rows[1].Cells["Quantity2"].FormattedValue);
             // Another device in ID 2: its name and its quantities come in.
             grid.Rows[0].Cells["ID2"].Value = "26-26-26-02";
             Assert.Equal("Report empty", grid.Rows[0].Cells["Name2"].Value);
             Assert.Equal(new object[] { "Tilt X" }, ((DataGridViewComboBoxCell)grid.Rows[0].Cells["Quantity2"]).Items.Cast<object>().ToArray());
+            AddRows(0);
+            // Two cells of the middle row: that row alone goes.
             grid.ClearSelection();
             grid.Rows[1].Cells["Name1"].Selected = true;
+            grid.Rows[1].Cells["Name2"].Selected = true;
             Priv.Call(form, "buttonRemoveReportList_Click", null, EventArgs.Empty);
-            Assert.Equal(1, grid.Rows.Count);
+            Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("26-26-26-01", grid.Rows[0].Cells["ID1"].Value);
+            Assert.Equal("Report one", grid.Rows[1].Cells["Name2"].Value);
         }
 
         [Fact]
