@@ -418,9 +418,8 @@ namespace NSDemoDisplay
                     uint i,j;
                     for (i = 0; i < Constants.MaxNumMotionDTSites; i++)
                     {
-                        // The null check reads Site[0] on every pass instead of Site[i], so the
-                        // other sites' panels are then used without their own null check.
-                        if (Site[0].ReturnSensorPanel(0) != null)
+                        // A site whose panels are not assigned yet is skipped.
+                        if (Site[i].ReturnSensorPanel(0) != null)
                         {
                             for (j = 0; j < Constants.MaxNumMotionDTSensorInOneSite; j++)
                             {

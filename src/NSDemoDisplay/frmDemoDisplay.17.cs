@@ -79,7 +79,7 @@ namespace NSDemoDisplay
                         double range = chart.ChartAreas[0].AxisY.Maximum - chart.ChartAreas[0].AxisY.Minimum;
                         // After widening, keep about ten grid lines at most. Example: range 0..300
                         // with interval 10 gives 30 steps, so the interval becomes 30.
-                        if ( range / AxisQuantity > 10 )
+                        if ( AxisQuantity > 0 && range / AxisQuantity > 10 )
                             chart.ChartAreas[0].AxisY.Interval = range / 10;
 
 
@@ -98,7 +98,7 @@ namespace NSDemoDisplay
 
 
                         double range = chart.ChartAreas[0].AxisY2.Maximum - chart.ChartAreas[0].AxisY2.Minimum;
-                        if (range / AxisQuantity > 10)
+                        if (AxisQuantity > 0 && range / AxisQuantity > 10)
                             chart.ChartAreas[0].AxisY2.Interval = range / 10;
 
 
