@@ -85,11 +85,17 @@ namespace NSDemoDisplay
 
         /// <summary>
         /// The completion of each step starts the next one: alignment, scatter, dynamic analysis,
-        /// reconstruction, cross-spectral density. The handler runs even if DoWork threw; e.Error
-        /// is not checked, so the chain carries on after a failed step.
+        /// reconstruction, cross-spectral density. The handler runs even if DoWork threw; a failed
+        /// step shows its error and ends the chain.
         /// </summary>
         void StatisticsProcessStreams_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
+            if (e.Error != null)
+            {
+                tspbProgressBar.Visible = false;
+                tsslStatus.Text = e.Error.Message;
+                return;
+            }
             // The bar is reset and kept visible between steps, so one indicator covers the whole
             // chain.
             tspbProgressBar.Value = 0;
@@ -105,6 +111,12 @@ namespace NSDemoDisplay
 
         void StatisticsScatterPlot_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
+            if (e.Error != null)
+            {
+                tspbProgressBar.Visible = false;
+                tsslStatus.Text = e.Error.Message;
+                return;
+            }
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = true;
             tsslStatus.Text = "Dynamic Analysis ... ";
@@ -116,6 +128,12 @@ namespace NSDemoDisplay
 
         void StatisticsDynamicAnalysis_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
+            if (e.Error != null)
+            {
+                tspbProgressBar.Visible = false;
+                tsslStatus.Text = e.Error.Message;
+                return;
+            }
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = true;
             tsslStatus.Text = "Reconstruction ... ";
@@ -127,6 +145,12 @@ namespace NSDemoDisplay
 
         void StatisticsReconstruction_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
+            if (e.Error != null)
+            {
+                tspbProgressBar.Visible = false;
+                tsslStatus.Text = e.Error.Message;
+                return;
+            }
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = true;
             tsslStatus.Text = "Cross Spectral Power Density ... ";
@@ -144,15 +168,15 @@ namespace NSDemoDisplay
     {
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = false;
-            tsslStatus.Text = "Done";
+            tsslStatus.Text = e.Error == null ? "Done" : e.Error.Message;
             //removing the background worker sub - this is stupid but works !
             StatisticsCSPDPlot_worker.Dispose();
         }
 
         void StatisticsProcessStreams_worker_DoWork(object sender, DoWorkEventArgs e, AllClasses.QuantityDataStream Stream1, AllClasses.QuantityDataStream Stream2, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            // This write to the progress bar happens on the worker thread, not the UI thread.
-            tspbProgressBar.Value = 0;
+            // DoWork runs on a worker thread, so the progress bar is reset on the UI thread.
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             // Alignment fills OutputStream in place, and the plot steps that follow depend on that
             // list.
             Analysis.ReturnSameLengthStreams(sender as BackgroundWorker, Stream1, Stream2, OutputStream);
@@ -160,7 +184,7 @@ namespace NSDemoDisplay
 
         void StatisticsScatterPlot_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            tspbProgressBar.Value = 0;
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;
 
         // The chart is created on the worker thread and handed to ScatterPlot with the worker, so
@@ -173,7 +197,7 @@ namespace NSDemoDisplay
 
         void StatisticsDynamicAnalysis_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            tspbProgressBar.Value = 0;
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;
 
             DynamicPlot(Background_worker, OutputStream);
@@ -181,14 +205,14 @@ namespace NSDemoDisplay
 
         void StatisticsReconstruction_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            tspbProgressBar.Value = 0;
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;
             ReconstructPlot(Background_worker, OutputStream);
     }
 
         void StatisticsCrossPowerDensity_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            tspbProgressBar.Value = 0;
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;
             CrossPowerDensityPlot(Background_worker, OutputStream);
     }
@@ -197,7 +221,7 @@ namespace NSDemoDisplay
 
         void ProgressBar_worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            tspbProgressBar.Value = 0;
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;
 
             // excel_export_option picks the export. Options 2 and 3 run the same graph export, and
@@ -248,9 +272,14 @@ namespace NSDemoDisplay
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = false;
             tsslStatus.Text = "Ready";
+            if (e.Error != null)
+            {
+                tsslStatus.Text = e.Error.Message;
+                return;
+            }
 
-            // Only options 3 and 7 export the report charts afterwards. This runs on the
-            // completion thread once the worker has finished.
+            // Only options 3 and 7 export the report charts afterwards, and only after an export
+            // that did not fail. This runs on the completion thread once the worker has finished.
             switch (excel_export_option)
             {
                 case 3:
@@ -286,7 +315,7 @@ namespace NSDemoDisplay
         /// </summary>
         void UpdateQuantityBank_DoWork(object sender, DoWorkEventArgs e)
         {
-            tspbProgressBar.Value = 0;
+            Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;
             UpdateQuantityBank(Background_worker);
         }

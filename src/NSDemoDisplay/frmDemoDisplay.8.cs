@@ -665,6 +665,7 @@ namespace NSDemoDisplay
                                         this.tspbProgressBar.Visible = true;
                                         StatisticsScatterPlot_worker.RunWorkerAsync();
                                     }
+                                    first = checkedStreams.Count; // one pair is analysed, so the outer loop ends too
                                     break;
                                 }
                             }

@@ -207,6 +207,33 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
+        public void Start_with_three_streams_runs_one_chain_and_a_failed_step_ends_it()
+        {
+            Pick(fx.Start, fx.Start.AddHours(6));
+            Import("Tilt X", "Tilt Y", "Strain");
+            Tick(0, 1, 2);
+            Priv.Call(form, "start_processing_Click", null, EventArgs.Empty);
+            PumpUntil(() => Get<ToolStripStatusLabel>("tsslStatus").Text == "Done");
+            Priv.Pump(500);
+            Assert.Equal(new[] { "Pier A-Tilt X", "Pier A-Tilt Y", "Pier A-Strain", "Scatter Chart", "Dynamic Analysis", "Reconstruction Compare", "Cross Power Spectral Density" }, Tabs());
+
+            // Streams of two ranges that do not overlap: nothing aligns, the scatter step fails, and the chain stops there.
+            Priv.Call(form, "button1_Click_4", null, EventArgs.Empty);
+            Get<DataGridView>("dgImportedStreams").Rows.Clear();
+            Get<List<AllClasses.QuantityDataStream>>("All_Streams_to_process").Clear();
+            Pick(fx.Start, fx.Start.AddMinutes(60));
+            Import("Tilt X");
+            Pick(fx.Start.AddMinutes(100), fx.Start.AddMinutes(160));
+            Import("Tilt Y");
+            Tick(0, 1);
+            Priv.Call(form, "start_processing_Click", null, EventArgs.Empty);
+            PumpUntil(() => !Get<ToolStripProgressBar>("tspbProgressBar").Visible);
+            Priv.Pump(500);
+            Assert.NotEqual("Done", Get<ToolStripStatusLabel>("tsslStatus").Text);
+            Assert.DoesNotContain("Dynamic Analysis", Tabs());
+        }
+
+        [Fact]
         public void Start_with_one_stream_shows_its_histogram_and_statistics_but_starts_no_chain()
         {
             Import("Tilt X", "Tilt Y");
