@@ -655,6 +655,7 @@ namespace NSDemoDisplay
                                  if (Constants.Account.USERNAME.Equals("Admin", StringComparison.OrdinalIgnoreCase)) MessageBoxWrapper.Show("This Site does not exist!");
                                  else MessageBoxWrapper.Show("You are not authorized to view this Site!"); 
                             }
+                            lDoingcmbxSiteName = false;
                             return;
                         }
                     }

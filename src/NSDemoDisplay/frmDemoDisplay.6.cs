@@ -178,8 +178,11 @@ namespace NSDemoDisplay
                             else
                                 MessageBoxWrapper.Show("You are not authorized to view this Site!");
                         }                        
-                        // This early return leaves lDoingcmbxSiteID and both Constants flags set
-                        // to true, because the reset steps after the if are not reached.
+                        // The flags are cleared before this early return, as the steps after the
+                        // if do, so both boxes answer the next choice.
+                        Constants.DoNotRuncmbxSiteIDEventHandler = false;
+                        Constants.DoNotRunDateTimeEventHandler = false;
+                        lDoingcmbxSiteID = false;
                         return;
                     }
                     GetTheSensorInfoFromAGivenSourceForAGivenSite(cmbxSiteID.Text);

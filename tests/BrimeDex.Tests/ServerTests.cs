@@ -245,6 +245,17 @@ namespace BrimeDex.Tests
             Priv.Pump(300);
             Assert.Equal(new[] { "You are not authorized to view this Site!" }, messages);
             Assert.Empty(AllClasses.DemoSensorList.Sensor);
+
+            // Each box still answers afterwards: the name box chooses the first site, then, refused in the name box, the ID box.
+            Priv.Get<ComboBox>(form, "cmbxSiteName").SelectedIndex = 0;
+            Priv.Pump(300);
+            Assert.Equal(new[] { Tilt, Empty }, Rows(Priv.Get<DataGridView>(form, "dgSensorList")));
+            Priv.Get<ComboBox>(form, "cmbxSiteName").SelectedIndex = 1;
+            Priv.Pump(300);
+            Assert.Equal(2, messages.Count);
+            Priv.Get<ComboBox>(form, "cmbxSiteID").SelectedIndex = 0;
+            Priv.Pump(300);
+            Assert.Equal(new[] { Tilt, Empty }, Rows(Priv.Get<DataGridView>(form, "dgSensorList")));
         }
 
         [Fact]
