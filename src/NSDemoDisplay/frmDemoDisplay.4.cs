@@ -128,7 +128,11 @@ namespace NSDemoDisplay
                         // FindTheIndx returns -1 when this device and quantity are not on the
                         // current chart.
                         int a = DemoSeriesList.FindTheIndx(DeviceId, DataFormat, main_charts[(main_charts.Count) - 1].Name);
-                        if (a == -1) return;
+                        if (a == -1)
+                        {
+                            CursorStatusUpdate();
+                            return;
+                        }
 
                         // The axis flags are read before RemoveEntry, because after removal the
                         // entry no longer says which axis it was on.

@@ -242,6 +242,7 @@ namespace NSDemoDisplay
                 {
                     ;
                 }
+                Constants.DoNotRunDateTimeEventHandler = false;
                 return;
             }
             // The window starts at the earliest time found and keeps its current length.
@@ -293,8 +294,8 @@ namespace NSDemoDisplay
                 if (DemoSeriesList.Series[i].SensorDID > 0)
                 {
                     int SelectedSensorIndex = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DemoSeriesList.Series[i].SensorDID);
-                    // Only an index below 1000 is treated as a found sensor.
-                    if (SelectedSensorIndex < 1u*1000)
+                    // Only an index below the list's count is a found sensor.
+                    if (SelectedSensorIndex < AllClasses.DemoSensorList.Sensor.Count)
                     {
                         // Time[0] is used as the stream's earliest time. This assumes each stream
                         // is stored in time order.
@@ -418,6 +419,7 @@ namespace NSDemoDisplay
                 {
                     ;
                 }
+                Constants.DoNotRunDateTimeEventHandler = false;
                 return;
             }
             // The window ends at the latest sample and starts one window length earlier.

@@ -580,9 +580,10 @@ namespace NSDemoDisplay
                 if (DemoSeriesList.Series[i].SensorDID > 0)
                 {
                     int TempSensorIndx = DemoSensorList.GetSensorIndxFromDecID(DemoSeriesList.Series[i].SensorDID);
-                    QuantityDataStream TempData = DemoSensorList.Sensor[TempSensorIndx].Data.GetStream(DemoSeriesList.Series[i].DataFormat);
-                    if (TempSensorIndx < 1000)
+                    // The lookup gives the list's count for a sensor that is not in the list.
+                    if (TempSensorIndx < DemoSensorList.Sensor.Count)
                     {
+                        QuantityDataStream TempData = DemoSensorList.Sensor[TempSensorIndx].Data.GetStream(DemoSeriesList.Series[i].DataFormat);
                         // Streams are taken as ordered by time. The first and last time stamps
                         // give the earliest and latest points.
                         if ((TempData.Value.Count > 0) && ((TempData.Time[TempData.Time.Count - 1]) > EndTimeToUse))

@@ -170,6 +170,18 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
+        public void FirstAndFitAll_AfterTheDevicesAreCleared_PassOverTheCurveWhoseSensorIsGone()
+        {
+            AddCurve("Tilt X");
+            Click("allDevicesToolStripMenuItem_Click");
+            Click("toolStripButton10_Click");
+            Assert.Equal("Ready", Status);
+            Click("toolStripButton12_Click");
+            Assert.Equal("Ready", Status);
+            Assert.Equal(Cursors.Default, form.Cursor);
+        }
+
+        [Fact]
         public void TimeWindow_WeekMonthAndWindowSize()
         {
             var from = Priv.Get<DateTimePicker>(form, "dateTimePickerFrom");
