@@ -482,7 +482,6 @@ namespace NSDemoDisplay
                 CursorStatusUpdate();
                 tabpage_info.Clear();
                 this.richtxtStat.Text = "";
-                Chart chart1 = new Chart();
 
                 List<string> list = this.GetDataGridSensorID_new();
                 for (int i = 0; i < list.Count; i++)
@@ -492,6 +491,7 @@ namespace NSDemoDisplay
                         int sensorIndxFromHexID = AllClasses.DemoSensorList.GetSensorIndxFromHexID(list[i]);
                         if (sensorIndxFromHexID < AllClasses.DemoSensorList.Sensor.Count)
                         {
+                            Chart chart1 = new Chart();
                             AllClasses.DeviceClass deviceClass = AllClasses.DemoSensorList.Sensor[sensorIndxFromHexID];
                             uint quantityDataFormatFromName = AllClasses.QuantityBank.GetQuantityDataFormatFromName(this.GetDataGridQuantity());
                             this.stcAnalysis.TabPages.Add(this.stcAnalysis.TabPages.Count.ToString(), deviceClass.Info.DID_Hex + "***" + AllClasses.QuantityBank.GetQuantityNameFromDataFormat(quantityDataFormatFromName));

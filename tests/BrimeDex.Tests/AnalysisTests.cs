@@ -23,6 +23,7 @@ namespace BrimeDex.Tests
     {
         public const string User = "analysis_acct";
         public const string Sensor = "0A-25-25-01";
+        public const string Sensor2 = "0A-25-25-02";
         public readonly DateTime Start = new DateTime(DateTime.UtcNow.Year, DateTime.UtcNow.Month, DateTime.UtcNow.Day, 0, 0, 0, DateTimeKind.Utc).AddDays(-1);
         public static readonly int[] Astm = { -2, 1, -3, 5, -1, 3, -4, 4, -2 };
         public readonly TestAccountDb Account;
@@ -32,13 +33,16 @@ namespace BrimeDex.Tests
         {
             Account = new TestAccountDb(User);
             TestAccountDb.Exec("USE `" + User + "`; INSERT INTO Accounts (UserName,Password,SID,SIDName,AccountType,Email1,Enable) VALUES ('" + User + "','pw','25-25','Lab Bridge','Administrator','a@localhost',1);" +
-                "INSERT INTO Info (DID,TTL,DES,TYP,STT,SID,FirmVer,M1,COF1,DOF1,M2,COF2,DOF2,M3,COF3,DOF3) VALUES ('" + Sensor + "','Pier A','Pier A','Tilt',1,'25-25',2,2001,0.01,0,2002,0.01,0,1,0.01,0);" +
+                "INSERT INTO Info (DID,TTL,DES,TYP,STT,SID,FirmVer,M1,COF1,DOF1,M2,COF2,DOF2,M3,COF3,DOF3) VALUES ('" + Sensor + "','Pier A','Pier A','Tilt',1,'25-25',2,2001,0.01,0,2002,0.01,0,1,0.01,0)," +
+                "('" + Sensor2 + "','Pier B','Pier B','Tilt',1,'25-25',2,2001,0.01,0,0,1,0,0,1,0);" +
                 "DROP DATABASE IF EXISTS Data_2525; CREATE DATABASE Data_2525;");
             StringBuilder sql = new StringBuilder("USE Data_2525;");
             foreach (int df in new[] { 2001, 2002, 1 })
                 sql.Append("CREATE TABLE `Data.0A252501.2525." + df + "` (`Time` DATETIME NOT NULL, `Value` INT NOT NULL, `SeqNo` TINYINT UNSIGNED NOT NULL, `Optional` INT NOT NULL DEFAULT 0, KEY (`Time`));");
+            sql.Append("CREATE TABLE `Data.0A252502.2525.2001` LIKE `Data.0A252501.2525.2001`;");
             for (int i = 0; i < 180; i++)
             {
+                sql.Append("INSERT INTO `Data.0A252502.2525.2001` VALUES ('" + Start.AddMinutes(i).ToString("yyyy-MM-dd HH:mm:ss") + "'," + (5 * i) + "," + (i % 256) + ",0);");
                 string time = Start.AddMinutes(i).ToString("yyyy-MM-dd HH:mm:ss");
                 sql.Append("INSERT INTO `Data.0A252501.2525.2001` VALUES ('" + time + "'," + (int)Math.Round(1000 * Math.Sin(2 * Math.PI * i / 8)) + "," + (i % 256) + ",0);");
                 sql.Append("INSERT INTO `Data.0A252501.2525.2002` VALUES ('" + time + "'," + (10 * i) + "," + (i % 256) + ",0);");
@@ -179,6 +183,20 @@ namespace BrimeDex.Tests
             Assert.Equal(180, stream.Time.Count);
             Assert.Equal(1000, stream.Statistics.max(), 0);
             Assert.Contains(AnalysisFixture.Sensor + "***Tilt X", Tabs());
+        }
+
+        [Fact]
+        public void Import_of_two_selected_sensors_gives_each_stream_its_own_tab_and_chart()
+        {
+            Select("Tilt X");
+            DataGridView sensors = Get<DataGridView>("dgSensorList");
+            sensors[1, form.FindTheRowNumberInSensorListDataGridView(AnalysisFixture.Sensor2)].Selected = true;
+            Priv.Call(form, "import_senspot_Click", null, EventArgs.Empty);
+
+            Assert.Equal(new[] { AnalysisFixture.Sensor, AnalysisFixture.Sensor2 }, Get<DataGridView>("dgImportedStreams").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+            TabControl tabs = Get<TabControl>("stcAnalysis");
+            Assert.Equal(new[] { AnalysisFixture.Sensor + "***Tilt X", AnalysisFixture.Sensor2 + "***Tilt X" }, Tabs());
+            Assert.All(tabs.TabPages.Cast<TabPage>(), page => Assert.Equal(180, ((Chart)page.Controls.Cast<Control>().Single()).Series[0].Points.Count));
         }
 
         [Fact]
