@@ -870,6 +870,9 @@ namespace NSDemoDisplay
             }
             catch (Exception myException)
             {
+                // A failure after the sign-in (loading the site list, for example) must not
+                // leave the form disabled.
+                Enabled = true;
                 tsslStatus.Text = myException.Message;
                 return;
             }
