@@ -228,7 +228,7 @@ namespace NSDemoDisplay
                                 temporary_graph_stream.Time.Add(DateTime.FromOADate(ReportChart.Series[0].Points[i].XValue));
                                 temporary_graph_stream.Value.Add((int)ReportChart.Series[0].Points[i].YValues[0]);
                             }
-                            temporary_graph_stream.Statistics = new statistic.statistics(temporary_graph_stream.Value.Select(integer => Convert.ToDouble(integer)).ToList().ToArray());
+                            temporary_graph_stream.Statistics = new statistic.statistics(ReportChart.Series[0].Points.Select(point => point.YValues[0]).ToArray());
                         }
                         if (ReportChart.Series[1].Points.Count > 0)
                         {
@@ -239,7 +239,7 @@ namespace NSDemoDisplay
                                 humidity_graph_stream.Time.Add(DateTime.FromOADate(ReportChart.Series[1].Points[i].XValue));
                                 humidity_graph_stream.Value.Add((int)ReportChart.Series[1].Points[i].YValues[0]);
                             }
-                            humidity_graph_stream.Statistics = new statistic.statistics(humidity_graph_stream.Value.Select(integer => Convert.ToDouble(integer)).ToList().ToArray());
+                            humidity_graph_stream.Statistics = new statistic.statistics(ReportChart.Series[1].Points.Select(point => point.YValues[0]).ToArray());
                         }
                     }
                     All_Streams_to_process.Clear();
@@ -316,6 +316,9 @@ namespace NSDemoDisplay
                         chart_name = chart_name.Replace(invalid.ToString(), "");
                     using (System.IO.FileStream bmp_file = System.IO.File.Create(folderPath + "\\" + chart_name + ".bmp"))
                         Image2.Save(bmp_file, System.Drawing.Imaging.ImageFormat.Png);
+                    Image2.Dispose();
+                    gp.Dispose();
+                    bmp.Dispose();
                     if (excel_export_option != 7)
                     {
                         string d2 = System.IO.Directory.GetCurrentDirectory();

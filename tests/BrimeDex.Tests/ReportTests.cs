@@ -185,6 +185,19 @@ namespace BrimeDex.Tests
         }
 
         [Fact]
+        public void Start_AScatterOfTrendFilteredSeries_KeepsTheFilteredValuesFractions()
+        {
+            AddRows(0);
+            SetCombo(0, "Filter1", 1);
+            SetCombo(0, "GraphType", 1);
+            Check("checkBoxSavedata", true);
+            Start();
+            List<string> sheets;
+            List<List<string>> rows = ReadSheet(Path.Combine(day, "Data", "trend-Report one(Tilt X)--Report one(Tilt Y)Scatter-.xlsx"), out sheets);
+            Assert.Contains(rows.Skip(1), r => double.Parse(r[1], System.Globalization.CultureInfo.InvariantCulture) % 1 != 0);
+        }
+
+        [Fact]
         public void Start_Synchronised_ResamplesAllRowsOntoOneGridAndWritesTheChosenWorkbook()
         {
             AddRows(0);
