@@ -936,9 +936,9 @@ namespace NSDemoDisplay
             if (GetDataGridSensorID().Length==11)
             {
                 long indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
-                // DeviceType is read before indx is checked against the list count, so an unknown
-                // ID reaches Sensor[count] first and throws.
-                if (AllClasses.DemoSensorList.Sensor[(int)indx].Info.DeviceType == null)
+                // DeviceType is read only for an index inside the list; an unknown ID fills no
+                // arguments and the form is still shown.
+                if (indx < AllClasses.DemoSensorList.Sensor.Count && AllClasses.DemoSensorList.Sensor[(int)indx].Info.DeviceType == null)
                     return;
                 if (indx < AllClasses.DemoSensorList.Sensor.Count)
                 {
