@@ -178,8 +178,11 @@ namespace NSDemoDisplay
                             else
                                 MessageBoxWrapper.Show("You are not authorized to view this Site!");
                         }                        
-                        // This early return leaves lDoingcmbxSiteID and both Constants flags set
-                        // to true, because the reset steps after the if are not reached.
+                        // The flags are cleared before this early return, as the steps after the
+                        // if do, so both boxes answer the next choice.
+                        Constants.DoNotRuncmbxSiteIDEventHandler = false;
+                        Constants.DoNotRunDateTimeEventHandler = false;
+                        lDoingcmbxSiteID = false;
                         return;
                     }
                     GetTheSensorInfoFromAGivenSourceForAGivenSite(cmbxSiteID.Text);
@@ -933,9 +936,9 @@ namespace NSDemoDisplay
             if (GetDataGridSensorID().Length==11)
             {
                 long indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
-                // DeviceType is read before indx is checked against the list count, so an unknown
-                // ID reaches Sensor[count] first and throws.
-                if (AllClasses.DemoSensorList.Sensor[(int)indx].Info.DeviceType == null)
+                // DeviceType is read only for an index inside the list; an unknown ID fills no
+                // arguments and the form is still shown.
+                if (indx < AllClasses.DemoSensorList.Sensor.Count && AllClasses.DemoSensorList.Sensor[(int)indx].Info.DeviceType == null)
                     return;
                 if (indx < AllClasses.DemoSensorList.Sensor.Count)
                 {
