@@ -25,6 +25,7 @@ namespace BrimeDex.Tests
 
         public static object Call(object target, string name, params object[] args)
         {
+            OnTheWindowsThread();
             Type type = target as Type ?? target.GetType();
             foreach (MethodInfo method in type.GetMethods(All))
             {
@@ -34,9 +35,21 @@ namespace BrimeDex.Tests
             throw new MissingMethodException(type.Name, name);
         }
 
+        /// <summary>
+        /// Runs the test as the program's window thread: a worker that a handler starts reports its progress and
+        /// completion through the message loop that Pump runs, not on pool threads (where xunit's context sends them,
+        /// and where they would draw the window's controls beside the test thread).
+        /// </summary>
+        public static void OnTheWindowsThread()
+        {
+            if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
         /// <summary>Lets queued UI work (BeginInvoke, timers) run.</summary>
         public static void Pump(int milliseconds = 200)
         {
+            OnTheWindowsThread();
             DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
             while (DateTime.Now < until)
             {
@@ -51,6 +64,7 @@ namespace BrimeDex.Tests
     {
         public static frmDemoDisplay Create()
         {
+            Priv.OnTheWindowsThread();
             // The update check runs on a static worker that each window starts; one at a time.
             while (frmDemoDisplay.UpdateSetUpFileCheck_worker.IsBusy)
                 Priv.Pump(50);
