@@ -55,15 +55,6 @@ namespace BrimeDex.Tests
             return form;
         }
 
-        static object Scalar(string sql)
-        {
-            using (var conn = new MySqlConnection(TestAccountDb.Connection))
-            {
-                conn.Open();
-                return new MySqlCommand(sql, conn).ExecuteScalar();
-            }
-        }
-
         static void Click(Form form, string handler)
         {
             Priv.Call(form, handler, form, EventArgs.Empty);
@@ -105,8 +96,8 @@ namespace BrimeDex.Tests
             Click(form, "btnSave_Click");
 
             Assert.Equal(DialogResult.Yes, form.DialogResult);
-            Assert.Equal("Tilt renamed", Scalar("SELECT TTL FROM `" + Db + "`.Info WHERE DID='0A-0B-0C-0D'"));
-            Assert.Equal(0.5, Convert.ToDouble(Scalar("SELECT COF1 FROM `" + Db + "`.Info WHERE DID='0A-0B-0C-0D'")));
+            Assert.Equal("Tilt renamed", TestAccountDb.Scalar("SELECT TTL FROM `" + Db + "`.Info WHERE DID='0A-0B-0C-0D'"));
+            Assert.Equal(0.5, Convert.ToDouble(TestAccountDb.Scalar("SELECT COF1 FROM `" + Db + "`.Info WHERE DID='0A-0B-0C-0D'")));
         }
 
         [Fact]
@@ -171,9 +162,9 @@ namespace BrimeDex.Tests
             try
             {
                 Click(form, "btnAddAccount_Click");
-                Assert.Equal("secret", Scalar("SELECT Password FROM `" + Db + "`.Accounts WHERE UserName='" + NewUser + "' AND SID='AA-BB'"));
+                Assert.Equal("secret", TestAccountDb.Scalar("SELECT Password FROM `" + Db + "`.Accounts WHERE UserName='" + NewUser + "' AND SID='AA-BB'"));
                 Click(form, "btnAddAccount_Click");
-                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + Db + "`.Accounts WHERE UserName='" + NewUser + "'")));
+                Assert.Equal(1L, Convert.ToInt64(TestAccountDb.Scalar("SELECT count(*) FROM `" + Db + "`.Accounts WHERE UserName='" + NewUser + "'")));
 
                 // The new user signs in: the sign-in reads the user's own database.
                 var login = Open(new frmLogin());
@@ -182,7 +173,7 @@ namespace BrimeDex.Tests
                 Click(login, "btnSignIn_Click");
                 Assert.Equal(DialogResult.OK, login.DialogResult);
                 Assert.Equal(new[] { "AA-BB" }, frmLogin.Variables.Account.AllowedSiteIDs.ConvertAll(site => site.SiteID));
-                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + NewUser + "`.Info")));   // its sensor list is empty
+                Assert.Equal(0L, Convert.ToInt64(TestAccountDb.Scalar("SELECT count(*) FROM `" + NewUser + "`.Info")));   // its sensor list is empty
             }
             finally
             {
@@ -194,7 +185,7 @@ namespace BrimeDex.Tests
             grid.CurrentCell = grid.Rows[0].Cells["UserName"];
             Type(form, "txtEmail2", "ops@example.org");
             Click(form, "btnSaveEmails_Click");
-            Assert.Equal("ops@example.org", Scalar("SELECT Email2 FROM `" + Db + "`.Accounts WHERE UserName='" + Db + "'"));
+            Assert.Equal("ops@example.org", TestAccountDb.Scalar("SELECT Email2 FROM `" + Db + "`.Accounts WHERE UserName='" + Db + "'"));
         }
 
         [Fact]
@@ -210,7 +201,7 @@ namespace BrimeDex.Tests
             DataGridView grid = Priv.Get<DataGridView>(form, "dgvQuantities");
             grid.Rows.Add("1", "2", "");
             Click(form, "btnRegister_Click");
-            Assert.Equal("Strain 9", Scalar("SELECT TTL FROM `" + Db + "`.Info WHERE DID='01-02-0A-0B' AND SID='AA-BB' AND M1=1 AND COF1=2"));
+            Assert.Equal("Strain 9", TestAccountDb.Scalar("SELECT TTL FROM `" + Db + "`.Info WHERE DID='01-02-0A-0B' AND SID='AA-BB' AND M1=1 AND COF1=2"));
 
             Type(form, "txtDeviceID", "0A-0B-0C-0D");
             Click(form, "btnRegister_Click");
@@ -226,14 +217,14 @@ namespace BrimeDex.Tests
             Priv.Get<Dictionary<string, TextBox>>(gen, "TextFields")["ALARM_HH_1"].Text = "5";
             Click(gen, "btnOK_Click");
             Assert.Equal(DialogResult.OK, gen.DialogResult);
-            Assert.Equal("5", Scalar("SELECT ALARM_HH_1 FROM `" + Db + "`.AlertGen WHERE DeviceID1='0A-0B-0C-0D' AND Quantity1='2001'"));
+            Assert.Equal("5", TestAccountDb.Scalar("SELECT ALARM_HH_1 FROM `" + Db + "`.AlertGen WHERE DeviceID1='0A-0B-0C-0D' AND Quantity1='2001'"));
 
             var mgmt = Open(new frmAlertMgmt());
             DataGridView grid = Priv.Get<DataGridView>(mgmt, "dgvAlerts");
             Assert.Equal(1, grid.Rows.Count);
             var alerts = Priv.Get<List<frmAlertGeneration.AlertGenerationParameters>>(mgmt, "Alerts");
             Priv.Call(typeof(frmAlertMgmt), "DeleteAlertDefinition", alerts[0]);
-            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + Db + "`.AlertGen")));
+            Assert.Equal(0L, Convert.ToInt64(TestAccountDb.Scalar("SELECT count(*) FROM `" + Db + "`.AlertGen")));
         }
 
         [Fact]
@@ -243,7 +234,7 @@ namespace BrimeDex.Tests
             Priv.Get<ComboBox>(gen, "cmbxDeviceID1").Text = "0A-0B-0C-0D";
             Click(gen, "btnCancel_Click");
             Assert.Equal(DialogResult.Cancel, gen.DialogResult);
-            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM `" + Db + "`.AlertGen")));
+            Assert.Equal(0L, Convert.ToInt64(TestAccountDb.Scalar("SELECT count(*) FROM `" + Db + "`.AlertGen")));
         }
 
         [Fact]

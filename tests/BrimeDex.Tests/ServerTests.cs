@@ -156,15 +156,6 @@ namespace BrimeDex.Tests
             return values;
         }
 
-        static object Scalar(string sql)
-        {
-            using (var conn = new MySql.Data.MySqlClient.MySqlConnection(TestAccountDb.Connection))
-            {
-                conn.Open();
-                return new MySql.Data.MySqlClient.MySqlCommand(sql, conn).ExecuteScalar();
-            }
-        }
-
         static string Time(DateTime utc)
         {
             return utc.ToString("yyyy-MM-dd HH:mm:ss");
@@ -189,7 +180,7 @@ namespace BrimeDex.Tests
             Assert.Equal("Sign Out", label.Text);
             Assert.Equal(User, frmDemoDisplay.Constants.Account.USERNAME);
             Assert.Equal(new[] { "5A-5B", "5A-5D" }, frmDemoDisplay.Constants.Account.AllowedSiteIDs.ConvertAll(x => x.SiteID));
-            Assert.InRange((DateTime)Scalar("SELECT MAX(LastLogin) FROM `" + User + "`.Accounts"), now.AddMinutes(-1), now.AddMinutes(1));
+            Assert.InRange((DateTime)TestAccountDb.Scalar("SELECT MAX(LastLogin) FROM `" + User + "`.Accounts"), now.AddMinutes(-1), now.AddMinutes(1));
 
             Priv.Call(form, "lblSignOut_Click", label, EventArgs.Empty);
             Assert.Equal("Sign In", label.Text);

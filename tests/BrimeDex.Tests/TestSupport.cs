@@ -97,6 +97,15 @@ namespace BrimeDex.Tests
             }
         }
 
+        public static object Scalar(string sql)
+        {
+            using (var conn = new MySqlConnection(Connection))
+            {
+                conn.Open();
+                return new MySqlCommand(sql, conn).ExecuteScalar();
+            }
+        }
+
         public static string RepoRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
