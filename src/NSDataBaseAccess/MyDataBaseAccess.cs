@@ -103,8 +103,9 @@ namespace NSDataBaseAccess
                 Variables.cmd = new MySqlCommand(Query, Variables.conn);
                 Variables.reader = Variables.cmd.ExecuteReader();
                 i = 0;
-                // Only as many distinct formats as Sync_DataFormat has slots are kept; further
-                // rows are ignored.
+                // Only as many distinct formats as Sync_DataFormat has slots (ten, as the Info
+                // table's M1-M10) are kept; further rows are ignored, and unused slots stay 0.
+                AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.AddRange(new uint[10]);
                 while (Variables.reader.Read() && i < AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.Count)
                 {
                     AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat[i] =
@@ -163,6 +164,8 @@ namespace NSDataBaseAccess
                 Variables.cmd.Parameters.AddWithValue("@DID", AllClasses.DemoSensorList.Sensor[k].Info.DID_Hex);
                 Variables.reader = Variables.cmd.ExecuteReader();
                 Variables.reader.Read();
+                // Slot n holds column M(n+1), zeros included.
+                AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.AddRange(new uint[10]);
                 AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat[0] =
                     Convert.ToUInt32(Variables.reader.GetString("M1"));
                 AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat[1] =

@@ -443,6 +443,24 @@ namespace BrimeDex.Tests
             MyDataBaseAccess.FillInfoForOneDeviceFromDataBase(joint);
             Assert.Equal(3001u, device.Info.Sync_DataFormat[8]);
             Assert.Equal(0.5, device.Data.Stream[8].Coef);
+
+            // The site loaders add the site's active devices after those already listed and fill the ones they add:
+            // from the Info table's ten slots, and from the distinct formats of the Data table.
+            int listed = AllClasses.DemoSensorList.Sensor.Count;
+            MyDataBaseAccess.QueryTheSensorQuantityFromInfoTable("5A-5B");
+            Assert.Equal(listed + 3, AllClasses.DemoSensorList.Sensor.Count);
+            Assert.Equal(new uint[] { 18002, 18003, 18004, 18005, 18007, 2001, 3002, 1, 3001, 0 }, AllClasses.DemoSensorList.Sensor[listed + 2].Info.Sync_DataFormat);
+            TestAccountDb.Exec("INSERT INTO brimedex.Data VALUES (" + 0x5A5B + "," + joint + ",1,UTC_TIMESTAMP(),18003,5),(" + 0x5A5B + "," + joint + ",2,UTC_TIMESTAMP(),18002,5)");
+            try
+            {
+                MyDataBaseAccess.QueryTheSensorQuantityFromData("5A-5B");
+            }
+            finally
+            {
+                TestAccountDb.Exec("DELETE FROM brimedex.Data WHERE DeviceID=" + joint);
+            }
+            Assert.Equal(listed + 6, AllClasses.DemoSensorList.Sensor.Count);
+            Assert.Equal(new uint[] { 18002, 18003, 0, 0, 0, 0, 0, 0, 0, 0 }, AllClasses.DemoSensorList.Sensor[listed + 5].Info.Sync_DataFormat);
         }
 
         [Fact]
