@@ -84,18 +84,26 @@ namespace NSDemoDisplay
         }
 
         /// <summary>
+        /// After a step whose DoWork threw: hides the bar, shows the error and returns true.
+        /// </summary>
+        bool StatisticsStepFailed(RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error == null)
+                return false;
+            tspbProgressBar.Visible = false;
+            tsslStatus.Text = e.Error.Message;
+            return true;
+        }
+
+        /// <summary>
         /// The completion of each step starts the next one: alignment, scatter, dynamic analysis,
         /// reconstruction, cross-spectral density. The handler runs even if DoWork threw; a failed
         /// step shows its error and ends the chain.
         /// </summary>
         void StatisticsProcessStreams_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            if (e.Error != null)
-            {
-                tspbProgressBar.Visible = false;
-                tsslStatus.Text = e.Error.Message;
+            if (StatisticsStepFailed(e))
                 return;
-            }
             // The bar is reset and kept visible between steps, so one indicator covers the whole
             // chain.
             tspbProgressBar.Value = 0;
@@ -111,12 +119,8 @@ namespace NSDemoDisplay
 
         void StatisticsScatterPlot_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            if (e.Error != null)
-            {
-                tspbProgressBar.Visible = false;
-                tsslStatus.Text = e.Error.Message;
+            if (StatisticsStepFailed(e))
                 return;
-            }
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = true;
             tsslStatus.Text = "Dynamic Analysis ... ";
@@ -128,12 +132,8 @@ namespace NSDemoDisplay
 
         void StatisticsDynamicAnalysis_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            if (e.Error != null)
-            {
-                tspbProgressBar.Visible = false;
-                tsslStatus.Text = e.Error.Message;
+            if (StatisticsStepFailed(e))
                 return;
-            }
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = true;
             tsslStatus.Text = "Reconstruction ... ";
@@ -145,12 +145,8 @@ namespace NSDemoDisplay
 
         void StatisticsReconstruction_worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
-            if (e.Error != null)
-            {
-                tspbProgressBar.Visible = false;
-                tsslStatus.Text = e.Error.Message;
+            if (StatisticsStepFailed(e))
                 return;
-            }
             tspbProgressBar.Value = 0;
             tspbProgressBar.Visible = true;
             tsslStatus.Text = "Cross Spectral Power Density ... ";
