@@ -22,8 +22,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public double AnchorX { get; set; } = double.NaN;
         public double AnchorY { get; set; } = double.NaN;
         public DataPoint AnchorDataPoint { get; set; }
-        public Axis AxisX { get { return axisX ?? DefaultArea(a => a.AxisX); } set { axisX = value; } }
-        public Axis AxisY { get { return axisY ?? DefaultArea(a => a.AxisY); } set { axisY = value; } }
+        public Axis AxisX { get { return axisX ?? FirstAreaAxis(a => a.AxisX); } set { axisX = value; } }
+        public Axis AxisY { get { return axisY ?? FirstAreaAxis(a => a.AxisY); } set { axisY = value; } }
         public bool IsSizeAlwaysRelative { get; set; } = true;
         public string ClipToChartArea { get; set; } = "NotSet";
         public Color LineColor { get; set; } = Color.Black;
@@ -44,7 +44,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
         internal Chart Chart { get; set; }
 
-        private Axis DefaultArea(Func<ChartArea, Axis> pick)
+        private Axis FirstAreaAxis(Func<ChartArea, Axis> pick)
         {
             return Chart != null && Chart.ChartAreas.Count > 0 ? pick(Chart.ChartAreas[0]) : null;
         }

@@ -126,10 +126,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         private readonly ChartArea area;
         private readonly bool isX;
 
-        internal Cursor(ChartArea owner, bool x)
+        internal Cursor(ChartArea owner, bool isX)
         {
             area = owner;
-            isX = x;
+            this.isX = isX;
         }
 
         public double Position { get; set; } = double.NaN;
