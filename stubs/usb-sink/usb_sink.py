@@ -84,8 +84,8 @@ def sync_packet(did, sid, seq, kind, t):
     return header(did, sid, 8 + len(payload), seq) + payload
 
 
-def notification(did, seq, target, notif_type, status, r2=0, r3=0):
-    payload = struct.pack("<I", target) + bytes([notif_type, status, r2 & 0xFF, r3 & 0xFF])
+def notification(did, seq, target, notif_type, status, reserved2=0, reserved3=0):
+    payload = struct.pack("<I", target) + bytes([notif_type, status, reserved2 & 0xFF, reserved3 & 0xFF])
     return header(did, NOTIFICATION_SITE_ID, 8 + len(payload), seq) + payload
 
 
