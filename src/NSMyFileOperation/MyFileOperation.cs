@@ -204,7 +204,7 @@ namespace NSMyFileOperation
                     {
                         uint DataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(Excel.GetCellValue(Device1.Info.FileName, "Info", "A" + (13 + ii).ToString()));
                         // Rows whose name maps to 1000000 or 0 are skipped.
-                        if ((DataFormat != 1000000u) && DataFormat != 0)
+                        if ((DataFormat != AllClasses.Constants.UNKNOWN_DATA_FORMAT) && DataFormat != 0)
                         {
                             // Device1 is freshly created, so only streams it already holds are
                             // filled in.
@@ -258,7 +258,7 @@ namespace NSMyFileOperation
                 for (uint ii = 0; ii < Device.Info.Sync_DataFormat.Count; ii++)
                 {
                     uint DataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(Excel.GetCellValue(Device.Info.FileName, "Info", "A" + (13 + ii).ToString()));
-                    if ((DataFormat != 1000000u) && DataFormat != 0)
+                    if ((DataFormat != AllClasses.Constants.UNKNOWN_DATA_FORMAT) && DataFormat != 0)
                     {
                         // When the row index has no stream yet, one is added at that index and the
                         // device is flagged so the file gets rewritten.
@@ -313,7 +313,7 @@ namespace NSMyFileOperation
                     for (uint ii = 0; ii < 10; ii++)
                     {
                         uint DataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(Excel.GetCellValue(Device.Info.FileName, "Info", "A" + (13 + ii).ToString()));
-                        if ((DataFormat != 1000000u) && DataFormat != 0)
+                        if ((DataFormat != AllClasses.Constants.UNKNOWN_DATA_FORMAT) && DataFormat != 0)
                         {
                             if (Device.GetStreamIndex(DataFormat) != -1)    // found in datastream, modify
                             {
