@@ -308,7 +308,7 @@ namespace NSMyFileOperation
                 {
                     // Counts the recognised quantity rows in the workbook, to compare later with
                     // the device's stream count.
-                    int num = 0;
+                    int QuantityRowCount = 0;
                     //GetInfo and Data for existing devices in drop list
                     for (uint ii = 0; ii < 10; ii++)
                     {
@@ -345,7 +345,7 @@ namespace NSMyFileOperation
                                 Device.Info.Sync_DataFormat.Add(DataFormat);
                                 Device.Data.Stream.Add(qds);
                             }
-                            num++;
+                            QuantityRowCount++;
                         }
                     }
                     Device.Info.DeviceStatus = true;
@@ -373,7 +373,7 @@ namespace NSMyFileOperation
                     Device.Info.ANewQuantityIsJustAdded = false;
                     // The device holds more streams than the workbook lists, so the file is
                     // rewritten to include them.
-                    if (num < Device.Data.Stream.Count)
+                    if (QuantityRowCount < Device.Data.Stream.Count)
                     {
                         AllClasses.ReCreateFile(Device);    //Need to Re-Write the File
                     }
