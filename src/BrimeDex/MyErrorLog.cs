@@ -29,8 +29,7 @@ namespace BrimeDex
             {
                 using (StreamWriter w = File.AppendText(Variables.file_name))
                 {
-                    string Er = DateTime.Now.ToString("MM-dd-yyyy HH:mm:ss") + " | " + log_from_where + " | " + er.ToString();
-                    w.WriteLine(Er);
+                    w.WriteLine(DateTime.Now.ToString("MM-dd-yyyy HH:mm:ss") + " | " + log_from_where + " | " + er.ToString());
                 }
             }
             catch

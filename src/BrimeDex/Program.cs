@@ -15,8 +15,7 @@ namespace BrimeDex
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            frmDemoDisplay.DemoDisplayInputArg Arg = new frmDemoDisplay.DemoDisplayInputArg();
-            Application.Run(new frmDemoDisplay(Arg));
+            Application.Run(new frmDemoDisplay(new frmDemoDisplay.DemoDisplayInputArg()));
         }
     }
 }

@@ -43,9 +43,8 @@ namespace NSMyFileOperation
         /// </summary>
         public static void ModifyALineInAFile(string FileName, string line, int line_no_to_edit)
         {
-            string tempfile = FileName;
             string source = FileName;
-            string tempfile_temp = tempfile + "_temp";
+            string tempfile_temp = FileName + "_temp";
             int line_no = 1;
             string line_read = null;
             using (StreamReader reader = new StreamReader(source))
@@ -646,8 +645,7 @@ namespace NSMyFileOperation
         {
             JsonDocumentOptions jdo = new JsonDocumentOptions();
             jdo.AllowTrailingCommas = true;
-            JsonElement root = JsonDocument.Parse(fileBuffer, jdo).RootElement;
-            return root;
+            return JsonDocument.Parse(fileBuffer, jdo).RootElement;
         }
         /// <summary>
         /// Returns 0 when the file is written, or -1 on any exception. An existing file is
