@@ -588,21 +588,21 @@ namespace NSMyXMLOperations
                     Cell c = ((WorksheetPart)workbookPart.GetPartById((string)s.Id)).Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>().Where(item => ((string)item.CellReference) == addressName).FirstOrDefault();
                     if (c != null && c.DataType != null)
                     {
-                        DocumentFormat.OpenXml.Spreadsheet.CellValues f = c.DataType.Value;
-                        if (f == DocumentFormat.OpenXml.Spreadsheet.CellValues.Boolean)
+                        DocumentFormat.OpenXml.Spreadsheet.CellValues cellType = c.DataType.Value;
+                        if (cellType == DocumentFormat.OpenXml.Spreadsheet.CellValues.Boolean)
                         {
                             // For Boolean cells, "0" reads as FALSE and anything else as TRUE.
                             retVal = c.InnerText == "0" ? "FALSE" : "TRUE";
                         }
-                        else if (f == DocumentFormat.OpenXml.Spreadsheet.CellValues.SharedString)
+                        else if (cellType == DocumentFormat.OpenXml.Spreadsheet.CellValues.SharedString)
                         {
                             retVal = c.InnerText;
-                            SharedStringTablePart s1 = (workbookPart.GetPartsOfType<SharedStringTablePart>()).FirstOrDefault();
-                            if (s1 != null)
+                            SharedStringTablePart sharedStringPart = (workbookPart.GetPartsOfType<SharedStringTablePart>()).FirstOrDefault();
+                            if (sharedStringPart != null)
                             {
                                 // The cell holds the item's position in the table, and the item's
                                 // plain text is returned.
-                                retVal = s1.SharedStringTable.ElementAt(int.Parse(retVal)).InnerText;
+                                retVal = sharedStringPart.SharedStringTable.ElementAt(int.Parse(retVal)).InnerText;
                             }
                         }
                         else
@@ -756,11 +756,11 @@ namespace NSMyXMLOperations
                     foreach (Row r in GetWorksheetPart(spreadSheetDocument.WorkbookPart, "_" + QuantityName + "_").Worksheet.Descendants<Row>())
                     {
                         //elements 0 - 2 (seqno, time, and value)
-                        byte sql_SeqCount = Convert.ToByte(r.ElementAt(0).InnerText);
+                        byte SeqNo = Convert.ToByte(r.ElementAt(0).InnerText);
                         ValueTime = DateTime.FromOADate(Convert.ToDouble(r.ElementAt(1).InnerText, CultureInfo.InvariantCulture));
                         // A sequence number above 255 or a value that is not an integer throws,
                         // and the catch returns false.
-                        int sql_Value = Convert.ToInt32(r.ElementAt(2).InnerText);
+                        int SampleValue = Convert.ToInt32(r.ElementAt(2).InnerText);
 
                         // Because rows are in time order, the first row past the end stops reading
                         // and returns true.
@@ -771,9 +771,9 @@ namespace NSMyXMLOperations
                         else if (ValueTime > StartDateTime) //current time stamp within interval of interest
                         {
                             // The start is exclusive and the end inclusive.
-                            Device.Data.GetStream(DataFormat).SeqNo.Add(sql_SeqCount);
+                            Device.Data.GetStream(DataFormat).SeqNo.Add(SeqNo);
                             Device.Data.GetStream(DataFormat).Time.Add(ValueTime);
-                            Device.Data.GetStream(DataFormat).Value.Add(sql_Value);
+                            Device.Data.GetStream(DataFormat).Value.Add(SampleValue);
                         }
                         totalCount++;
                     }
@@ -801,10 +801,10 @@ namespace NSMyXMLOperations
                 string QuantityName = NSAllClasses.AllClasses.QuantityBank.GetQuantityNameFromDataFormat(Device.Info.Sync_DataFormat[0]);
                 // A missing B1 returns "Inaccesible", so the conversion throws and the result
                 // stays invalid.
-                string sqlFstVal = GetCellValue(Device.Info.FileName, "_" + QuantityName + "_", "B1"); //* first row
-                if (sqlFstVal.Length != 0)
+                string cellText = GetCellValue(Device.Info.FileName, "_" + QuantityName + "_", "B1"); //* first row
+                if (cellText.Length != 0)
                 {
-                    retVal.value = DateTime.FromOADate(Convert.ToDouble(sqlFstVal, CultureInfo.InvariantCulture));
+                    retVal.value = DateTime.FromOADate(Convert.ToDouble(cellText, CultureInfo.InvariantCulture));
                     retVal.Valid = true;
                 }
             }
@@ -833,11 +833,11 @@ namespace NSMyXMLOperations
                     // "Inaccesible" rather than an empty string. The conversion then throws, and
                     // the catch ends the loop with the last timestamp read kept as valid. Example:
                     // with B1 to B3 present, B4 throws and B3's time is returned.
-                    string sqlFstVal = GetCellValue(Device.Info.FileName, "_" + QuantityName + "_", "B" + (1 + rowCount));
+                    string cellText = GetCellValue(Device.Info.FileName, "_" + QuantityName + "_", "B" + (1 + rowCount));
 
-                    if (sqlFstVal.Length == 0) break;
+                    if (cellText.Length == 0) break;
 
-                    retVal.value = DateTime.FromOADate(Convert.ToDouble(sqlFstVal, CultureInfo.InvariantCulture));
+                    retVal.value = DateTime.FromOADate(Convert.ToDouble(cellText, CultureInfo.InvariantCulture));
                     retVal.Valid = true;
 
                     rowCount++;
