@@ -861,7 +861,7 @@ namespace NSMyXMLOperations
                 AddBasicStyles(excelChart);
                 AddSharedString(excelChart, "Shared string");
 
-                int notDone = 0;
+                int pointsDone = 0;
                 int totalCount = 0;
 
                 //name sheets after charts they are exported from
@@ -1002,8 +1002,8 @@ namespace NSMyXMLOperations
                         worksheet.Elements<SheetData>().First().Append(excelRow);
 
                         //percentage calculation for background progress
-                        notDone++;
-                        int percentValue = notDone * 100 / totalCount;
+                        pointsDone++;
+                        int percentValue = pointsDone * 100 / totalCount;
                         if (percentValue > 100) percentValue = 100;
                         worker.ReportProgress(percentValue);
                     }
@@ -1024,7 +1024,7 @@ namespace NSMyXMLOperations
         //averages the chart data into the synchronized timestamp buffer
         public static void ExcelExport_SYNC(BackgroundWorker worker)
         {
-            int notDone = 0;
+            int pointsDone = 0;
 
             //fill out whole range of timestamps
             if (frmDemoDisplay.excel_export_info.data_buffer.Count == 0)
@@ -1035,14 +1035,14 @@ namespace NSMyXMLOperations
                 for (DateTime t = frmDemoDisplay.excel_export_info.SYNC_time_start; t <= frmDemoDisplay.excel_export_info.SYNC_time_end;
                     t += frmDemoDisplay.excel_export_info.SYNC_time_interval)
                 {
-                    List<double> l = new List<double>();
-                    l.Add(t.ToOADate());
-                    frmDemoDisplay.excel_export_info.data_buffer.AddLast(l); //current timestamp added to the data buffer
+                    List<double> row = new List<double>();
+                    row.Add(t.ToOADate());
+                    frmDemoDisplay.excel_export_info.data_buffer.AddLast(row); //current timestamp added to the data buffer
                 }
             }
 
             double syncEndTime = frmDemoDisplay.excel_export_info.SYNC_time_end.ToOADate();
-            double t_Sec;
+            double syncTime;
             // Ticks are 100 ns, so milliseconds × 5000 ticks is half the interval. A 1 s interval
             // gives 1000 × 5000 = 5,000,000 ticks = 0.5 s. Each synced timestamp t therefore
             // collects points in [t − half, t + half), and neighbouring windows meet without
@@ -1051,8 +1051,8 @@ namespace NSMyXMLOperations
             TimeSpan ts = new TimeSpan((long)frmDemoDisplay.excel_export_info.SYNC_time_interval.TotalMilliseconds * 5000);
             double ts_Down;
             double ts_Up;
-            int Nom;
-            double Denom;
+            int windowCount;
+            double windowSum;
             double Value;
 
             LinkedListNode<List<double>> listNode; //linked list of timestamp rows with their values
@@ -1062,19 +1062,19 @@ namespace NSMyXMLOperations
                 listNode = frmDemoDisplay.excel_export_info.data_buffer.First; //timestamp list used to get the index reference
                 // Progress restarts at zero for each series, so it runs from 0 to 100 once per
                 // series.
-                notDone = 0;
+                pointsDone = 0;
 
                 // An empty buffer, for example when the start is after the end, leaves nothing to
                 // synchronize.
                 if (listNode == null)
                     break;
 
-                t_Sec = listNode.Value[0]; //synced timestamps
+                syncTime = listNode.Value[0]; //synced timestamps
 
-                ts_Up = (DateTime.FromOADate(t_Sec) + ts).ToOADate();
-                ts_Down = (DateTime.FromOADate(t_Sec) - ts).ToOADate();
-                Nom = 0;
-                Denom = 0;
+                ts_Up = (DateTime.FromOADate(syncTime) + ts).ToOADate();
+                ts_Down = (DateTime.FromOADate(syncTime) - ts).ToOADate();
+                windowCount = 0;
+                windowSum = 0;
 
                 if (BrimeDexCharts.graph_data_to_export.Export_Points.Count == 0) //dbl check
                 {
@@ -1089,19 +1089,18 @@ namespace NSMyXMLOperations
                 // window.
                 for (int j = 0; j < BrimeDexCharts.graph_data_to_export.Export_Points[i].Count; j++)
                 {
-                    //if quantity timestamp greater or equal to t_sec + ts, add NaN or averaged value
+                    //if quantity timestamp greater or equal to syncTime + ts, add NaN or averaged value
                     while (BrimeDexCharts.graph_data_to_export.Export_Points[i][j].XValue >= ts_Up)
                     {
                         //no value within the range: add NaN value
-                        if (Nom == 0) //note Nom is always >= 0
+                        if (windowCount == 0) //note windowCount is always >= 0
                         {
                             Value = double.NaN;
                         }
                         else
                         {
-                            // Denom holds the sum and Nom the count of the points in the window,
-                            // so this is their mean.
-                            Value = Denom / Nom;
+                            // The mean of the points in the window.
+                            Value = windowSum / windowCount;
                         }
 
                         if (listNode == null)
@@ -1111,15 +1110,15 @@ namespace NSMyXMLOperations
 
                         if (listNode == null)
                             break;
-                        t_Sec = listNode.Value[0];
+                        syncTime = listNode.Value[0];
 
-                        if (t_Sec > syncEndTime)
+                        if (syncTime > syncEndTime)
                             break;
 
-                        ts_Up = (DateTime.FromOADate(t_Sec) + ts).ToOADate();
-                        ts_Down = (DateTime.FromOADate(t_Sec) - ts).ToOADate();
-                        Denom = 0;
-                        Nom = 0;
+                        ts_Up = (DateTime.FromOADate(syncTime) + ts).ToOADate();
+                        ts_Down = (DateTime.FromOADate(syncTime) - ts).ToOADate();
+                        windowSum = 0;
+                        windowCount = 0;
                     }
 
                     //chart timestamp is greater than time-ts
@@ -1127,13 +1126,13 @@ namespace NSMyXMLOperations
                     {
                         // Because windows are contiguous, only points before the first window's
                         // lower edge fail this test, and those are dropped.
-                        Denom += BrimeDexCharts.graph_data_to_export.Export_Points[i][j].YValues[0];
-                        Nom++;
+                        windowSum += BrimeDexCharts.graph_data_to_export.Export_Points[i][j].YValues[0];
+                        windowCount++;
                     }
 
                     //progress
-                    notDone++;
-                    int percentValue = notDone * 100 / BrimeDexCharts.graph_data_to_export.Export_Points[i].Count;
+                    pointsDone++;
+                    int percentValue = pointsDone * 100 / BrimeDexCharts.graph_data_to_export.Export_Points[i].Count;
                     if (percentValue > 100) percentValue = 100;
                     worker.ReportProgress(percentValue);
                 }
@@ -1143,10 +1142,10 @@ namespace NSMyXMLOperations
                 // row, so value k + 1 of a row always belongs to series k.
                 while (listNode != null)
                 {
-                    if (Nom > 0)
+                    if (windowCount > 0)
                     {
-                        listNode.Value.Add(Denom / Nom);
-                        Nom = 0; Denom = 0; //reset
+                        listNode.Value.Add(windowSum / windowCount);
+                        windowCount = 0; windowSum = 0; //reset
                     }
                     else
                     {
@@ -1260,8 +1259,8 @@ namespace NSMyXMLOperations
                     MessageBox.Show("The file cannot be accessed and/or modified. Is it currently opened?");
                 }
 
-                BrimeDex.MyErrorLog l = new BrimeDex.MyErrorLog();
-                l.log_error_to_local_file(err, "Excel.cs@Export_SYNC_ExcelGen");
+                BrimeDex.MyErrorLog log = new BrimeDex.MyErrorLog();
+                log.log_error_to_local_file(err, "Excel.cs@Export_SYNC_ExcelGen");
             }
         }
         #endregion
