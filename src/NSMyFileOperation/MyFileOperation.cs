@@ -43,9 +43,8 @@ namespace NSMyFileOperation
         /// </summary>
         public static void ModifyALineInAFile(string FileName, string line, int line_no_to_edit)
         {
-            string tempfile = FileName;
             string source = FileName;
-            string tempfile_temp = tempfile + "_temp";
+            string tempfile_temp = FileName + "_temp";
             int line_no = 1;
             string line_read = null;
             using (StreamReader reader = new StreamReader(source))
@@ -204,7 +203,7 @@ namespace NSMyFileOperation
                     {
                         uint DataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(Excel.GetCellValue(Device1.Info.FileName, "Info", "A" + (13 + ii).ToString()));
                         // Rows whose name maps to 1000000 or 0 are skipped.
-                        if ((DataFormat != 1000000u) && DataFormat != 0)
+                        if ((DataFormat != AllClasses.Constants.UNKNOWN_DATA_FORMAT) && DataFormat != 0)
                         {
                             // Device1 is freshly created, so only streams it already holds are
                             // filled in.
@@ -258,7 +257,7 @@ namespace NSMyFileOperation
                 for (uint ii = 0; ii < Device.Info.Sync_DataFormat.Count; ii++)
                 {
                     uint DataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(Excel.GetCellValue(Device.Info.FileName, "Info", "A" + (13 + ii).ToString()));
-                    if ((DataFormat != 1000000u) && DataFormat != 0)
+                    if ((DataFormat != AllClasses.Constants.UNKNOWN_DATA_FORMAT) && DataFormat != 0)
                     {
                         // When the row index has no stream yet, one is added at that index and the
                         // device is flagged so the file gets rewritten.
@@ -308,12 +307,12 @@ namespace NSMyFileOperation
                 {
                     // Counts the recognised quantity rows in the workbook, to compare later with
                     // the device's stream count.
-                    int num = 0;
+                    int QuantityRowCount = 0;
                     //GetInfo and Data for existing devices in drop list
                     for (uint ii = 0; ii < 10; ii++)
                     {
                         uint DataFormat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(Excel.GetCellValue(Device.Info.FileName, "Info", "A" + (13 + ii).ToString()));
-                        if ((DataFormat != 1000000u) && DataFormat != 0)
+                        if ((DataFormat != AllClasses.Constants.UNKNOWN_DATA_FORMAT) && DataFormat != 0)
                         {
                             if (Device.GetStreamIndex(DataFormat) != -1)    // found in datastream, modify
                             {
@@ -345,7 +344,7 @@ namespace NSMyFileOperation
                                 Device.Info.Sync_DataFormat.Add(DataFormat);
                                 Device.Data.Stream.Add(qds);
                             }
-                            num++;
+                            QuantityRowCount++;
                         }
                     }
                     Device.Info.DeviceStatus = true;
@@ -373,7 +372,7 @@ namespace NSMyFileOperation
                     Device.Info.ANewQuantityIsJustAdded = false;
                     // The device holds more streams than the workbook lists, so the file is
                     // rewritten to include them.
-                    if (num < Device.Data.Stream.Count)
+                    if (QuantityRowCount < Device.Data.Stream.Count)
                     {
                         AllClasses.ReCreateFile(Device);    //Need to Re-Write the File
                     }
@@ -646,8 +645,7 @@ namespace NSMyFileOperation
         {
             JsonDocumentOptions jdo = new JsonDocumentOptions();
             jdo.AllowTrailingCommas = true;
-            JsonElement root = JsonDocument.Parse(fileBuffer, jdo).RootElement;
-            return root;
+            return JsonDocument.Parse(fileBuffer, jdo).RootElement;
         }
         /// <summary>
         /// Returns 0 when the file is written, or -1 on any exception. An existing file is
