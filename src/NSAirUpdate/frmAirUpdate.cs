@@ -287,7 +287,7 @@ namespace NSAirUpdate
                         SenSpotInfo.OPTION_BYTE1.Add(NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.OPTION_BYTE1);
                         SenSpotInfo.OPTION_BYTE2.Add(NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.OPTION_BYTE2);
                         SenSpotInfo.IsRepeated = Arg.IsRepeated;
-                        SenSpotInfo.TriggerTresholdStep = (int)NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.TriggerTresholdStep;
+                        SenSpotInfo.TriggerTresholdStep = NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.TriggerTresholdStep;
                     }
 
                     RefreshSenSpotTabInfo(SenSpotInfo);
@@ -482,11 +482,11 @@ namespace NSAirUpdate
                                         Constants.hpvib_y_data[samps_ctr] = Constants.hpvib_y_data[samps_ctr]-65536;
                                     if (Constants.hpvib_z_data[samps_ctr] >= 32768)
                                         Constants.hpvib_z_data[samps_ctr] = Constants.hpvib_z_data[samps_ctr]-65536;
-                                    line_to_write = line_to_write+((float)Constants.hpvib_x_data[samps_ctr]*0.0625).ToString();
+                                    line_to_write = line_to_write+(Constants.hpvib_x_data[samps_ctr]*0.0625).ToString();
                                     line_to_write=line_to_write+",";
-                                    line_to_write=line_to_write+((float)Constants.hpvib_y_data[samps_ctr]*0.0625).ToString();
+                                    line_to_write=line_to_write+(Constants.hpvib_y_data[samps_ctr]*0.0625).ToString();
                                     line_to_write=line_to_write+",";
-                                    line_to_write=line_to_write+((float)Constants.hpvib_z_data[samps_ctr]*0.0625).ToString();
+                                    line_to_write=line_to_write+(Constants.hpvib_z_data[samps_ctr]*0.0625).ToString();
 
                                     csv_file.WriteLine(line_to_write);
                                     millisecondss=millisecondss+frmAirUpdate.HighPerfVibMKK_ARG.test_int*5;
