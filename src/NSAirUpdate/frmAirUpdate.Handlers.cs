@@ -174,7 +174,7 @@ namespace NSAirUpdate
         private static byte[] BuildNotifCommand(List<byte> deviceID, byte notifType, byte status, byte reserved2, byte reserved3, List<byte> options)
         {
             NSMyParser.CPacket.NotifPacketClass pkt = new NSMyParser.CPacket.NotifPacketClass(
-                BitConverter.ToUInt32(deviceID.ToArray(), 0), 0xFEFE, 16, NextSeqNo(), 0xFEFEFEFE);
+                BitConverter.ToUInt32(deviceID.ToArray(), 0), NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID, 16, NextSeqNo(), 0xFEFEFEFE);
             pkt.notif_type = notifType;
             pkt.notif_status = status;
             pkt.reserved2 = reserved2;

@@ -324,7 +324,7 @@ namespace NSAirUpdate
                 if (frmAirUpdate.Diagnostic_ARG.showHex)
                 {
                     MyrtfString str = new MyrtfString();
-                    if (PKT.Header.SID == 65278)
+                    if (PKT.Header.SID == NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID)
                     {
                         str.color = Color.BlueViolet;
                         str.prefix = "[HEX-N (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -342,7 +342,7 @@ namespace NSAirUpdate
                 if (frmAirUpdate.Diagnostic_ARG.showText)
                 {
                     MyrtfString str = new MyrtfString();
-                    if (PKT.Header.SID == 65278)
+                    if (PKT.Header.SID == NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID)
                     {
                         str.color = Color.Brown;
                         str.prefix = "[TXT-N (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -376,7 +376,7 @@ namespace NSAirUpdate
             if (PKT.Header.DID == NSAllClasses.AllClasses.HexID2Dec(Constants.HighPerfVibDevID))
             {
                 MyrtfString str = new MyrtfString();
-                if (PKT.Header.SID == 65278)
+                if (PKT.Header.SID == NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID)
                 {
                     str.color = Color.Brown;
                     str.prefix = "[TXT-N (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -406,7 +406,7 @@ namespace NSAirUpdate
                 }
                 is_processed = true;
             }
-            else if (PKT.Header.SID == NSAllClasses.AllClasses.HexID2Dec(Constants.HighPerfVibSiteID) && pkt_pld.Length > 4 && pkt_pld[4] == 38)
+            else if (PKT.Header.SID == NSAllClasses.AllClasses.HexID2Dec(Constants.HighPerfVibSiteID) && pkt_pld.Length > 4 && pkt_pld[4] == Constants.HPVIB_TEXT_PKT)
             {
                 MyrtfString str = new MyrtfString();
                 str.prefix = "[TXT-S (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -417,7 +417,7 @@ namespace NSAirUpdate
 
             if (PKT.Header.DID == NSAllClasses.AllClasses.HexID2Dec( Constants.HighPerfVibDevID))
             {
-                if (pkt_pld.Length > 4 && pkt_pld[4] == 38)
+                if (pkt_pld.Length > 4 && pkt_pld[4] == Constants.HPVIB_TEXT_PKT)
                 {
                     string text_msg = System.Text.Encoding.ASCII.GetString(pkt_pld);
                     if (text_msg.Contains("SENDING TEST DATA. PLEASE WAIT"))
@@ -506,7 +506,7 @@ namespace NSAirUpdate
                         {
                             frmAirUpdate.HighPerfVibMKK_ARG.get_state = 0;
                         }
-                        if (frmAirUpdate.HighPerfVibMKK_ARG.command == '%' && frmAirUpdate.HighPerfVibMKK_ARG.sub_command==3)
+                        if (frmAirUpdate.HighPerfVibMKK_ARG.command == Constants.HPVIB_CMD_DOWNLOAD && frmAirUpdate.HighPerfVibMKK_ARG.sub_command==Constants.HPVIB_DOWNLOAD_ZIGBEE)
                         {
                             frmAirUpdate.download_counter++;
                             if(frmAirUpdate.download_counter< Constants.BLOCK_NUMBER)
@@ -533,7 +533,7 @@ namespace NSAirUpdate
 
                     }
                 }
-                if (pkt_pld.Length > 4 && pkt_pld[4] == 38)
+                if (pkt_pld.Length > 4 && pkt_pld[4] == Constants.HPVIB_TEXT_PKT)
                 {
                     return is_processed;
                 }
@@ -553,7 +553,7 @@ namespace NSAirUpdate
 
                         HighPerfVibMKK_ARG.test_int = pkt_pld[40];
                         HighPerfVibMKK_ARG.test_len = (pkt_pld[38] * 256 * 256) + (pkt_pld[37] * 256) + pkt_pld[36];
-                        if (HighPerfVibMKK_ARG.test_len > 262144)
+                        if (HighPerfVibMKK_ARG.test_len > Constants.MAX_HPVIB_SAMPLES)
                         {
                             frmAirUpdate.HighPerfVibMKK_ARG.get_state = 0;
                         }
@@ -565,7 +565,7 @@ namespace NSAirUpdate
                         HighPerfVibMKK_ARG.Last_seq_num_x = 0;
                         HighPerfVibMKK_ARG.Last_seq_num_y = 0;
                         HighPerfVibMKK_ARG.Last_seq_num_z = 0;
-                        for (Int32 ctr = 0; ctr < 262144; ctr++)
+                        for (Int32 ctr = 0; ctr < Constants.MAX_HPVIB_SAMPLES; ctr++)
                         {
                             Constants.hpvib_x_data[ctr] = 0;
                             Constants.hpvib_y_data[ctr] = 0;
@@ -580,7 +580,7 @@ namespace NSAirUpdate
                     if ((idx == 0)&&(seq>HighPerfVibMKK_ARG.Last_seq_num_x))
                     {
                         if (seq <= HighPerfVibMKK_ARG.Last_seq_num_x + 5 &&
-                            HighPerfVibMKK_ARG.x_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_x) * 32 <= 262144)
+                            HighPerfVibMKK_ARG.x_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_x) * 32 <= Constants.MAX_HPVIB_SAMPLES)
                         {
                             Int32 gap = (seq - HighPerfVibMKK_ARG.Last_seq_num_x - 1) * 32;
                             Int32 wr_idx = HighPerfVibMKK_ARG.x_sampes_received_so_far;
@@ -615,7 +615,7 @@ namespace NSAirUpdate
                     if ((idx == 1) && (seq > HighPerfVibMKK_ARG.Last_seq_num_y))
                     {
                         if (seq <= HighPerfVibMKK_ARG.Last_seq_num_y + 5 &&
-                            HighPerfVibMKK_ARG.y_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_y) * 32 <= 262144)
+                            HighPerfVibMKK_ARG.y_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_y) * 32 <= Constants.MAX_HPVIB_SAMPLES)
                         {
                             Int32 gap = (seq - HighPerfVibMKK_ARG.Last_seq_num_y - 1) * 32;
                             Int32 wr_idx = HighPerfVibMKK_ARG.y_sampes_received_so_far;
@@ -650,7 +650,7 @@ namespace NSAirUpdate
                     if ((idx == 2) && (seq > HighPerfVibMKK_ARG.Last_seq_num_z))
                     {
                         if (seq <= HighPerfVibMKK_ARG.Last_seq_num_z + 5 &&
-                            HighPerfVibMKK_ARG.z_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_z) * 32 <= 262144)
+                            HighPerfVibMKK_ARG.z_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_z) * 32 <= Constants.MAX_HPVIB_SAMPLES)
                         {
                             Int32 gap = (seq - HighPerfVibMKK_ARG.Last_seq_num_z - 1) * 32;
                             Int32 wr_idx = HighPerfVibMKK_ARG.z_sampes_received_so_far;
