@@ -598,8 +598,7 @@ namespace NSAirUpdate
                             Int32 indexx;
                             for (indexx = 0; indexx < 64; indexx = indexx + 2)
                             {
-                                Int32 temp = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
-                                Constants.hpvib_x_data[wr_idx+(indexx/2)] = temp;
+                                Constants.hpvib_x_data[wr_idx+(indexx/2)] = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
                             }
                             HighPerfVibMKK_ARG.x_sampes_received_so_far = HighPerfVibMKK_ARG.x_sampes_received_so_far + 32;
                         }
@@ -633,8 +632,7 @@ namespace NSAirUpdate
                             Int32 indexx;
                             for (indexx = 0; indexx < 64; indexx = indexx + 2)
                             {
-                                Int32 temp = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
-                                Constants.hpvib_y_data[wr_idx + (indexx / 2)] = temp;
+                                Constants.hpvib_y_data[wr_idx + (indexx / 2)] = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
                             }
                             HighPerfVibMKK_ARG.y_sampes_received_so_far = HighPerfVibMKK_ARG.y_sampes_received_so_far + 32;
                         }
@@ -668,8 +666,7 @@ namespace NSAirUpdate
                             Int32 indexx;
                             for (indexx = 0; indexx < 64; indexx = indexx + 2)
                             {
-                                Int32 temp = (pkt_pld[indexx + 8 + 0]) + (pkt_pld[indexx + 8 + 1] * 256);
-                                Constants.hpvib_z_data[wr_idx + (indexx / 2)] = temp;
+                                Constants.hpvib_z_data[wr_idx + (indexx / 2)] = (pkt_pld[indexx + 8 + 0]) + (pkt_pld[indexx + 8 + 1] * 256);
                             }
                             HighPerfVibMKK_ARG.z_sampes_received_so_far = HighPerfVibMKK_ARG.z_sampes_received_so_far + 32;
                         }
