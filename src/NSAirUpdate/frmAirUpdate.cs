@@ -446,33 +446,33 @@ namespace NSAirUpdate
                                 DateTime time_stamp = DateTime.ParseExact(frmAirUpdate.HighPerfVibMKK_ARG.test_name.Substring(file_name_len-15, 15),"yyMMdd-HH:mm:ss", CultureInfo.InvariantCulture);
                                 string line_to_write = "Time (UTC), X axis (mg), Y axis (mg), Z axis (mg)";
                                 float interval_ms=((float)frmAirUpdate.HighPerfVibMKK_ARG.test_int) / 2;
-                                string str1=", samp. int (ms): ,"+interval_ms.ToString();
-                                string str2=", num. Samp: , "+frmAirUpdate.HighPerfVibMKK_ARG.test_len.ToString();
-                                line_to_write = line_to_write+str1+str2;
+                                string interval_text=", samp. int (ms): ,"+interval_ms.ToString();
+                                string length_text=", num. Samp: , "+frmAirUpdate.HighPerfVibMKK_ARG.test_len.ToString();
+                                line_to_write = line_to_write+interval_text+length_text;
                                 csv_file.WriteLine(line_to_write);
-                                Int32 millisecondss=0;
+                                Int32 tenths_of_ms=0;
                                 for (int samps_ctr=0; samps_ctr < frmAirUpdate.HighPerfVibMKK_ARG.test_len; samps_ctr++)
                                 {
                                     line_to_write=time_stamp.ToString("yyyy-MM-dd HH:mm:ss");
-                                    if (millisecondss == 0)
+                                    if (tenths_of_ms == 0)
                                     {
                                         line_to_write=line_to_write+".0000";
                                     }
-                                    else if (millisecondss<10)
+                                    else if (tenths_of_ms<10)
                                     {
-                                        line_to_write=line_to_write+".000"+millisecondss.ToString();
+                                        line_to_write=line_to_write+".000"+tenths_of_ms.ToString();
                                     }
-                                    else if (millisecondss < 100)
+                                    else if (tenths_of_ms < 100)
                                     {
-                                        line_to_write=line_to_write+".00"+millisecondss.ToString();
+                                        line_to_write=line_to_write+".00"+tenths_of_ms.ToString();
                                     }
-                                    else if (millisecondss < 1000)
+                                    else if (tenths_of_ms < 1000)
                                     {
-                                        line_to_write=line_to_write+".0"+millisecondss.ToString();
+                                        line_to_write=line_to_write+".0"+tenths_of_ms.ToString();
                                     }
                                     else
                                     {
-                                        line_to_write=line_to_write+"."+millisecondss.ToString();
+                                        line_to_write=line_to_write+"."+tenths_of_ms.ToString();
                                     }
                                     line_to_write=line_to_write+",";
 
@@ -489,12 +489,12 @@ namespace NSAirUpdate
                                     line_to_write=line_to_write+(Constants.hpvib_z_data[samps_ctr]*0.0625).ToString();
 
                                     csv_file.WriteLine(line_to_write);
-                                    millisecondss=millisecondss+frmAirUpdate.HighPerfVibMKK_ARG.test_int*5;
-                                    if (millisecondss>=10000)
+                                    tenths_of_ms=tenths_of_ms+frmAirUpdate.HighPerfVibMKK_ARG.test_int*5;
+                                    if (tenths_of_ms>=10000)
                                     {
                                         time_stamp=time_stamp.AddSeconds((double)1);
                                     }
-                                    millisecondss=millisecondss%10000;
+                                    tenths_of_ms=tenths_of_ms%10000;
                                 }
                             }
                             MyrtfString str = new MyrtfString();
