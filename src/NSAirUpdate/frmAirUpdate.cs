@@ -287,7 +287,7 @@ namespace NSAirUpdate
                         SenSpotInfo.OPTION_BYTE1.Add(NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.OPTION_BYTE1);
                         SenSpotInfo.OPTION_BYTE2.Add(NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.OPTION_BYTE2);
                         SenSpotInfo.IsRepeated = Arg.IsRepeated;
-                        SenSpotInfo.TriggerTresholdStep = (int)NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.TriggerTresholdStep;
+                        SenSpotInfo.TriggerTresholdStep = NSAllClasses.AllClasses.DemoSensorList.Sensor[item].Info.TriggerTresholdStep;
                     }
 
                     RefreshSenSpotTabInfo(SenSpotInfo);
@@ -324,7 +324,7 @@ namespace NSAirUpdate
                 if (frmAirUpdate.Diagnostic_ARG.showHex)
                 {
                     MyrtfString str = new MyrtfString();
-                    if (PKT.Header.SID == 65278)
+                    if (PKT.Header.SID == NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID)
                     {
                         str.color = Color.BlueViolet;
                         str.prefix = "[HEX-N (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -342,7 +342,7 @@ namespace NSAirUpdate
                 if (frmAirUpdate.Diagnostic_ARG.showText)
                 {
                     MyrtfString str = new MyrtfString();
-                    if (PKT.Header.SID == 65278)
+                    if (PKT.Header.SID == NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID)
                     {
                         str.color = Color.Brown;
                         str.prefix = "[TXT-N (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -376,7 +376,7 @@ namespace NSAirUpdate
             if (PKT.Header.DID == NSAllClasses.AllClasses.HexID2Dec(Constants.HighPerfVibDevID))
             {
                 MyrtfString str = new MyrtfString();
-                if (PKT.Header.SID == 65278)
+                if (PKT.Header.SID == NSMyParser.CPacket.Constants.NOTIFICATION_SITE_ID)
                 {
                     str.color = Color.Brown;
                     str.prefix = "[TXT-N (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -406,7 +406,7 @@ namespace NSAirUpdate
                 }
                 is_processed = true;
             }
-            else if (PKT.Header.SID == NSAllClasses.AllClasses.HexID2Dec(Constants.HighPerfVibSiteID) && pkt_pld.Length > 4 && pkt_pld[4] == 38)
+            else if (PKT.Header.SID == NSAllClasses.AllClasses.HexID2Dec(Constants.HighPerfVibSiteID) && pkt_pld.Length > 4 && pkt_pld[4] == Constants.HPVIB_TEXT_PKT)
             {
                 MyrtfString str = new MyrtfString();
                 str.prefix = "[TXT-S (Seq:" + PKT.Header.SeqNo.ToString() + ")] ";
@@ -417,7 +417,7 @@ namespace NSAirUpdate
 
             if (PKT.Header.DID == NSAllClasses.AllClasses.HexID2Dec( Constants.HighPerfVibDevID))
             {
-                if (pkt_pld.Length > 4 && pkt_pld[4] == 38)
+                if (pkt_pld.Length > 4 && pkt_pld[4] == Constants.HPVIB_TEXT_PKT)
                 {
                     string text_msg = System.Text.Encoding.ASCII.GetString(pkt_pld);
                     if (text_msg.Contains("SENDING TEST DATA. PLEASE WAIT"))
@@ -446,33 +446,33 @@ namespace NSAirUpdate
                                 DateTime time_stamp = DateTime.ParseExact(frmAirUpdate.HighPerfVibMKK_ARG.test_name.Substring(file_name_len-15, 15),"yyMMdd-HH:mm:ss", CultureInfo.InvariantCulture);
                                 string line_to_write = "Time (UTC), X axis (mg), Y axis (mg), Z axis (mg)";
                                 float interval_ms=((float)frmAirUpdate.HighPerfVibMKK_ARG.test_int) / 2;
-                                string str1=", samp. int (ms): ,"+interval_ms.ToString();
-                                string str2=", num. Samp: , "+frmAirUpdate.HighPerfVibMKK_ARG.test_len.ToString();
-                                line_to_write = line_to_write+str1+str2;
+                                string interval_text=", samp. int (ms): ,"+interval_ms.ToString();
+                                string length_text=", num. Samp: , "+frmAirUpdate.HighPerfVibMKK_ARG.test_len.ToString();
+                                line_to_write = line_to_write+interval_text+length_text;
                                 csv_file.WriteLine(line_to_write);
-                                Int32 millisecondss=0;
+                                Int32 tenths_of_ms=0;
                                 for (int samps_ctr=0; samps_ctr < frmAirUpdate.HighPerfVibMKK_ARG.test_len; samps_ctr++)
                                 {
                                     line_to_write=time_stamp.ToString("yyyy-MM-dd HH:mm:ss");
-                                    if (millisecondss == 0)
+                                    if (tenths_of_ms == 0)
                                     {
                                         line_to_write=line_to_write+".0000";
                                     }
-                                    else if (millisecondss<10)
+                                    else if (tenths_of_ms<10)
                                     {
-                                        line_to_write=line_to_write+".000"+millisecondss.ToString();
+                                        line_to_write=line_to_write+".000"+tenths_of_ms.ToString();
                                     }
-                                    else if (millisecondss < 100)
+                                    else if (tenths_of_ms < 100)
                                     {
-                                        line_to_write=line_to_write+".00"+millisecondss.ToString();
+                                        line_to_write=line_to_write+".00"+tenths_of_ms.ToString();
                                     }
-                                    else if (millisecondss < 1000)
+                                    else if (tenths_of_ms < 1000)
                                     {
-                                        line_to_write=line_to_write+".0"+millisecondss.ToString();
+                                        line_to_write=line_to_write+".0"+tenths_of_ms.ToString();
                                     }
                                     else
                                     {
-                                        line_to_write=line_to_write+"."+millisecondss.ToString();
+                                        line_to_write=line_to_write+"."+tenths_of_ms.ToString();
                                     }
                                     line_to_write=line_to_write+",";
 
@@ -482,19 +482,19 @@ namespace NSAirUpdate
                                         Constants.hpvib_y_data[samps_ctr] = Constants.hpvib_y_data[samps_ctr]-65536;
                                     if (Constants.hpvib_z_data[samps_ctr] >= 32768)
                                         Constants.hpvib_z_data[samps_ctr] = Constants.hpvib_z_data[samps_ctr]-65536;
-                                    line_to_write = line_to_write+((float)Constants.hpvib_x_data[samps_ctr]*0.0625).ToString();
+                                    line_to_write = line_to_write+(Constants.hpvib_x_data[samps_ctr]*0.0625).ToString();
                                     line_to_write=line_to_write+",";
-                                    line_to_write=line_to_write+((float)Constants.hpvib_y_data[samps_ctr]*0.0625).ToString();
+                                    line_to_write=line_to_write+(Constants.hpvib_y_data[samps_ctr]*0.0625).ToString();
                                     line_to_write=line_to_write+",";
-                                    line_to_write=line_to_write+((float)Constants.hpvib_z_data[samps_ctr]*0.0625).ToString();
+                                    line_to_write=line_to_write+(Constants.hpvib_z_data[samps_ctr]*0.0625).ToString();
 
                                     csv_file.WriteLine(line_to_write);
-                                    millisecondss=millisecondss+frmAirUpdate.HighPerfVibMKK_ARG.test_int*5;
-                                    if (millisecondss>=10000)
+                                    tenths_of_ms=tenths_of_ms+frmAirUpdate.HighPerfVibMKK_ARG.test_int*5;
+                                    if (tenths_of_ms>=10000)
                                     {
                                         time_stamp=time_stamp.AddSeconds((double)1);
                                     }
-                                    millisecondss=millisecondss%10000;
+                                    tenths_of_ms=tenths_of_ms%10000;
                                 }
                             }
                             MyrtfString str = new MyrtfString();
@@ -506,7 +506,7 @@ namespace NSAirUpdate
                         {
                             frmAirUpdate.HighPerfVibMKK_ARG.get_state = 0;
                         }
-                        if (frmAirUpdate.HighPerfVibMKK_ARG.command == '%' && frmAirUpdate.HighPerfVibMKK_ARG.sub_command==3)
+                        if (frmAirUpdate.HighPerfVibMKK_ARG.command == Constants.HPVIB_CMD_DOWNLOAD && frmAirUpdate.HighPerfVibMKK_ARG.sub_command==Constants.HPVIB_DOWNLOAD_ZIGBEE)
                         {
                             frmAirUpdate.download_counter++;
                             if(frmAirUpdate.download_counter< Constants.BLOCK_NUMBER)
@@ -533,7 +533,7 @@ namespace NSAirUpdate
 
                     }
                 }
-                if (pkt_pld.Length > 4 && pkt_pld[4] == 38)
+                if (pkt_pld.Length > 4 && pkt_pld[4] == Constants.HPVIB_TEXT_PKT)
                 {
                     return is_processed;
                 }
@@ -553,7 +553,7 @@ namespace NSAirUpdate
 
                         HighPerfVibMKK_ARG.test_int = pkt_pld[40];
                         HighPerfVibMKK_ARG.test_len = (pkt_pld[38] * 256 * 256) + (pkt_pld[37] * 256) + pkt_pld[36];
-                        if (HighPerfVibMKK_ARG.test_len > 262144)
+                        if (HighPerfVibMKK_ARG.test_len > Constants.MAX_HPVIB_SAMPLES)
                         {
                             frmAirUpdate.HighPerfVibMKK_ARG.get_state = 0;
                         }
@@ -565,7 +565,7 @@ namespace NSAirUpdate
                         HighPerfVibMKK_ARG.Last_seq_num_x = 0;
                         HighPerfVibMKK_ARG.Last_seq_num_y = 0;
                         HighPerfVibMKK_ARG.Last_seq_num_z = 0;
-                        for (Int32 ctr = 0; ctr < 262144; ctr++)
+                        for (Int32 ctr = 0; ctr < Constants.MAX_HPVIB_SAMPLES; ctr++)
                         {
                             Constants.hpvib_x_data[ctr] = 0;
                             Constants.hpvib_y_data[ctr] = 0;
@@ -580,7 +580,7 @@ namespace NSAirUpdate
                     if ((idx == 0)&&(seq>HighPerfVibMKK_ARG.Last_seq_num_x))
                     {
                         if (seq <= HighPerfVibMKK_ARG.Last_seq_num_x + 5 &&
-                            HighPerfVibMKK_ARG.x_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_x) * 32 <= 262144)
+                            HighPerfVibMKK_ARG.x_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_x) * 32 <= Constants.MAX_HPVIB_SAMPLES)
                         {
                             Int32 gap = (seq - HighPerfVibMKK_ARG.Last_seq_num_x - 1) * 32;
                             Int32 wr_idx = HighPerfVibMKK_ARG.x_sampes_received_so_far;
@@ -598,8 +598,7 @@ namespace NSAirUpdate
                             Int32 indexx;
                             for (indexx = 0; indexx < 64; indexx = indexx + 2)
                             {
-                                Int32 temp = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
-                                Constants.hpvib_x_data[wr_idx+(indexx/2)] = temp;
+                                Constants.hpvib_x_data[wr_idx+(indexx/2)] = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
                             }
                             HighPerfVibMKK_ARG.x_sampes_received_so_far = HighPerfVibMKK_ARG.x_sampes_received_so_far + 32;
                         }
@@ -615,7 +614,7 @@ namespace NSAirUpdate
                     if ((idx == 1) && (seq > HighPerfVibMKK_ARG.Last_seq_num_y))
                     {
                         if (seq <= HighPerfVibMKK_ARG.Last_seq_num_y + 5 &&
-                            HighPerfVibMKK_ARG.y_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_y) * 32 <= 262144)
+                            HighPerfVibMKK_ARG.y_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_y) * 32 <= Constants.MAX_HPVIB_SAMPLES)
                         {
                             Int32 gap = (seq - HighPerfVibMKK_ARG.Last_seq_num_y - 1) * 32;
                             Int32 wr_idx = HighPerfVibMKK_ARG.y_sampes_received_so_far;
@@ -633,8 +632,7 @@ namespace NSAirUpdate
                             Int32 indexx;
                             for (indexx = 0; indexx < 64; indexx = indexx + 2)
                             {
-                                Int32 temp = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
-                                Constants.hpvib_y_data[wr_idx + (indexx / 2)] = temp;
+                                Constants.hpvib_y_data[wr_idx + (indexx / 2)] = pkt_pld[indexx + 8 + 0] + pkt_pld[indexx + 8 + 1] * 256;
                             }
                             HighPerfVibMKK_ARG.y_sampes_received_so_far = HighPerfVibMKK_ARG.y_sampes_received_so_far + 32;
                         }
@@ -650,7 +648,7 @@ namespace NSAirUpdate
                     if ((idx == 2) && (seq > HighPerfVibMKK_ARG.Last_seq_num_z))
                     {
                         if (seq <= HighPerfVibMKK_ARG.Last_seq_num_z + 5 &&
-                            HighPerfVibMKK_ARG.z_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_z) * 32 <= 262144)
+                            HighPerfVibMKK_ARG.z_sampes_received_so_far + (seq - HighPerfVibMKK_ARG.Last_seq_num_z) * 32 <= Constants.MAX_HPVIB_SAMPLES)
                         {
                             Int32 gap = (seq - HighPerfVibMKK_ARG.Last_seq_num_z - 1) * 32;
                             Int32 wr_idx = HighPerfVibMKK_ARG.z_sampes_received_so_far;
@@ -668,8 +666,7 @@ namespace NSAirUpdate
                             Int32 indexx;
                             for (indexx = 0; indexx < 64; indexx = indexx + 2)
                             {
-                                Int32 temp = (pkt_pld[indexx + 8 + 0]) + (pkt_pld[indexx + 8 + 1] * 256);
-                                Constants.hpvib_z_data[wr_idx + (indexx / 2)] = temp;
+                                Constants.hpvib_z_data[wr_idx + (indexx / 2)] = (pkt_pld[indexx + 8 + 0]) + (pkt_pld[indexx + 8 + 1] * 256);
                             }
                             HighPerfVibMKK_ARG.z_sampes_received_so_far = HighPerfVibMKK_ARG.z_sampes_received_so_far + 32;
                         }
