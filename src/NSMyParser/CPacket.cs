@@ -2468,21 +2468,21 @@ namespace NSMyParser
 
         public static UInt32 ReverseID(UInt32 device_id, int len)
         {
-            int tmp3 = 0, tmp2 = 256;
-            UInt32 tmp1 = device_id;
-            UInt32 out1 = 0;
+            int byte_index = 0, byte_base = 256;
+            UInt32 remaining = device_id;
+            UInt32 reversed = 0;
             //Reverse the byte order of a 32 bit integer
-            for (; tmp3 < len; tmp3++)
+            for (; byte_index < len; byte_index++)
             {
 
-                out1 = (UInt32)(out1 + tmp1 % tmp2);
-                if (tmp3 < len - 1)
+                reversed = (UInt32)(reversed + remaining % byte_base);
+                if (byte_index < len - 1)
                 {
-                    out1 = (UInt32)(out1 * tmp2);
+                    reversed = (UInt32)(reversed * byte_base);
                 }
-                tmp1 = (UInt32)(tmp1 / tmp2);
+                remaining = (UInt32)(remaining / byte_base);
             }
-            return out1;
+            return reversed;
         }
 
         /// <summary>
