@@ -1302,7 +1302,7 @@ namespace NSMyParser
                 };
 
                 // needed for only demo display 
-                int temp_avg = pkt_method.sampl_avg;
+                int sample_average = pkt_method.sampl_avg;
 
 
                 DateTime ABS_Displacement_Sample_Time = PKT.RxTime;
@@ -1324,34 +1324,34 @@ namespace NSMyParser
                 }
                 for (int i = 0; i < mult * pkt_method.num_samp; i += mult)
                 {
-                    int temp_data = 0;
+                    int sample_value = 0;
 
                     switch (mult)
                     {
                         case 0x01:
-                            temp_data = (int)temp_avg + (int)pkt_method.super_generic_data[i] * multiplicant;
+                            sample_value = (int)sample_average + (int)pkt_method.super_generic_data[i] * multiplicant;
                             break;
                         case 0x02:
-                            temp_data = (int)temp_avg + BitConverter.ToInt16((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
+                            sample_value = (int)sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
                             break;
                         case 0x04:
-                            temp_data = (int)temp_avg + BitConverter.ToInt32((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
+                            sample_value = (int)sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
                             break;
                     }
 
 
                     if (DataFormatIDs.Count == 1)
                     {
-                        uint anID = (uint)(pkt_method.last_sample_time_offset - i * interval / mult + interval * (1 + pkt_method.num_samp));
+                        uint time_offset = (uint)(pkt_method.last_sample_time_offset - i * interval / mult + interval * (1 + pkt_method.num_samp));
 
-                        Device = UpdateDevice(Device, DataFormatIDs[0], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                        Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                     else
                     {
-                        uint anID = pkt_method.last_sample_time_offset;
+                        uint time_offset = pkt_method.last_sample_time_offset;
                         if ((i / mult) < DataFormatIDs.Count)
                         {
-                            Device = UpdateDevice(Device, DataFormatIDs[i / mult], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                     }
                 }
@@ -1415,17 +1415,17 @@ namespace NSMyParser
 
 
 
-                int temp_avg = 0;
+                int sample_average = 0;
                 if (pkt_method.sub_type < 13)
                 {
-                    temp_avg = pkt_method.sampl_avg;
+                    sample_average = pkt_method.sampl_avg;
                 }
                 else
                 {
-                    temp_avg += (UInt16)pkt_method.sampl_avg;
-                    temp_avg += (Byte)pkt_method.sample_avg_ext << 16;
-                    temp_avg = temp_avg << 8;
-                    temp_avg = temp_avg / 256;
+                    sample_average += (UInt16)pkt_method.sampl_avg;
+                    sample_average += (Byte)pkt_method.sample_avg_ext << 16;
+                    sample_average = sample_average << 8;
+                    sample_average = sample_average / 256;
                 }
 
 
@@ -1460,34 +1460,34 @@ namespace NSMyParser
                 {
                     for (int i = 0; i < mult * pkt_method.num_samp; i += mult)
                     {
-                        int temp_data = 0;
+                        int sample_value = 0;
 
                         switch (mult)
                         {
                             case 0x01:
-                                temp_data = (int)temp_avg + (int)pkt_method.generic_data[i] * multiplicant;
+                                sample_value = (int)sample_average + (int)pkt_method.generic_data[i] * multiplicant;
                                 break;
                             case 0x02:
-                                temp_data = (int)temp_avg + BitConverter.ToInt16((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
+                                sample_value = (int)sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
                                 break;
                             case 0x04:
-                                temp_data = (int)temp_avg + BitConverter.ToInt32((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
+                                sample_value = (int)sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
                                 break;
                         }
 
 
                         if (DataFormatIDs.Count == 1)
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval / mult + interval * (1 + pkt_method.num_samp));
+                            uint time_offset = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval / mult + interval * (1 + pkt_method.num_samp));
 
-                            Device = UpdateDevice(Device, DataFormatIDs[0], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         else
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
+                            uint time_offset = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
                             if ((i / mult) < DataFormatIDs.Count)
                             {
-                                Device = UpdateDevice(Device, DataFormatIDs[i / mult], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                             }
                         }
                     }
@@ -1499,11 +1499,11 @@ namespace NSMyParser
                     {
                         if (i == 0)
                         {
-                            calc_sample = (int)temp_avg;
+                            calc_sample = (int)sample_average;
                         }
                         if (i == 1)
                         {
-                            calc_sample = (int)temp_avg + multiplicant * pkt_method.generic_data[0];
+                            calc_sample = (int)sample_average + multiplicant * pkt_method.generic_data[0];
                         }
                         if (i > 1)
                         {
@@ -1528,16 +1528,16 @@ namespace NSMyParser
 
                         if (DataFormatIDs.Count == 1)
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval + interval * (1 + pkt_method.num_samp));
+                            uint time_offset = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval + interval * (1 + pkt_method.num_samp));
 
-                            Device = UpdateDevice(Device, DataFormatIDs[0], calc_sample, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[0], calc_sample, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         else
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
+                            uint time_offset = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
                             if (i < DataFormatIDs.Count)
                             {
-                                Device = UpdateDevice(Device, DataFormatIDs[i], calc_sample, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                Device = UpdateDevice(Device, DataFormatIDs[i], calc_sample, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                             }
                         }
                     }
