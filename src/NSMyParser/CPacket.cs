@@ -1052,8 +1052,8 @@ namespace NSMyParser
                 C = true;
                 for (int i = 0; i < 32; i++)
                 {
-                        uint speciment = pkt_method.Interval;
-                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (speciment * i));
+                        uint sample_interval = pkt_method.Interval;
+                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (sample_interval * i));
                         if (A)
                         {
                             if (i == 0)
@@ -1063,7 +1063,7 @@ namespace NSMyParser
                                 {
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1079,7 +1079,7 @@ namespace NSMyParser
                                 {
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1127,8 +1127,8 @@ namespace NSMyParser
                 {
                     
                     
-                        uint speciment = pkt_method.Interval;
-                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (speciment * i)) + (speciment * 3);
+                        uint sample_interval = pkt_method.Interval;
+                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (sample_interval * i)) + (sample_interval * 3);
                         if (A)
                         {
                             if (i == 0)
@@ -1138,7 +1138,7 @@ namespace NSMyParser
                                 {
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1154,7 +1154,7 @@ namespace NSMyParser
                                 {
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1564,8 +1564,8 @@ namespace NSMyParser
                 {
                     for (int i = 0; i < 24; i++)
                     {
-                        uint speciment = pkt_method.Interval * 10u;
-                        uint t_sample = (uint)(pkt_method.time_offset - (speciment * i));
+                        uint sample_interval = pkt_method.Interval * 10u;
+                        uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
                         Device = UpdateDevice(Device, 24, pkt_method.average + pkt_method.vib_data[i], t_sample, ABS_FrequencyStrain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                 }
@@ -1590,8 +1590,8 @@ namespace NSMyParser
                 {
                     for (int i = 0; i < 24; i++)
                     {
-                        uint speciment = pkt_method.Interval * 10u;
-                        uint t_sample = (uint)(pkt_method.time_offset - (speciment * i));
+                        uint sample_interval = pkt_method.Interval * 10u;
+                        uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
                         Device = UpdateDevice(Device, 25, pkt_method.average + pkt_method.vib_data[i], t_sample, ABS_FrequencyStrain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                 }
@@ -1615,8 +1615,8 @@ namespace NSMyParser
                 {
                     for (int i = 0; i < 24; i++)
                     {
-                        uint speciment = pkt_method.Interval * 10u;
-                        uint t_sample = (uint)(pkt_method.time_offset - (speciment * i));
+                        uint sample_interval = pkt_method.Interval * 10u;
+                        uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
                         Device = UpdateDevice(Device, 26, pkt_method.average + pkt_method.vib_data[i], t_sample, ABS_FrequencyStrain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                 }
