@@ -2005,11 +2005,11 @@ namespace NSMyParser
                 bool PacketParsed = false;
                 while (analyze_strain_sum < PKT.Header.Len - 8)
                 {
-                    UInt32 tag_4 = PKT.Payload[analyze_strain_sum];
+                    UInt32 data_format = PKT.Payload[analyze_strain_sum];
                     byte analyze_strain_check_size = (byte)(PKT.Header.Len - 8 - analyze_strain_sum);
                     PacketParsed = true;
                     //Check the packet ID for low rate devices
-                    switch (tag_4)
+                    switch (data_format)
                     {
                         // 1 dimensional strain sensor
                         case 1:
@@ -2268,10 +2268,10 @@ namespace NSMyParser
             byte[] analyze_check1 = analyze_check.Skip(analyze_check_sum).ToArray();
             while (analyze_check_sum < PKT.Header.Len - 8)
             {
-                UInt32 pkt_check = PKT.Payload[analyze_check_sum];
+                UInt32 data_format = PKT.Payload[analyze_check_sum];
                 byte analyze_check_size = (byte)(PKT.Header.Len - 8 - analyze_check_sum);
 
-                switch (pkt_check)
+                switch (data_format)
                 {
                     case 1:
                         analyze_check1 = analyze_check1.Skip(parsed_size).ToArray();
