@@ -1792,14 +1792,14 @@ namespace NSMyParser
                     option_holder = Convert.ToUInt32(pkt.notif_status);
                     reserved = (short)((0 | Convert.ToUInt16((Byte)(pkt.reserved3))) << 8 | Convert.ToUInt16((Byte)(pkt.reserved2)));
 
-                    NSAllClasses.AllClasses.QuantityDataStream TheDataStream2 = Device.Data.GetStream(15);
+                    NSAllClasses.AllClasses.QuantityDataStream TheVibrationStream = Device.Data.GetStream(15);
                     uint TimeOffset = (uint)(option_holder * 128);
-                    if ((Timeholder - TheDataStream2.LastSampleTime).TotalMilliseconds < TimeOffset)
+                    if ((Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds < TimeOffset)
                     {
-                        Timeholder = Timeholder.AddMilliseconds((double)(TimeOffset - (Timeholder - TheDataStream2.LastSampleTime).TotalMilliseconds));
+                        Timeholder = Timeholder.AddMilliseconds((double)(TimeOffset - (Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds));
                     }
-                    TheDataStream2.LastSampleTime = Timeholder;
-                    TheDataStream2.LastPacketParsed = false;
+                    TheVibrationStream.LastSampleTime = Timeholder;
+                    TheVibrationStream.LastPacketParsed = false;
                     int quantization_step = 0;
                     if ((pkt.target_device_id & 0x07) == 0)
                         quantization_step = NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step;
@@ -1814,7 +1814,7 @@ namespace NSMyParser
                         Device = UpdateDevice(Device, 15, (reserved + Convert.ToInt32(pkt.option_buf[i]) * quantization_step), (uint)TimeOffset, Timeholder, pkt.seq_num, Device.Info.FirmwareVersion);
                         TimeOffset -= option_holder;
                     }
-                    TheDataStream2.LastPacketParsed = true;
+                    TheVibrationStream.LastPacketParsed = true;
                     break;
                 case 0x14:
 
@@ -1826,11 +1826,11 @@ namespace NSMyParser
                     Timeholder = ABS_NOTIF_RxTime;
                     reserved = Convert.ToInt16(pkt.reserved3 * 256 + pkt.reserved2);
                     TimeOffset = (uint)(option_holder * 21); // 21 samples of 6 bytes below; 21 * 128 = 2.688 seconds
-                    NSAllClasses.AllClasses.QuantityDataStream TheDataStream5 = Device.Data.GetStream(15);
-                    if (TheDataStream5.Time.Count > 1)
+                    NSAllClasses.AllClasses.QuantityDataStream TheVibrationXYZStream = Device.Data.GetStream(15);
+                    if (TheVibrationXYZStream.Time.Count > 1)
                     {
-                        if (TheDataStream5.Time[TheDataStream5.Time.Count - 1].ToOADate() >= Timeholder.AddMilliseconds(-1 * TimeOffset).ToOADate())
-                            Timeholder = TheDataStream5.Time[TheDataStream5.Time.Count - 1].AddMilliseconds((double)TimeOffset);
+                        if (TheVibrationXYZStream.Time[TheVibrationXYZStream.Time.Count - 1].ToOADate() >= Timeholder.AddMilliseconds(-1 * TimeOffset).ToOADate())
+                            Timeholder = TheVibrationXYZStream.Time[TheVibrationXYZStream.Time.Count - 1].AddMilliseconds((double)TimeOffset);
                     }
                     for (int i = 0; i + 6 <= 128; i++)
                     {
