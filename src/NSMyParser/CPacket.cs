@@ -1064,11 +1064,11 @@ namespace NSMyParser
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
                                         Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 + 8) >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 + 8) >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (B)
                         {
@@ -1080,14 +1080,14 @@ namespace NSMyParser
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
                                         Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 16002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 16002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (C)
-                            Device = UpdateDevice(Device, 16003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 16003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                 }
                 Device.Info.OPTION_BYTE1 = (Byte)(pkt_method.Interval / 10);
                 Device.Info.OPTION_BYTE2 = (Byte)(((pkt_method.avg_acc_samples2 & 0x0F) << 4) + (pkt_method.avg_acc_samples3 & 0x0F));
@@ -1139,11 +1139,11 @@ namespace NSMyParser
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
                                         Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 17001, (((pkt_method.avg_acc_samples1 + 8) >> 4)) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 17001, (((pkt_method.avg_acc_samples1 + 8) >> 4)) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (B)
                         {
@@ -1155,14 +1155,14 @@ namespace NSMyParser
                                     if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
                                         Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 17002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 17002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (C)
-                            Device = UpdateDevice(Device, 17003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 17003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     
                 }
                 Device.Info.OPTION_BYTE1 = (Byte)(pkt_method.Interval / 10);
@@ -1187,10 +1187,10 @@ namespace NSMyParser
             {
                 if (max_potential_size < Marshal.SizeOf(pkt_method))
                     return 0xFF;
-                Device = UpdateDevice(Device, 18001, (int)(pkt_method.s1 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                Device = UpdateDevice(Device, 18002, (int)(pkt_method.s2 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                Device = UpdateDevice(Device, 18003, (int)(pkt_method.s3 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                Device = UpdateDevice(Device, 18004, (int)(pkt_method.s4 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18001, pkt_method.s1 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18002, pkt_method.s2 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18003, pkt_method.s3 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18004, pkt_method.s4 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
 
                 NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveDisplacement3D_0 = Device.Data.GetStream(18001);
                 NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveDisplacement3D_1 = Device.Data.GetStream(18002);
@@ -1329,13 +1329,13 @@ namespace NSMyParser
                     switch (mult)
                     {
                         case 0x01:
-                            sample_value = (int)sample_average + (int)pkt_method.super_generic_data[i] * multiplicant;
+                            sample_value = sample_average + (int)pkt_method.super_generic_data[i] * multiplicant;
                             break;
                         case 0x02:
-                            sample_value = (int)sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
+                            sample_value = sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
                             break;
                         case 0x04:
-                            sample_value = (int)sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
+                            sample_value = sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
                             break;
                     }
 
@@ -1344,14 +1344,14 @@ namespace NSMyParser
                     {
                         uint time_offset = (uint)(pkt_method.last_sample_time_offset - i * interval / mult + interval * (1 + pkt_method.num_samp));
 
-                        Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                        Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                     else
                     {
                         uint time_offset = pkt_method.last_sample_time_offset;
                         if ((i / mult) < DataFormatIDs.Count)
                         {
-                            Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                     }
                 }
@@ -1465,13 +1465,13 @@ namespace NSMyParser
                         switch (mult)
                         {
                             case 0x01:
-                                sample_value = (int)sample_average + (int)pkt_method.generic_data[i] * multiplicant;
+                                sample_value = sample_average + (int)pkt_method.generic_data[i] * multiplicant;
                                 break;
                             case 0x02:
-                                sample_value = (int)sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
+                                sample_value = sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
                                 break;
                             case 0x04:
-                                sample_value = (int)sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
+                                sample_value = sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
                                 break;
                         }
 
@@ -1480,14 +1480,14 @@ namespace NSMyParser
                         {
                             uint time_offset = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval / mult + interval * (1 + pkt_method.num_samp));
 
-                            Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         else
                         {
-                            uint time_offset = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
+                            uint time_offset = pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16);
                             if ((i / mult) < DataFormatIDs.Count)
                             {
-                                Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                             }
                         }
                     }
@@ -1499,11 +1499,11 @@ namespace NSMyParser
                     {
                         if (i == 0)
                         {
-                            calc_sample = (int)sample_average;
+                            calc_sample = sample_average;
                         }
                         if (i == 1)
                         {
-                            calc_sample = (int)sample_average + multiplicant * pkt_method.generic_data[0];
+                            calc_sample = sample_average + multiplicant * pkt_method.generic_data[0];
                         }
                         if (i > 1)
                         {
@@ -1523,21 +1523,21 @@ namespace NSMyParser
                                     g2 -= 16;
                                 g1 += g2;
                             }
-                            calc_sample += (int)((Int32)g1 * (Int32)multiplicant);
+                            calc_sample += g1 * multiplicant;
                         }
 
                         if (DataFormatIDs.Count == 1)
                         {
                             uint time_offset = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval + interval * (1 + pkt_method.num_samp));
 
-                            Device = UpdateDevice(Device, DataFormatIDs[0], calc_sample, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[0], calc_sample, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         else
                         {
-                            uint time_offset = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
+                            uint time_offset = pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16);
                             if (i < DataFormatIDs.Count)
                             {
-                                Device = UpdateDevice(Device, DataFormatIDs[i], calc_sample, (uint)time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                Device = UpdateDevice(Device, DataFormatIDs[i], calc_sample, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                             }
                         }
                     }
@@ -1684,12 +1684,12 @@ namespace NSMyParser
                     foreach (var SenSpot_Info in frmAirUpdate.SenSpot_ARG_List)
                     {
                         if (SenSpot_Info.DeviceID.Count > 0 &&
-                        BitConverter.ToUInt32(SenSpot_Info.DeviceID.ToArray().Reverse().ToArray(), 0) == (uint)pkt.device_id && pkt.target_device_id == 0xFEFEFEFE) // A set of bytes
+                        BitConverter.ToUInt32(SenSpot_Info.DeviceID.ToArray().Reverse().ToArray(), 0) == pkt.device_id && pkt.target_device_id == 0xFEFEFEFE) // A set of bytes
                         {
                             SenSpot_Info.Successfully_Updated = true;
                         }
                     }
-                    if (frmAirUpdate.SylaTra_ARG.DeviceID.Count > 0 && frmAirUpdate.SylaTra_ARG.GetDecimalDeviceID() == (uint)pkt.device_id) // A set of bytes
+                    if (frmAirUpdate.SylaTra_ARG.DeviceID.Count > 0 && frmAirUpdate.SylaTra_ARG.GetDecimalDeviceID() == pkt.device_id) // A set of bytes
                         frmAirUpdate.SylaTra_ARG.Successfully_Updated = true;
                     break;
                 case 0x02:
@@ -1793,10 +1793,10 @@ namespace NSMyParser
                     reserved = (short)((0 | Convert.ToUInt16((Byte)(pkt.reserved3))) << 8 | Convert.ToUInt16((Byte)(pkt.reserved2)));
 
                     NSAllClasses.AllClasses.QuantityDataStream TheVibrationStream = Device.Data.GetStream(15);
-                    uint TimeOffset = (uint)(option_holder * 128);
+                    uint TimeOffset = option_holder * 128;
                     if ((Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds < TimeOffset)
                     {
-                        Timeholder = Timeholder.AddMilliseconds((double)(TimeOffset - (Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds));
+                        Timeholder = Timeholder.AddMilliseconds(TimeOffset - (Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds);
                     }
                     TheVibrationStream.LastSampleTime = Timeholder;
                     TheVibrationStream.LastPacketParsed = false;
@@ -1811,7 +1811,7 @@ namespace NSMyParser
                         Device.Info.TriggerTresholdStep = 0x02;
                     for (int i = 0; i < 128; i++)
                     {
-                        Device = UpdateDevice(Device, 15, (reserved + Convert.ToInt32(pkt.option_buf[i]) * quantization_step), (uint)TimeOffset, Timeholder, pkt.seq_num, Device.Info.FirmwareVersion);
+                        Device = UpdateDevice(Device, 15, (reserved + Convert.ToInt32(pkt.option_buf[i]) * quantization_step), TimeOffset, Timeholder, pkt.seq_num, Device.Info.FirmwareVersion);
                         TimeOffset -= option_holder;
                     }
                     TheVibrationStream.LastPacketParsed = true;
@@ -1825,7 +1825,7 @@ namespace NSMyParser
                     option_holder = Convert.ToUInt32(pkt.notif_status);
                     Timeholder = ABS_NOTIF_RxTime;
                     reserved = Convert.ToInt16(pkt.reserved3 * 256 + pkt.reserved2);
-                    TimeOffset = (uint)(option_holder * 21); // 21 samples of 6 bytes below; 21 * 128 = 2.688 seconds
+                    TimeOffset = option_holder * 21; // 21 samples of 6 bytes below; 21 * 128 = 2.688 seconds
                     NSAllClasses.AllClasses.QuantityDataStream TheVibrationXYZStream = Device.Data.GetStream(15);
                     if (TheVibrationXYZStream.Time.Count > 1)
                     {
