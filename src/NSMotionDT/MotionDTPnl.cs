@@ -105,7 +105,7 @@ namespace NSMotionDT
                 }
 
                 SensorIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromHexID(OneMDDevice.DID_in_Hex);        
-                FirmwareVersion = ( uint ) NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Info.FirmwareVersion;
+                FirmwareVersion = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Info.FirmwareVersion;
                 // Every branch below overwrites both values, so these defaults only hold when no
                 // stream has data.
                 QuantityQuantityCoef = 1;
