@@ -136,7 +136,7 @@ namespace NSMyParser
 
             public Byte[] getAllBytes_oldFormatAirUpdate()
             {
-                Header.SID = 0xFEFE;
+                Header.SID = Constants.NOTIFICATION_SITE_ID;
                 Header.Len = (Byte)(Header.Len - 4);
                 
                 ZeroPaddr_4Multiplicant();
@@ -192,7 +192,7 @@ namespace NSMyParser
             public NotifPacketClass(UInt32 nDID, UInt16 nSID, Byte nLen, Byte nSeqNo, UInt32 nTarg_DID)
             {
                 device_id = nDID;
-                site_id = 0xFEFE;
+                site_id = Constants.NOTIFICATION_SITE_ID;
                 length = nLen;
                 SeqNo = nSeqNo;
                 target_device_id = nTarg_DID;
@@ -1680,7 +1680,7 @@ namespace NSMyParser
 
             switch (pkt.notif_type)
             {
-                case 0x01:
+                case Constants.NOTIF_FLASH_ACTION_SUCCESS:
                     foreach (var SenSpot_Info in frmAirUpdate.SenSpot_ARG_List)
                     {
                         if (SenSpot_Info.DeviceID.Count > 0 &&
@@ -1692,13 +1692,13 @@ namespace NSMyParser
                     if (frmAirUpdate.SylaTra_ARG.DeviceID.Count > 0 && frmAirUpdate.SylaTra_ARG.GetDecimalDeviceID() == pkt.device_id) // A set of bytes
                         frmAirUpdate.SylaTra_ARG.Successfully_Updated = true;
                     break;
-                case 0x02:
+                case Constants.NOTIF_FLASH_ACTION_FAILED:
                     System.Windows.Forms.MessageBox.Show("Canot update the flash of this device!");
                     break;
-                case 0x03:
+                case Constants.NOTIF_MOTION_DETECTED:
                     Device = UpdateDevice(Device, 11, 1, 0, ABS_NOTIF_RxTime, pkt.seq_num, Device.Info.FirmwareVersion);
                     break;
-                case 0x04:
+                case Constants.NOTIF_NEW_PEAK_MAX_DETECTED:
                     NSAllClasses.AllClasses.QuantityDataStream TheDataStreamMax = Device.Data.GetStream(9001);
                     int TheLastMax = TheDataStreamMax.Value[TheDataStreamMax.Value.Count - 1];
                     if (TheLastMax > pkt.reserved2)
@@ -1711,7 +1711,7 @@ namespace NSMyParser
                     }
                     Device = UpdateDevice(Device, 9003, pkt.reserved2, 0, ABS_NOTIF_RxTime, pkt.seq_num, Device.Info.FirmwareVersion);
                     break;
-                case 0x15:
+                case Constants.NOTIF_SYLATRA_INFO:
 
                     NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveSylaTraVolt0 = Device.Data.GetStream(22002);
                     NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveSylaTraVolt2 = Device.Data.GetStream(22005);
@@ -1741,7 +1741,7 @@ namespace NSMyParser
                     DataStreamLiveGWStatus.LastPacketParsed = true;
                     break;
 
-                case 0x06:
+                case Constants.NOTIF_ACTUATION_ACTIVE:
 
                     Device = UpdateDevice(Device, 12, 0x02, 0, ABS_NOTIF_RxTime, pkt.seq_num, Device.Info.FirmwareVersion);
 
@@ -1757,7 +1757,7 @@ namespace NSMyParser
 
                     break;
 
-                case 0x07:
+                case Constants.NOTIF_ACTUATION_ENDED:
                     Device = UpdateDevice(Device, 12, 0x01, 0, DateTime.UtcNow, pkt.seq_num, Device.Info.FirmwareVersion);
 
                     // update any panel that has this actuation SenSpot
@@ -1772,14 +1772,14 @@ namespace NSMyParser
 
                     break;
 
-                case 0x08:
+                case Constants.NOTIF_SENSPOT_REAPETED_PACKET_RECEIVED:
 
                     Device.Info.DeviceType = "Gateway -- SylaTra";
 
                     break;
 
 
-                case 0x0c:
+                case Constants.NOTIF_SENSPOT_VIBRATION:
 
                     uint option_holder;
                     short reserved;
@@ -1816,7 +1816,7 @@ namespace NSMyParser
                     }
                     TheVibrationStream.LastPacketParsed = true;
                     break;
-                case 0x14:
+                case Constants.NOTIF_SENSPOT_VIBRATION_XYZ:
 
                     if (Device.Info.DeviceType != null &&
                             Device.Info.DeviceType.Equals("Gateway -- SylaTra", StringComparison.OrdinalIgnoreCase))
@@ -1851,11 +1851,11 @@ namespace NSMyParser
 
 
 
-                case 0x16:
+                case Constants.NOTIF_SENSPOT_ENCAPSULATED_PACKET:
                     analyze_generic_packet((byte[])(Array)pkt.option_buf, 0xFF, Device, PKT, false, true);
                     break;
 
-                case 0x0b:
+                case Constants.NOTIF_SYLATRA_KEEP_ALIVE:
 
                     
                     Device.Info.DeviceType = "Gateway -- SylaTra";
@@ -1865,7 +1865,7 @@ namespace NSMyParser
                     break;
   
                 // Interactive Mode Notifications
-                case 0x12:
+                case Constants.NOTIF_SENMAX_INTEACTIVE_COMMAND:
                     if (pkt.notif_status == 0x02)
                     {
                         frmAirUpdate.Constants.INTERACTIVE_MODE_STATE = 0x01;
@@ -1877,16 +1877,16 @@ namespace NSMyParser
                     break;
 
                 // Packets not to updated the Device
-                case 0x05: break;
+                case Constants.NOTIF_NEW_PEAK_MIN_DETECTED: break;
                 case 0x09: break;
                 case 0x0a: break;
                 case 0x0d: break;
                 case 0x0e: break;
                 case 0x0f: break;
                 case 0x10: break;
-                case 0x11: break;
+                case Constants.NOTIF_REPEATER_KEEP_ALIVE: break;
                 case 0x13: break;
-                case 0xF0: break;
+                case Constants.NOTIF_AIR_CONFIG_COMMAND: break;
             }
             if (IsNewSensor)
             {
@@ -1937,7 +1937,7 @@ namespace NSMyParser
                 if (!ParseCheck(PKT, ParserMode))
                     return false;
                 //  the packet is notification type ( code = 0xfefe by default)
-                if (PKT.Header.SID == 65278)
+                if (PKT.Header.SID == Constants.NOTIFICATION_SITE_ID)
                 {
                     ParseNotificationPacket(PKT);
                     return true;
@@ -2247,7 +2247,7 @@ namespace NSMyParser
         public static bool ParseCheck(ActualPktStruct PKT, uint ParserMode)
         {
             // it is a notifictation packet
-            if (PKT.Header.SID == 0xFEFE)
+            if (PKT.Header.SID == Constants.NOTIFICATION_SITE_ID)
                 return true;
 
             // SOSPANDI packet (kind of gateway alive packet In Air)
