@@ -1044,7 +1044,7 @@ namespace NSMyParser
                 int quantization_step = 0;
 
                 if ((pkt_method.avg_acc_samples1 & 0x07) == 0)
-                    quantization_step = 8;
+                    quantization_step = NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step;
                 else
                     quantization_step = 1 << ((pkt_method.avg_acc_samples1 & 0x07) - 1);
                 A = false;
@@ -1117,7 +1117,7 @@ namespace NSMyParser
                 Boolean C = (pkt_method.avg_acc_samples3 & 1) == 1;
                 int quantization_step = 0;
                 if ((pkt_method.avg_acc_samples1 & 0x07) == 0)
-                    quantization_step = 8;
+                    quantization_step = NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step;
                 else
                     quantization_step = (int)Math.Pow(2, ((pkt_method.avg_acc_samples1 & 0x07) - 1));
                 A = false;
