@@ -1050,7 +1050,7 @@ namespace NSMyParser
                 A = false;
                 B = false;
                 C = true;
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < Constants.TOTAL_VIBRATION_SAMPLES; i++)
                 {
                         uint sample_interval = pkt_method.Interval;
                         uint t_sample = (uint)(pkt_method.vib_event_start_time - (sample_interval * i));
@@ -1123,7 +1123,7 @@ namespace NSMyParser
                 A = false;
                 B = false;
                 C = true;
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < Constants.TOTAL_VIBRATION_SAMPLES; i++)
                 {
                     
                     
@@ -1562,7 +1562,7 @@ namespace NSMyParser
                 DateTime ABS_FrequencyStrain_Sample_Time = PKT.RxTime;
 
                 {
-                    for (int i = 0; i < 24; i++)
+                    for (int i = 0; i < Constants.MAX_VIB_XMIT_SAMPLES; i++)
                     {
                         uint sample_interval = pkt_method.Interval * 10u;
                         uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
@@ -1588,7 +1588,7 @@ namespace NSMyParser
                     return 0xFF;
                 DateTime ABS_FrequencyStrain_Sample_Time = PKT.RxTime;
                 {
-                    for (int i = 0; i < 24; i++)
+                    for (int i = 0; i < Constants.MAX_VIB_XMIT_SAMPLES; i++)
                     {
                         uint sample_interval = pkt_method.Interval * 10u;
                         uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
@@ -1613,7 +1613,7 @@ namespace NSMyParser
                     return 0xFF;
                 DateTime ABS_FrequencyStrain_Sample_Time = PKT.RxTime;
                 {
-                    for (int i = 0; i < 24; i++)
+                    for (int i = 0; i < Constants.MAX_VIB_XMIT_SAMPLES; i++)
                     {
                         uint sample_interval = pkt_method.Interval * 10u;
                         uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
@@ -1809,7 +1809,7 @@ namespace NSMyParser
                         Device.Info.TriggerTresholdStep = 0x10;
                     else
                         Device.Info.TriggerTresholdStep = 0x02;
-                    for (int i = 0; i < 128; i++)
+                    for (int i = 0; i < Constants.NOTIFICATION_OPTION_LENGTH; i++)
                     {
                         Device = UpdateDevice(Device, 15, (reserved + Convert.ToInt32(pkt.option_buf[i]) * quantization_step), TimeOffset, Timeholder, pkt.seq_num, Device.Info.FirmwareVersion);
                         TimeOffset -= option_holder;
@@ -1832,7 +1832,7 @@ namespace NSMyParser
                         if (TheVibrationXYZStream.Time[TheVibrationXYZStream.Time.Count - 1].ToOADate() >= Timeholder.AddMilliseconds(-1 * TimeOffset).ToOADate())
                             Timeholder = TheVibrationXYZStream.Time[TheVibrationXYZStream.Time.Count - 1].AddMilliseconds((double)TimeOffset);
                     }
-                    for (int i = 0; i + 6 <= 128; i++)
+                    for (int i = 0; i + 6 <= Constants.XYZ_NOTIFICATION_OPTION_LENGTH; i++)
                     {
                         int X = BitConverter.ToInt16((byte[])(Array)System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(System.Linq.Enumerable.Skip(pkt.option_buf, i), 2)), 0) / 16;
                         i += 2;
