@@ -1911,7 +1911,7 @@ namespace NSMyParser
             actualpkt.Header.SeqNo = pkt.seq_num;
 
             // Parsing the payload
-            for (int i = 0; i < actualpkt.Header.Len - 8; i++)
+            for (int i = 0; i < actualpkt.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT; i++)
             {
                 actualpkt.Payload.Add(pkt.pkt_payload[i]);
             }
@@ -1997,16 +1997,16 @@ namespace NSMyParser
                 }
 
                 // Get the payload from the packet
-                byte[] analyze_strain = new byte[PKT.Header.Len - 8];
-                Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_strain, 0, PKT.Header.Len - 8);
+                byte[] analyze_strain = new byte[PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT];
+                Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_strain, 0, PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT);
 
                 // Slide the pointer to the first field
                 byte[] analyze_strain1 = analyze_strain.Skip(analyze_strain_sum).ToArray();
                 bool PacketParsed = false;
-                while (analyze_strain_sum < PKT.Header.Len - 8)
+                while (analyze_strain_sum < PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT)
                 {
                     UInt32 data_format = PKT.Payload[analyze_strain_sum];
-                    byte analyze_strain_check_size = (byte)(PKT.Header.Len - 8 - analyze_strain_sum);
+                    byte analyze_strain_check_size = (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT - analyze_strain_sum);
                     PacketParsed = true;
                     //Check the packet ID for low rate devices
                     switch (data_format)
@@ -2205,7 +2205,7 @@ namespace NSMyParser
 
                         default:
                             PacketParsed = false;
-                            analyze_strain_sum = (byte)(PKT.Header.Len - 8);
+                            analyze_strain_sum = (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT);
                             break;
                     }
 
@@ -2263,13 +2263,13 @@ namespace NSMyParser
                 analyze_check_sum = 4;
             }
             // Extract the packet from the payload. First 4 bytes should be the physisal and link local addresses if the length is greater than 32 bytes
-            byte[] analyze_check = new byte[PKT.Header.Len - 8];
-            Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_check, 0, PKT.Header.Len - 8);
+            byte[] analyze_check = new byte[PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT];
+            Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_check, 0, PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT);
             byte[] analyze_check1 = analyze_check.Skip(analyze_check_sum).ToArray();
-            while (analyze_check_sum < PKT.Header.Len - 8)
+            while (analyze_check_sum < PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT)
             {
                 UInt32 data_format = PKT.Payload[analyze_check_sum];
-                byte analyze_check_size = (byte)(PKT.Header.Len - 8 - analyze_check_sum);
+                byte analyze_check_size = (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT - analyze_check_sum);
 
                 switch (data_format)
                 {
@@ -2435,7 +2435,7 @@ namespace NSMyParser
                 }
             }
 
-            if (analyze_check_sum == (byte)(PKT.Header.Len - 8))
+            if (analyze_check_sum == (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT))
             {
                 return true;
             }
