@@ -649,9 +649,7 @@ namespace NSMyParser
                     return 0xFF;
                 for (i = 0; i < pkt_method.num_samples; i++)
                 {
-                    double nCalcTimeOffset = 0;
-                    nCalcTimeOffset = nTimeoffset;
-                    Device = UpdateDevice(Device, 1, pkt_method.strain_samples[i], (uint)(nCalcTimeOffset * 1000), ABS_Strain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                    Device = UpdateDevice(Device, 1, pkt_method.strain_samples[i], (uint)(nTimeoffset * 1000), ABS_Strain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     nTimeoffset -= diffsample_time;
                 }
             }
@@ -894,9 +892,7 @@ namespace NSMyParser
                 uint SiteIndx = NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.FindIndxOfSite(Device.Info.SID_Hex);
                 if (SiteIndx < 4)
                 {
-                    string SensorID = Device.Info.DID_Hex;
-                    bool ActuatorID = false;
-                    NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)SiteIndx].AssignedSensorIDToAPanel(SensorID, ActuatorID);
+                    NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)SiteIndx].AssignedSensorIDToAPanel(Device.Info.DID_Hex, false);
                 }
 
             }
@@ -1750,9 +1746,7 @@ namespace NSMyParser
                     uint target_SiteIndx = NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.FindIndxOfSite(Target_SID_Hex);
                     if (target_SiteIndx < 4)
                     {
-                        string SensorID = Device.Info.DID_Hex;
-                        bool ActuatorID = true;
-                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx].AssignedActuatorIDToAPanel(SensorID, ActuatorID);
+                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx].AssignedActuatorIDToAPanel(Device.Info.DID_Hex, true);
                     }
 
                     break;
@@ -1765,9 +1759,7 @@ namespace NSMyParser
                     uint target_SiteIndx_07 = NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.FindIndxOfSite(Target_SID_Hex_07);
                     if (target_SiteIndx_07 < 4)
                     {
-                        string SensorID = Device.Info.DID_Hex;
-                        bool ActuatorID = true;
-                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx_07].AssignedActuatorIDToAPanel(SensorID, ActuatorID);
+                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx_07].AssignedActuatorIDToAPanel(Device.Info.DID_Hex, true);
                     }
 
                     break;
