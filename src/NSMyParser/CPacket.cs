@@ -1054,12 +1054,12 @@ namespace NSMyParser
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate0 = Device.Data.GetStream(16001);
-                                if (DataStreamLiveStrainHighRate0.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationX = Device.Data.GetStream(16001);
+                                if (DataStreamLiveVibrationX.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1070,12 +1070,12 @@ namespace NSMyParser
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate1 = Device.Data.GetStream(16002);
-                                if (DataStreamLiveStrainHighRate1.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationY = Device.Data.GetStream(16002);
+                                if (DataStreamLiveVibrationY.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1129,12 +1129,12 @@ namespace NSMyParser
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate0 = Device.Data.GetStream(17001);
-                                if (DataStreamLiveStrainHighRate0.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationX = Device.Data.GetStream(17001);
+                                if (DataStreamLiveVibrationX.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
@@ -1145,12 +1145,12 @@ namespace NSMyParser
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate1 = Device.Data.GetStream(17002);
-                                if (DataStreamLiveStrainHighRate1.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationY = Device.Data.GetStream(17002);
+                                if (DataStreamLiveVibrationY.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                         Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
