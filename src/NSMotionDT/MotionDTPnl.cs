@@ -47,8 +47,8 @@ namespace NSMotionDT
         {
             int SensorIndx;
             uint FirmwareVersion;
-            double QuantityQuantityCoef;
-            double QuantityQuantityOffset;
+            double QuantityCoef;
+            double QuantityOffset;
 
             // ResetThePanel sets the hex ID to an empty string, so this is what tells an empty
             // tile from an occupied one.
@@ -108,43 +108,43 @@ namespace NSMotionDT
                 FirmwareVersion = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Info.FirmwareVersion;
                 // Every branch below overwrites both values, so these defaults only hold when no
                 // stream has data.
-                QuantityQuantityCoef = 1;
-                QuantityQuantityOffset = 0;
+                QuantityCoef = 1;
+                QuantityOffset = 0;
 
                 // A stream with no values is skipped, so the field keeps its earlier value (0
                 // after a reset).
                 if(NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetStream(3002).Value.Count > 0)    // internal temperature
                 {
                     OneMDDevice.Temp_internal = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetLastMeas( 3002 );
-                    QuantityQuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat(FirmwareVersion, 3002);
-                    QuantityQuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat(FirmwareVersion, 3002);
+                    QuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat(FirmwareVersion, 3002);
+                    QuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat(FirmwareVersion, 3002);
                     // The offset is removed before scaling. For example, raw 1200 with offset 1000
                     // and coefficient 0.5 gives 100.
-                    OneMDDevice.Temp_internal = (OneMDDevice.Temp_internal - QuantityQuantityOffset) * QuantityQuantityCoef;
+                    OneMDDevice.Temp_internal = (OneMDDevice.Temp_internal - QuantityOffset) * QuantityCoef;
                 }
 
                 if(NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetStream(3003).Value.Count > 0)   // voltage
                 {
                     OneMDDevice.Volt = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetLastMeas( 3003 );
-                    QuantityQuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat( FirmwareVersion, 3003 );
-                    QuantityQuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat( FirmwareVersion, 3003 );
-                    OneMDDevice.Volt = (OneMDDevice.Volt -QuantityQuantityOffset) * QuantityQuantityCoef;
+                    QuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat( FirmwareVersion, 3003 );
+                    QuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat( FirmwareVersion, 3003 );
+                    OneMDDevice.Volt = (OneMDDevice.Volt -QuantityOffset) * QuantityCoef;
                 }
 
                 if(NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetStream(8001).Value.Count > 0)   // external temperature probe 1
                 {
                     OneMDDevice.Temp1_prob = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetLastMeas( 8001 );
-                    QuantityQuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat( FirmwareVersion, 8001 );
-                    QuantityQuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat( FirmwareVersion, 8001 );
-                    OneMDDevice.Temp1_prob = (OneMDDevice.Temp1_prob - QuantityQuantityOffset) * QuantityQuantityCoef;
+                    QuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat( FirmwareVersion, 8001 );
+                    QuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat( FirmwareVersion, 8001 );
+                    OneMDDevice.Temp1_prob = (OneMDDevice.Temp1_prob - QuantityOffset) * QuantityCoef;
                 }
 
                 if(NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetStream(8002).Value.Count > 0)   // external temperature probe 2
                 {
                     OneMDDevice.Temp2_prob = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Data.GetLastMeas( 8002 );
-                    QuantityQuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat( FirmwareVersion, 8002 );
-                    QuantityQuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat( FirmwareVersion, 8002 );
-                    OneMDDevice.Temp2_prob = (OneMDDevice.Temp2_prob - QuantityQuantityOffset) * QuantityQuantityCoef;
+                    QuantityCoef = NSAllClasses.AllClasses.QuantityBank.GetQuantityCoefFromDataFormat( FirmwareVersion, 8002 );
+                    QuantityOffset = NSAllClasses.AllClasses.QuantityBank.GetQuantityOffsetFromDataFormat( FirmwareVersion, 8002 );
+                    OneMDDevice.Temp2_prob = (OneMDDevice.Temp2_prob - QuantityOffset) * QuantityCoef;
                 }
 
                 UpdatePanelValues();
