@@ -93,9 +93,9 @@ namespace NSMyParser
                 Header.Len = (Byte)(Header.Len + (Byte)input.Count);
             }
 
-            public void CC(List<Byte> input, int Len, bool flag)
+            public void AddListOrZeros(List<Byte> input, int Len, bool AddInput)
             {
-                if (flag)
+                if (AddInput)
                 {
                     AddList(input);
                 }
