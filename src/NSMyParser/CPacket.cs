@@ -93,9 +93,9 @@ namespace NSMyParser
                 Header.Len = (Byte)(Header.Len + (Byte)input.Count);
             }
 
-            public void CC(List<Byte> input, int Len, bool flag)
+            public void AddListOrZeros(List<Byte> input, int Len, bool AddInput)
             {
-                if (flag)
+                if (AddInput)
                 {
                     AddList(input);
                 }
@@ -136,7 +136,7 @@ namespace NSMyParser
 
             public Byte[] getAllBytes_oldFormatAirUpdate()
             {
-                Header.SID = 0xFEFE;
+                Header.SID = Constants.NOTIFICATION_SITE_ID;
                 Header.Len = (Byte)(Header.Len - 4);
                 
                 ZeroPaddr_4Multiplicant();
@@ -192,7 +192,7 @@ namespace NSMyParser
             public NotifPacketClass(UInt32 nDID, UInt16 nSID, Byte nLen, Byte nSeqNo, UInt32 nTarg_DID)
             {
                 device_id = nDID;
-                site_id = 0xFEFE;
+                site_id = Constants.NOTIFICATION_SITE_ID;
                 length = nLen;
                 SeqNo = nSeqNo;
                 target_device_id = nTarg_DID;
@@ -649,9 +649,7 @@ namespace NSMyParser
                     return 0xFF;
                 for (i = 0; i < pkt_method.num_samples; i++)
                 {
-                    double nCalcTimeOffset = 0;
-                    nCalcTimeOffset = nTimeoffset;
-                    Device = UpdateDevice(Device, 1, pkt_method.strain_samples[i], (uint)(nCalcTimeOffset * 1000), ABS_Strain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                    Device = UpdateDevice(Device, 1, pkt_method.strain_samples[i], (uint)(nTimeoffset * 1000), ABS_Strain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     nTimeoffset -= diffsample_time;
                 }
             }
@@ -894,9 +892,7 @@ namespace NSMyParser
                 uint SiteIndx = NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.FindIndxOfSite(Device.Info.SID_Hex);
                 if (SiteIndx < 4)
                 {
-                    string SensorID = Device.Info.DID_Hex;
-                    bool ActuatorID = false;
-                    NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)SiteIndx].AssignedSensorIDToAPanel(SensorID, ActuatorID);
+                    NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)SiteIndx].AssignedSensorIDToAPanel(Device.Info.DID_Hex, false);
                 }
 
             }
@@ -1044,50 +1040,50 @@ namespace NSMyParser
                 int quantization_step = 0;
 
                 if ((pkt_method.avg_acc_samples1 & 0x07) == 0)
-                    quantization_step = 8;
+                    quantization_step = NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step;
                 else
                     quantization_step = 1 << ((pkt_method.avg_acc_samples1 & 0x07) - 1);
                 A = false;
                 B = false;
                 C = true;
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < Constants.TOTAL_VIBRATION_SAMPLES; i++)
                 {
-                        uint speciment = pkt_method.Interval;
-                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (speciment * i));
+                        uint sample_interval = pkt_method.Interval;
+                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (sample_interval * i));
                         if (A)
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate0 = Device.Data.GetStream(16001);
-                                if (DataStreamLiveStrainHighRate0.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationX = Device.Data.GetStream(16001);
+                                if (DataStreamLiveVibrationX.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 >> 4)), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 + 8) >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 16001, ((pkt_method.avg_acc_samples1 + 8) >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (B)
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate1 = Device.Data.GetStream(16002);
-                                if (DataStreamLiveStrainHighRate1.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationY = Device.Data.GetStream(16002);
+                                if (DataStreamLiveVibrationY.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 16002, (pkt_method.avg_acc_samples2 >> 4), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 16002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 16002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (C)
-                            Device = UpdateDevice(Device, 16003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 16003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                 }
                 Device.Info.OPTION_BYTE1 = (Byte)(pkt_method.Interval / 10);
                 Device.Info.OPTION_BYTE2 = (Byte)(((pkt_method.avg_acc_samples2 & 0x0F) << 4) + (pkt_method.avg_acc_samples3 & 0x0F));
@@ -1117,52 +1113,52 @@ namespace NSMyParser
                 Boolean C = (pkt_method.avg_acc_samples3 & 1) == 1;
                 int quantization_step = 0;
                 if ((pkt_method.avg_acc_samples1 & 0x07) == 0)
-                    quantization_step = 8;
+                    quantization_step = NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step;
                 else
                     quantization_step = (int)Math.Pow(2, ((pkt_method.avg_acc_samples1 & 0x07) - 1));
                 A = false;
                 B = false;
                 C = true;
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < Constants.TOTAL_VIBRATION_SAMPLES; i++)
                 {
                     
                     
-                        uint speciment = pkt_method.Interval;
-                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (speciment * i)) + (speciment * 3);
+                        uint sample_interval = pkt_method.Interval;
+                        uint t_sample = (uint)(pkt_method.vib_event_start_time - (sample_interval * i)) + (sample_interval * 3);
                         if (A)
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate0 = Device.Data.GetStream(17001);
-                                if (DataStreamLiveStrainHighRate0.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationX = Device.Data.GetStream(17001);
+                                if (DataStreamLiveVibrationX.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveStrainHighRate0.Time[DataStreamLiveStrainHighRate0.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), 0, DataStreamLiveVibrationX.Time[DataStreamLiveVibrationX.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17001, ((pkt_method.avg_acc_samples1 >> 4)), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 17001, (((pkt_method.avg_acc_samples1 + 8) >> 4)) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 17001, (((pkt_method.avg_acc_samples1 + 8) >> 4)) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (B)
                         {
                             if (i == 0)
                             {
-                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveStrainHighRate1 = Device.Data.GetStream(17002);
-                                if (DataStreamLiveStrainHighRate1.Time.Count > 1)
+                                NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveVibrationY = Device.Data.GetStream(17002);
+                                if (DataStreamLiveVibrationY.Time.Count > 1)
                                 {
-                                    if ((ABS_PKT_RxTime - DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1]).TotalMilliseconds > 1000)
+                                    if ((ABS_PKT_RxTime - DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1]).TotalMilliseconds > 1000)
                                     {
-                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveStrainHighRate1.Time[DataStreamLiveStrainHighRate1.Time.Count - 1].AddMilliseconds(speciment), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), 0, DataStreamLiveVibrationY.Time[DataStreamLiveVibrationY.Time.Count - 1].AddMilliseconds(sample_interval), PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                        Device = UpdateDevice(Device, 17002, (pkt_method.avg_acc_samples2 >> 4), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                                     }
                                 }
                             }
-                            Device = UpdateDevice(Device, 17002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 17002, ((pkt_method.avg_acc_samples2 >> 4) + pkt_method.vib_data[i] * NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step), t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         if (C)
-                            Device = UpdateDevice(Device, 17003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, (uint)t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, 17003, (pkt_method.avg_acc_samples3 >> 4) + pkt_method.vib_data[i] * quantization_step, t_sample, ABS_PKT_RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     
                 }
                 Device.Info.OPTION_BYTE1 = (Byte)(pkt_method.Interval / 10);
@@ -1187,10 +1183,10 @@ namespace NSMyParser
             {
                 if (max_potential_size < Marshal.SizeOf(pkt_method))
                     return 0xFF;
-                Device = UpdateDevice(Device, 18001, (int)(pkt_method.s1 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                Device = UpdateDevice(Device, 18002, (int)(pkt_method.s2 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                Device = UpdateDevice(Device, 18003, (int)(pkt_method.s3 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
-                Device = UpdateDevice(Device, 18004, (int)(pkt_method.s4 / 8 * 8), PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18001, pkt_method.s1 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18002, pkt_method.s2 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18003, pkt_method.s3 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                Device = UpdateDevice(Device, 18004, pkt_method.s4 / 8 * 8, PKT.TimeOffset, PKT.RxTime, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
 
                 NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveDisplacement3D_0 = Device.Data.GetStream(18001);
                 NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveDisplacement3D_1 = Device.Data.GetStream(18002);
@@ -1302,7 +1298,7 @@ namespace NSMyParser
                 };
 
                 // needed for only demo display 
-                int temp_avg = pkt_method.sampl_avg;
+                int sample_average = pkt_method.sampl_avg;
 
 
                 DateTime ABS_Displacement_Sample_Time = PKT.RxTime;
@@ -1324,34 +1320,34 @@ namespace NSMyParser
                 }
                 for (int i = 0; i < mult * pkt_method.num_samp; i += mult)
                 {
-                    int temp_data = 0;
+                    int sample_value = 0;
 
                     switch (mult)
                     {
                         case 0x01:
-                            temp_data = (int)temp_avg + (int)pkt_method.super_generic_data[i] * multiplicant;
+                            sample_value = sample_average + (int)pkt_method.super_generic_data[i] * multiplicant;
                             break;
                         case 0x02:
-                            temp_data = (int)temp_avg + BitConverter.ToInt16((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
+                            sample_value = sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
                             break;
                         case 0x04:
-                            temp_data = (int)temp_avg + BitConverter.ToInt32((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
+                            sample_value = sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.super_generic_data, i) * multiplicant;
                             break;
                     }
 
 
                     if (DataFormatIDs.Count == 1)
                     {
-                        uint anID = (uint)(pkt_method.last_sample_time_offset - i * interval / mult + interval * (1 + pkt_method.num_samp));
+                        uint time_offset = (uint)(pkt_method.last_sample_time_offset - i * interval / mult + interval * (1 + pkt_method.num_samp));
 
-                        Device = UpdateDevice(Device, DataFormatIDs[0], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                        Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                     else
                     {
-                        uint anID = pkt_method.last_sample_time_offset;
+                        uint time_offset = pkt_method.last_sample_time_offset;
                         if ((i / mult) < DataFormatIDs.Count)
                         {
-                            Device = UpdateDevice(Device, DataFormatIDs[i / mult], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                     }
                 }
@@ -1415,17 +1411,17 @@ namespace NSMyParser
 
 
 
-                int temp_avg = 0;
+                int sample_average = 0;
                 if (pkt_method.sub_type < 13)
                 {
-                    temp_avg = pkt_method.sampl_avg;
+                    sample_average = pkt_method.sampl_avg;
                 }
                 else
                 {
-                    temp_avg += (UInt16)pkt_method.sampl_avg;
-                    temp_avg += (Byte)pkt_method.sample_avg_ext << 16;
-                    temp_avg = temp_avg << 8;
-                    temp_avg = temp_avg / 256;
+                    sample_average += (UInt16)pkt_method.sampl_avg;
+                    sample_average += (Byte)pkt_method.sample_avg_ext << 16;
+                    sample_average = sample_average << 8;
+                    sample_average = sample_average / 256;
                 }
 
 
@@ -1460,34 +1456,34 @@ namespace NSMyParser
                 {
                     for (int i = 0; i < mult * pkt_method.num_samp; i += mult)
                     {
-                        int temp_data = 0;
+                        int sample_value = 0;
 
                         switch (mult)
                         {
                             case 0x01:
-                                temp_data = (int)temp_avg + (int)pkt_method.generic_data[i] * multiplicant;
+                                sample_value = sample_average + (int)pkt_method.generic_data[i] * multiplicant;
                                 break;
                             case 0x02:
-                                temp_data = (int)temp_avg + BitConverter.ToInt16((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
+                                sample_value = sample_average + BitConverter.ToInt16((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
                                 break;
                             case 0x04:
-                                temp_data = (int)temp_avg + BitConverter.ToInt32((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
+                                sample_value = sample_average + BitConverter.ToInt32((byte[])(Array)pkt_method.generic_data, i) * multiplicant;
                                 break;
                         }
 
 
                         if (DataFormatIDs.Count == 1)
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval / mult + interval * (1 + pkt_method.num_samp));
+                            uint time_offset = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval / mult + interval * (1 + pkt_method.num_samp));
 
-                            Device = UpdateDevice(Device, DataFormatIDs[0], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[0], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         else
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
+                            uint time_offset = pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16);
                             if ((i / mult) < DataFormatIDs.Count)
                             {
-                                Device = UpdateDevice(Device, DataFormatIDs[i / mult], temp_data, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                Device = UpdateDevice(Device, DataFormatIDs[i / mult], sample_value, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                             }
                         }
                     }
@@ -1499,11 +1495,11 @@ namespace NSMyParser
                     {
                         if (i == 0)
                         {
-                            calc_sample = (int)temp_avg;
+                            calc_sample = sample_average;
                         }
                         if (i == 1)
                         {
-                            calc_sample = (int)temp_avg + multiplicant * pkt_method.generic_data[0];
+                            calc_sample = sample_average + multiplicant * pkt_method.generic_data[0];
                         }
                         if (i > 1)
                         {
@@ -1523,21 +1519,21 @@ namespace NSMyParser
                                     g2 -= 16;
                                 g1 += g2;
                             }
-                            calc_sample += (int)((Int32)g1 * (Int32)multiplicant);
+                            calc_sample += g1 * multiplicant;
                         }
 
                         if (DataFormatIDs.Count == 1)
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval + interval * (1 + pkt_method.num_samp));
+                            uint time_offset = (uint)(pkt_method.last_samp_time1 + (pkt_method.last_samp_time2 << 8) + (pkt_method.last_samp_time_ext << 16) - i * interval + interval * (1 + pkt_method.num_samp));
 
-                            Device = UpdateDevice(Device, DataFormatIDs[0], calc_sample, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                            Device = UpdateDevice(Device, DataFormatIDs[0], calc_sample, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                         }
                         else
                         {
-                            uint anID = (uint)(pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16));
+                            uint time_offset = pkt_method.last_samp_time1 + ((uint)pkt_method.last_samp_time2 << 8) + ((uint)pkt_method.last_samp_time_ext << 16);
                             if (i < DataFormatIDs.Count)
                             {
-                                Device = UpdateDevice(Device, DataFormatIDs[i], calc_sample, (uint)anID, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
+                                Device = UpdateDevice(Device, DataFormatIDs[i], calc_sample, time_offset, ABS_Displacement_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                             }
                         }
                     }
@@ -1562,10 +1558,10 @@ namespace NSMyParser
                 DateTime ABS_FrequencyStrain_Sample_Time = PKT.RxTime;
 
                 {
-                    for (int i = 0; i < 24; i++)
+                    for (int i = 0; i < Constants.MAX_VIB_XMIT_SAMPLES; i++)
                     {
-                        uint speciment = pkt_method.Interval * 10u;
-                        uint t_sample = (uint)(pkt_method.time_offset - (speciment * i));
+                        uint sample_interval = pkt_method.Interval * 10u;
+                        uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
                         Device = UpdateDevice(Device, 24, pkt_method.average + pkt_method.vib_data[i], t_sample, ABS_FrequencyStrain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                 }
@@ -1588,10 +1584,10 @@ namespace NSMyParser
                     return 0xFF;
                 DateTime ABS_FrequencyStrain_Sample_Time = PKT.RxTime;
                 {
-                    for (int i = 0; i < 24; i++)
+                    for (int i = 0; i < Constants.MAX_VIB_XMIT_SAMPLES; i++)
                     {
-                        uint speciment = pkt_method.Interval * 10u;
-                        uint t_sample = (uint)(pkt_method.time_offset - (speciment * i));
+                        uint sample_interval = pkt_method.Interval * 10u;
+                        uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
                         Device = UpdateDevice(Device, 25, pkt_method.average + pkt_method.vib_data[i], t_sample, ABS_FrequencyStrain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                 }
@@ -1613,10 +1609,10 @@ namespace NSMyParser
                     return 0xFF;
                 DateTime ABS_FrequencyStrain_Sample_Time = PKT.RxTime;
                 {
-                    for (int i = 0; i < 24; i++)
+                    for (int i = 0; i < Constants.MAX_VIB_XMIT_SAMPLES; i++)
                     {
-                        uint speciment = pkt_method.Interval * 10u;
-                        uint t_sample = (uint)(pkt_method.time_offset - (speciment * i));
+                        uint sample_interval = pkt_method.Interval * 10u;
+                        uint t_sample = (uint)(pkt_method.time_offset - (sample_interval * i));
                         Device = UpdateDevice(Device, 26, pkt_method.average + pkt_method.vib_data[i], t_sample, ABS_FrequencyStrain_Sample_Time, PKT.Header.SeqNo, Device.Info.FirmwareVersion);
                     }
                 }
@@ -1680,25 +1676,25 @@ namespace NSMyParser
 
             switch (pkt.notif_type)
             {
-                case 0x01:
+                case Constants.NOTIF_FLASH_ACTION_SUCCESS:
                     foreach (var SenSpot_Info in frmAirUpdate.SenSpot_ARG_List)
                     {
                         if (SenSpot_Info.DeviceID.Count > 0 &&
-                        BitConverter.ToUInt32(SenSpot_Info.DeviceID.ToArray().Reverse().ToArray(), 0) == (uint)pkt.device_id && pkt.target_device_id == 0xFEFEFEFE) // A set of bytes
+                        BitConverter.ToUInt32(SenSpot_Info.DeviceID.ToArray().Reverse().ToArray(), 0) == pkt.device_id && pkt.target_device_id == 0xFEFEFEFE) // A set of bytes
                         {
                             SenSpot_Info.Successfully_Updated = true;
                         }
                     }
-                    if (frmAirUpdate.SylaTra_ARG.DeviceID.Count > 0 && frmAirUpdate.SylaTra_ARG.GetDecimalDeviceID() == (uint)pkt.device_id) // A set of bytes
+                    if (frmAirUpdate.SylaTra_ARG.DeviceID.Count > 0 && frmAirUpdate.SylaTra_ARG.GetDecimalDeviceID() == pkt.device_id) // A set of bytes
                         frmAirUpdate.SylaTra_ARG.Successfully_Updated = true;
                     break;
-                case 0x02:
+                case Constants.NOTIF_FLASH_ACTION_FAILED:
                     System.Windows.Forms.MessageBox.Show("Canot update the flash of this device!");
                     break;
-                case 0x03:
+                case Constants.NOTIF_MOTION_DETECTED:
                     Device = UpdateDevice(Device, 11, 1, 0, ABS_NOTIF_RxTime, pkt.seq_num, Device.Info.FirmwareVersion);
                     break;
-                case 0x04:
+                case Constants.NOTIF_NEW_PEAK_MAX_DETECTED:
                     NSAllClasses.AllClasses.QuantityDataStream TheDataStreamMax = Device.Data.GetStream(9001);
                     int TheLastMax = TheDataStreamMax.Value[TheDataStreamMax.Value.Count - 1];
                     if (TheLastMax > pkt.reserved2)
@@ -1711,7 +1707,7 @@ namespace NSMyParser
                     }
                     Device = UpdateDevice(Device, 9003, pkt.reserved2, 0, ABS_NOTIF_RxTime, pkt.seq_num, Device.Info.FirmwareVersion);
                     break;
-                case 0x15:
+                case Constants.NOTIF_SYLATRA_INFO:
 
                     NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveSylaTraVolt0 = Device.Data.GetStream(22002);
                     NSAllClasses.AllClasses.QuantityDataStream DataStreamLiveSylaTraVolt2 = Device.Data.GetStream(22005);
@@ -1741,7 +1737,7 @@ namespace NSMyParser
                     DataStreamLiveGWStatus.LastPacketParsed = true;
                     break;
 
-                case 0x06:
+                case Constants.NOTIF_ACTUATION_ACTIVE:
 
                     Device = UpdateDevice(Device, 12, 0x02, 0, ABS_NOTIF_RxTime, pkt.seq_num, Device.Info.FirmwareVersion);
 
@@ -1750,14 +1746,12 @@ namespace NSMyParser
                     uint target_SiteIndx = NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.FindIndxOfSite(Target_SID_Hex);
                     if (target_SiteIndx < 4)
                     {
-                        string SensorID = Device.Info.DID_Hex;
-                        bool ActuatorID = true;
-                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx].AssignedActuatorIDToAPanel(SensorID, ActuatorID);
+                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx].AssignedActuatorIDToAPanel(Device.Info.DID_Hex, true);
                     }
 
                     break;
 
-                case 0x07:
+                case Constants.NOTIF_ACTUATION_ENDED:
                     Device = UpdateDevice(Device, 12, 0x01, 0, DateTime.UtcNow, pkt.seq_num, Device.Info.FirmwareVersion);
 
                     // update any panel that has this actuation SenSpot
@@ -1765,21 +1759,19 @@ namespace NSMyParser
                     uint target_SiteIndx_07 = NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.FindIndxOfSite(Target_SID_Hex_07);
                     if (target_SiteIndx_07 < 4)
                     {
-                        string SensorID = Device.Info.DID_Hex;
-                        bool ActuatorID = true;
-                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx_07].AssignedActuatorIDToAPanel(SensorID, ActuatorID);
+                        NSDemoDisplay.frmDemoDisplay.MotionDTSiteList.Site[(int)target_SiteIndx_07].AssignedActuatorIDToAPanel(Device.Info.DID_Hex, true);
                     }
 
                     break;
 
-                case 0x08:
+                case Constants.NOTIF_SENSPOT_REAPETED_PACKET_RECEIVED:
 
                     Device.Info.DeviceType = "Gateway -- SylaTra";
 
                     break;
 
 
-                case 0x0c:
+                case Constants.NOTIF_SENSPOT_VIBRATION:
 
                     uint option_holder;
                     short reserved;
@@ -1792,14 +1784,14 @@ namespace NSMyParser
                     option_holder = Convert.ToUInt32(pkt.notif_status);
                     reserved = (short)((0 | Convert.ToUInt16((Byte)(pkt.reserved3))) << 8 | Convert.ToUInt16((Byte)(pkt.reserved2)));
 
-                    NSAllClasses.AllClasses.QuantityDataStream TheDataStream2 = Device.Data.GetStream(15);
-                    uint TimeOffset = (uint)(option_holder * 128);
-                    if ((Timeholder - TheDataStream2.LastSampleTime).TotalMilliseconds < TimeOffset)
+                    NSAllClasses.AllClasses.QuantityDataStream TheVibrationStream = Device.Data.GetStream(15);
+                    uint TimeOffset = option_holder * 128;
+                    if ((Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds < TimeOffset)
                     {
-                        Timeholder = Timeholder.AddMilliseconds((double)(TimeOffset - (Timeholder - TheDataStream2.LastSampleTime).TotalMilliseconds));
+                        Timeholder = Timeholder.AddMilliseconds(TimeOffset - (Timeholder - TheVibrationStream.LastSampleTime).TotalMilliseconds);
                     }
-                    TheDataStream2.LastSampleTime = Timeholder;
-                    TheDataStream2.LastPacketParsed = false;
+                    TheVibrationStream.LastSampleTime = Timeholder;
+                    TheVibrationStream.LastPacketParsed = false;
                     int quantization_step = 0;
                     if ((pkt.target_device_id & 0x07) == 0)
                         quantization_step = NSAllClasses.AllClasses.Constants.Vibration_Quantization_Step;
@@ -1809,14 +1801,14 @@ namespace NSMyParser
                         Device.Info.TriggerTresholdStep = 0x10;
                     else
                         Device.Info.TriggerTresholdStep = 0x02;
-                    for (int i = 0; i < 128; i++)
+                    for (int i = 0; i < Constants.NOTIFICATION_OPTION_LENGTH; i++)
                     {
-                        Device = UpdateDevice(Device, 15, (reserved + Convert.ToInt32(pkt.option_buf[i]) * quantization_step), (uint)TimeOffset, Timeholder, pkt.seq_num, Device.Info.FirmwareVersion);
+                        Device = UpdateDevice(Device, 15, (reserved + Convert.ToInt32(pkt.option_buf[i]) * quantization_step), TimeOffset, Timeholder, pkt.seq_num, Device.Info.FirmwareVersion);
                         TimeOffset -= option_holder;
                     }
-                    TheDataStream2.LastPacketParsed = true;
+                    TheVibrationStream.LastPacketParsed = true;
                     break;
-                case 0x14:
+                case Constants.NOTIF_SENSPOT_VIBRATION_XYZ:
 
                     if (Device.Info.DeviceType != null &&
                             Device.Info.DeviceType.Equals("Gateway -- SylaTra", StringComparison.OrdinalIgnoreCase))
@@ -1825,14 +1817,14 @@ namespace NSMyParser
                     option_holder = Convert.ToUInt32(pkt.notif_status);
                     Timeholder = ABS_NOTIF_RxTime;
                     reserved = Convert.ToInt16(pkt.reserved3 * 256 + pkt.reserved2);
-                    TimeOffset = (uint)(option_holder * 21); // 21 samples of 6 bytes below; 21 * 128 = 2.688 seconds
-                    NSAllClasses.AllClasses.QuantityDataStream TheDataStream5 = Device.Data.GetStream(15);
-                    if (TheDataStream5.Time.Count > 1)
+                    TimeOffset = option_holder * 21; // 21 samples of 6 bytes below; 21 * 128 = 2.688 seconds
+                    NSAllClasses.AllClasses.QuantityDataStream TheVibrationXYZStream = Device.Data.GetStream(15);
+                    if (TheVibrationXYZStream.Time.Count > 1)
                     {
-                        if (TheDataStream5.Time[TheDataStream5.Time.Count - 1].ToOADate() >= Timeholder.AddMilliseconds(-1 * TimeOffset).ToOADate())
-                            Timeholder = TheDataStream5.Time[TheDataStream5.Time.Count - 1].AddMilliseconds((double)TimeOffset);
+                        if (TheVibrationXYZStream.Time[TheVibrationXYZStream.Time.Count - 1].ToOADate() >= Timeholder.AddMilliseconds(-1 * TimeOffset).ToOADate())
+                            Timeholder = TheVibrationXYZStream.Time[TheVibrationXYZStream.Time.Count - 1].AddMilliseconds((double)TimeOffset);
                     }
-                    for (int i = 0; i + 6 <= 128; i++)
+                    for (int i = 0; i + 6 <= Constants.XYZ_NOTIFICATION_OPTION_LENGTH; i++)
                     {
                         int X = BitConverter.ToInt16((byte[])(Array)System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Take(System.Linq.Enumerable.Skip(pkt.option_buf, i), 2)), 0) / 16;
                         i += 2;
@@ -1851,11 +1843,11 @@ namespace NSMyParser
 
 
 
-                case 0x16:
+                case Constants.NOTIF_SENSPOT_ENCAPSULATED_PACKET:
                     analyze_generic_packet((byte[])(Array)pkt.option_buf, 0xFF, Device, PKT, false, true);
                     break;
 
-                case 0x0b:
+                case Constants.NOTIF_SYLATRA_KEEP_ALIVE:
 
                     
                     Device.Info.DeviceType = "Gateway -- SylaTra";
@@ -1865,7 +1857,7 @@ namespace NSMyParser
                     break;
   
                 // Interactive Mode Notifications
-                case 0x12:
+                case Constants.NOTIF_SENMAX_INTEACTIVE_COMMAND:
                     if (pkt.notif_status == 0x02)
                     {
                         frmAirUpdate.Constants.INTERACTIVE_MODE_STATE = 0x01;
@@ -1877,16 +1869,16 @@ namespace NSMyParser
                     break;
 
                 // Packets not to updated the Device
-                case 0x05: break;
+                case Constants.NOTIF_NEW_PEAK_MIN_DETECTED: break;
                 case 0x09: break;
                 case 0x0a: break;
                 case 0x0d: break;
                 case 0x0e: break;
                 case 0x0f: break;
                 case 0x10: break;
-                case 0x11: break;
+                case Constants.NOTIF_REPEATER_KEEP_ALIVE: break;
                 case 0x13: break;
-                case 0xF0: break;
+                case Constants.NOTIF_AIR_CONFIG_COMMAND: break;
             }
             if (IsNewSensor)
             {
@@ -1911,7 +1903,7 @@ namespace NSMyParser
             actualpkt.Header.SeqNo = pkt.seq_num;
 
             // Parsing the payload
-            for (int i = 0; i < actualpkt.Header.Len - 8; i++)
+            for (int i = 0; i < actualpkt.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT; i++)
             {
                 actualpkt.Payload.Add(pkt.pkt_payload[i]);
             }
@@ -1937,7 +1929,7 @@ namespace NSMyParser
                 if (!ParseCheck(PKT, ParserMode))
                     return false;
                 //  the packet is notification type ( code = 0xfefe by default)
-                if (PKT.Header.SID == 65278)
+                if (PKT.Header.SID == Constants.NOTIFICATION_SITE_ID)
                 {
                     ParseNotificationPacket(PKT);
                     return true;
@@ -1997,19 +1989,19 @@ namespace NSMyParser
                 }
 
                 // Get the payload from the packet
-                byte[] analyze_strain = new byte[PKT.Header.Len - 8];
-                Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_strain, 0, PKT.Header.Len - 8);
+                byte[] analyze_strain = new byte[PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT];
+                Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_strain, 0, PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT);
 
                 // Slide the pointer to the first field
                 byte[] analyze_strain1 = analyze_strain.Skip(analyze_strain_sum).ToArray();
                 bool PacketParsed = false;
-                while (analyze_strain_sum < PKT.Header.Len - 8)
+                while (analyze_strain_sum < PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT)
                 {
-                    UInt32 tag_4 = PKT.Payload[analyze_strain_sum];
-                    byte analyze_strain_check_size = (byte)(PKT.Header.Len - 8 - analyze_strain_sum);
+                    UInt32 data_format = PKT.Payload[analyze_strain_sum];
+                    byte analyze_strain_check_size = (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT - analyze_strain_sum);
                     PacketParsed = true;
                     //Check the packet ID for low rate devices
-                    switch (tag_4)
+                    switch (data_format)
                     {
                         // 1 dimensional strain sensor
                         case 1:
@@ -2205,7 +2197,7 @@ namespace NSMyParser
 
                         default:
                             PacketParsed = false;
-                            analyze_strain_sum = (byte)(PKT.Header.Len - 8);
+                            analyze_strain_sum = (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT);
                             break;
                     }
 
@@ -2247,7 +2239,7 @@ namespace NSMyParser
         public static bool ParseCheck(ActualPktStruct PKT, uint ParserMode)
         {
             // it is a notifictation packet
-            if (PKT.Header.SID == 0xFEFE)
+            if (PKT.Header.SID == Constants.NOTIFICATION_SITE_ID)
                 return true;
 
             // SOSPANDI packet (kind of gateway alive packet In Air)
@@ -2263,15 +2255,15 @@ namespace NSMyParser
                 analyze_check_sum = 4;
             }
             // Extract the packet from the payload. First 4 bytes should be the physisal and link local addresses if the length is greater than 32 bytes
-            byte[] analyze_check = new byte[PKT.Header.Len - 8];
-            Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_check, 0, PKT.Header.Len - 8);
+            byte[] analyze_check = new byte[PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT];
+            Buffer.BlockCopy(PKT.Payload.ToArray(), 0, analyze_check, 0, PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT);
             byte[] analyze_check1 = analyze_check.Skip(analyze_check_sum).ToArray();
-            while (analyze_check_sum < PKT.Header.Len - 8)
+            while (analyze_check_sum < PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT)
             {
-                UInt32 pkt_check = PKT.Payload[analyze_check_sum];
-                byte analyze_check_size = (byte)(PKT.Header.Len - 8 - analyze_check_sum);
+                UInt32 data_format = PKT.Payload[analyze_check_sum];
+                byte analyze_check_size = (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT - analyze_check_sum);
 
-                switch (pkt_check)
+                switch (data_format)
                 {
                     case 1:
                         analyze_check1 = analyze_check1.Skip(parsed_size).ToArray();
@@ -2435,7 +2427,7 @@ namespace NSMyParser
                 }
             }
 
-            if (analyze_check_sum == (byte)(PKT.Header.Len - 8))
+            if (analyze_check_sum == (byte)(PKT.Header.Len - Constants.SENSOR_HEADER_LENGTH_NO_ROUT))
             {
                 return true;
             }
@@ -2468,21 +2460,21 @@ namespace NSMyParser
 
         public static UInt32 ReverseID(UInt32 device_id, int len)
         {
-            int tmp3 = 0, tmp2 = 256;
-            UInt32 tmp1 = device_id;
-            UInt32 out1 = 0;
+            int byte_index = 0, byte_base = 256;
+            UInt32 remaining = device_id;
+            UInt32 reversed = 0;
             //Reverse the byte order of a 32 bit integer
-            for (; tmp3 < len; tmp3++)
+            for (; byte_index < len; byte_index++)
             {
 
-                out1 = (UInt32)(out1 + tmp1 % tmp2);
-                if (tmp3 < len - 1)
+                reversed = (UInt32)(reversed + remaining % byte_base);
+                if (byte_index < len - 1)
                 {
-                    out1 = (UInt32)(out1 * tmp2);
+                    reversed = (UInt32)(reversed * byte_base);
                 }
-                tmp1 = (UInt32)(tmp1 / tmp2);
+                remaining = (UInt32)(remaining / byte_base);
             }
-            return out1;
+            return reversed;
         }
 
         /// <summary>
