@@ -1,6 +1,7 @@
 // Stand-in for AForge.Math (AForge.NET 2.2.5: Complex and FourierTransform), which NuGet does not
-// serve here. It is written for this program from its callers (NSDemoDisplay/frmDemoDisplay.10.cs
-// and .15.cs) and has only the members they use: a complex number and an in-place radix-2 FFT whose
+// serve here. It is written for this program from its callers (NSDemoDisplay/frmDemoDisplay
+// .ChartToolbarAndCurveFilters.cs and .PeakFrequencyAndRainflow.cs) and has only the members
+// they use: a complex number and an in-place radix-2 FFT whose
 // forward transform divides by N and whose backward transform does not.
 using System;
 
