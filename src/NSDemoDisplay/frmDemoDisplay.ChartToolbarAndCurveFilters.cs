@@ -58,7 +58,7 @@ namespace NSDemoDisplay
                 {
                     long sensor_indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(Sensor_ID_hex);
                     // Indexes of 1000 or more are not used to open the properties dialog.
-                    if (sensor_indx < 1000)
+                    if (sensor_indx < Constants.MaxSensorNum)
                     {
                         NSDeviceProperties.frmDeviceProperties f = new NSDeviceProperties.frmDeviceProperties(new NSDeviceProperties.frmDeviceProperties.DevicePropertiesInputArg { USERNAME = Constants.Account.USERNAME, PASSWORD = Constants.Account.PASSWORD, DeviceID_hex = AllClasses.DemoSensorList.Sensor[(int)sensor_indx].Info.DID_Hex, SiteID_hex = AllClasses.DemoSensorList.Sensor[(int)sensor_indx].Info.SID_Hex, OnlineModeEnable = rbServer.Enabled, OnlineMode = rbServer.Checked, From = dateTimePickerFrom.Value.ToUniversalTime(), To = dateTimePickerTo.Value.ToUniversalTime() });
                         // Only a Yes result means the properties changed. Then the row colour, the
@@ -375,7 +375,7 @@ namespace NSDemoDisplay
                 dgSensorListAutoSelect();
                 // 15 is the value meaning no curve is selected. It is restored at the end so a
                 // later menu action cannot act on a stale index.
-                if (Variables.SeriesIndxToRemove < 15)
+                if (Variables.SeriesIndxToRemove < Constants.MaxSeriesNum)
                 {
                     int sensor_indx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DemoSeriesList.Series[Variables.SeriesIndxToRemove].SensorDID);
                     if (sensor_indx < (int)AllClasses.DemoSensorList.Sensor.Count)
@@ -409,7 +409,7 @@ namespace NSDemoDisplay
                     var oAxisStr = main_charts[main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
                     DemoSeriesList.PlotIfActive(main_charts[main_charts.Count - 1]);
                     main_charts[main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = oAxisStr;
-                    Variables.SeriesIndxToRemove = 15;
+                    Variables.SeriesIndxToRemove = (int)Constants.MaxSeriesNum;
                 }
             }
             catch (Exception ex)
@@ -432,7 +432,7 @@ namespace NSDemoDisplay
                 int indx = Variables.SeriesIndxToRemove;
                 // 15 marks that no curve was picked from the context menu, so there is nothing to
                 // filter.
-                if (indx >= 15)
+                if (indx >= Constants.MaxSeriesNum)
                 {
                     CursorStatusUpdate();
                     return;

@@ -183,11 +183,11 @@ namespace NSDemoDisplay
                 { get; set; }
 
                 /// <summary>
-                /// Sized to match MaxNumMotionDTSensorInOneSite (4) and
+                /// Sized by MaxNumMotionDTSensorInOneSite (4) and
                 /// MaxNumMotionDTActuatorInOneSite (1); the index loops assume these lengths.
                 /// </summary>
-                MotionDTPnl[] Sensors = new MotionDTPnl [4];
-                MotionDTPnl[] Actuators = new MotionDTPnl[1];
+                MotionDTPnl[] Sensors = new MotionDTPnl[Constants.MaxNumMotionDTSensorInOneSite];
+                MotionDTPnl[] Actuators = new MotionDTPnl[Constants.MaxNumMotionDTActuatorInOneSite];
 
 
                 public MotionDetectionSite(String AssignedSiteID)

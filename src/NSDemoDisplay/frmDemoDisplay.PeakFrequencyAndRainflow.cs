@@ -332,7 +332,7 @@ namespace NSDemoDisplay
                 string sensorID = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
                 int SelectedSensorIndx = DemoSensorList.GetSensorIndxFromHexID(sensorID);
                 // An index of 1000 or more is taken to mean the lookup found no sensor.
-                if (SelectedSensorIndx < 1000)
+                if (SelectedSensorIndx < Constants.MaxSensorNum)
                 {
                     NSDeviceProperties.frmDeviceProperties frmDeviceProp = new NSDeviceProperties.frmDeviceProperties(new NSDeviceProperties.frmDeviceProperties.DevicePropertiesInputArg
                     {
@@ -627,7 +627,7 @@ namespace NSDemoDisplay
                 QuantityID1 = QuantityBank.GetQuantityDataFormatFromName(btn_RFC_addDF1.Text);
                 // 1000000 is what the lookup returns for a name it does not know. It is treated
                 // the same as having no selection.
-                if (QuantityID1 == 1000000)
+                if (QuantityID1 == NSAllClasses.AllClasses.Constants.UNKNOWN_DATA_FORMAT)
                 {
                     MessageBox.Show("Primary Quantity not selected or invalid. Please re-select the Primary Quantity!");
                     btn_Rainflow_start.Enabled = true;
@@ -649,7 +649,7 @@ namespace NSDemoDisplay
             {
                 QuantityID2 = QuantityBank.GetQuantityDataFormatFromName(btn_RFC_addDF2.Text);
                 // An unknown secondary quantity is sent as 0 rather than stopping the run.
-                if (QuantityID2 == 1000000)
+                if (QuantityID2 == NSAllClasses.AllClasses.Constants.UNKNOWN_DATA_FORMAT)
                 {
                     QuantityID2 = 0;
                 }

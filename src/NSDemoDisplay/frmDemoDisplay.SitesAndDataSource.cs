@@ -37,7 +37,7 @@ namespace NSDemoDisplay
                     CurrentDeviceIndx = DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
                     // GetSensorIndxFromHexID gives a value of 1000 or more when the ID is not in
                     // the list, so only indices below 1000 are used to index Sensor.
-                    if (CurrentDeviceIndx < 1000)
+                    if (CurrentDeviceIndx < Constants.MaxSensorNum)
                     {
                         // Flips DeviceStatus. The active and inactive radio buttons then decide
                         // which group the sensor is listed under after the rebuild.
@@ -130,9 +130,9 @@ namespace NSDemoDisplay
             {
                 // Each motion detection site has four sensor panels and one actuator panel, and
                 // all of them are reset here.
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -146,9 +146,9 @@ namespace NSDemoDisplay
         {
             try
             {
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -162,9 +162,9 @@ namespace NSDemoDisplay
         {
             try
             {
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -178,9 +178,9 @@ namespace NSDemoDisplay
         {
             try
             {
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -242,7 +242,7 @@ namespace NSDemoDisplay
             // A fresh SensorList is created, and all 1000 slots are reset before the local sensor
             // info is added.
             DemoSensorList = new SensorList();
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < Constants.MaxSensorNum; i++)
                 DemoSensorList.ResetAllDataOfOneSensor(i);
             List<DeviceClass> SensorInfoList = new List<DeviceClass>();
 
@@ -371,7 +371,7 @@ namespace NSDemoDisplay
                 {
                     // There are 15 series slots. Only active ones are refilled, from the database
                     // in server mode or from local files in local mode.
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (DemoSeriesList.Series[i].Active)
                         {
@@ -429,9 +429,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[0].SiteID = txtSiteID0.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[0].Text = MotionDTSiteList.Site[0].SiteID;
             }
@@ -447,9 +447,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[1].SiteID = txtSiteID1.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[1].Text = MotionDTSiteList.Site[1].SiteID;
             }
@@ -465,9 +465,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[2].SiteID = txtSiteID2.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[2].Text = MotionDTSiteList.Site[2].SiteID;
             }
@@ -483,9 +483,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[3].SiteID = txtSiteID3.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[3].Text = MotionDTSiteList.Site[3].SiteID;
             }
@@ -514,7 +514,7 @@ namespace NSDemoDisplay
                 // Column 1 holds DID_Hex, as filled in rblocalSelected.
                 string DeviceID = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
                 int indx = DemoSensorList.GetSensorIndxFromHexID(DeviceID);
-                if (indx < 1000)
+                if (indx < Constants.MaxSensorNum)
                 {
                     // The dialog gets the current account, device, site and picker range in UTC.
                     // Online mode counts as on for both server and local sources.
@@ -574,7 +574,7 @@ namespace NSDemoDisplay
             // the range past these starting values.
             BeginTimeToUse = DateTime.Now.ToUniversalTime();
             EndTimeToUse = DateTime.Now.AddYears(-100).ToUniversalTime();
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 // A SensorDID of 0 marks an unused series slot.
                 if (DemoSeriesList.Series[i].SensorDID > 0)
@@ -637,7 +637,7 @@ namespace NSDemoDisplay
         private void ExportDataToTable(TabControl MyTabControlItem, TabPage tabItem, string DID_hex, uint DataFormat)
         {
             int SensorIndx = DemoSensorList.GetSensorIndxFromHexID(DID_hex);
-            if (SensorIndx < 1000)
+            if (SensorIndx < Constants.MaxSensorNum)
             {
                 uint DID = DemoSensorList.Sensor[SensorIndx].Info.DID;
                 // Returns without output if the sensor does not carry this data format.
