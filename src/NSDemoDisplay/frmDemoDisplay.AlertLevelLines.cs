@@ -23,7 +23,7 @@ namespace NSDemoDisplay
             {
 
 
-                double AxisQuantity;
+                double axisInterval;
 
                 // Clear both axes first so a refresh rebuilds every line from lvlCollection and
                 // never stacks copies of old ones.
@@ -63,23 +63,23 @@ namespace NSDemoDisplay
                     // not drawn.
                     if (1 == al.axis)
                     {
-                        AxisQuantity = chart.ChartAreas[0].AxisY.Interval;
+                        axisInterval = chart.ChartAreas[0].AxisY.Interval;
 
                         
                         // Step the maximum up by whole intervals until the level fits, so the grid
-                        // stays aligned. The AxisQuantity > 0 test stops an endless loop when
+                        // stays aligned. The axisInterval > 0 test stops an endless loop when
                         // Interval is 0, which is also the chart's value for an automatic
                         // interval; then the axis is left as is.
-                        while (AxisQuantity > 0 && chart.ChartAreas[0].AxisY.Maximum < al.level) //Exapnd axis to fit the line (Q)
-                            chart.ChartAreas[0].AxisY.Maximum = chart.ChartAreas[0].AxisY.Maximum + AxisQuantity;
-                        while (AxisQuantity > 0 && chart.ChartAreas[0].AxisY.Minimum > al.level)
-                            chart.ChartAreas[0].AxisY.Minimum = chart.ChartAreas[0].AxisY.Minimum - AxisQuantity;
+                        while (axisInterval > 0 && chart.ChartAreas[0].AxisY.Maximum < al.level) //Exapnd axis to fit the line (Q)
+                            chart.ChartAreas[0].AxisY.Maximum = chart.ChartAreas[0].AxisY.Maximum + axisInterval;
+                        while (axisInterval > 0 && chart.ChartAreas[0].AxisY.Minimum > al.level)
+                            chart.ChartAreas[0].AxisY.Minimum = chart.ChartAreas[0].AxisY.Minimum - axisInterval;
 
 
                         double range = chart.ChartAreas[0].AxisY.Maximum - chart.ChartAreas[0].AxisY.Minimum;
                         // After widening, keep about ten grid lines at most. Example: range 0..300
                         // with interval 10 gives 30 steps, so the interval becomes 30.
-                        if ( AxisQuantity > 0 && range / AxisQuantity > 10 )
+                        if ( axisInterval > 0 && range / axisInterval > 10 )
                             chart.ChartAreas[0].AxisY.Interval = range / 10;
 
 
@@ -89,16 +89,16 @@ namespace NSDemoDisplay
                     else
                     if (2 == al.axis)
                     {
-                        AxisQuantity = chart.ChartAreas[0].AxisY2.Interval;
+                        axisInterval = chart.ChartAreas[0].AxisY2.Interval;
 
-                        while (AxisQuantity > 0 && chart.ChartAreas[0].AxisY2.Maximum < al.level) //Exapnd axis to fit the line (Q)
-                            chart.ChartAreas[0].AxisY2.Maximum = chart.ChartAreas[0].AxisY2.Maximum + AxisQuantity;
-                        while (AxisQuantity > 0 && chart.ChartAreas[0].AxisY2.Minimum > al.level)
-                            chart.ChartAreas[0].AxisY2.Minimum = chart.ChartAreas[0].AxisY2.Minimum - AxisQuantity;
+                        while (axisInterval > 0 && chart.ChartAreas[0].AxisY2.Maximum < al.level) //Exapnd axis to fit the line (Q)
+                            chart.ChartAreas[0].AxisY2.Maximum = chart.ChartAreas[0].AxisY2.Maximum + axisInterval;
+                        while (axisInterval > 0 && chart.ChartAreas[0].AxisY2.Minimum > al.level)
+                            chart.ChartAreas[0].AxisY2.Minimum = chart.ChartAreas[0].AxisY2.Minimum - axisInterval;
 
 
                         double range = chart.ChartAreas[0].AxisY2.Maximum - chart.ChartAreas[0].AxisY2.Minimum;
-                        if (AxisQuantity > 0 && range / AxisQuantity > 10)
+                        if (axisInterval > 0 && range / axisInterval > 10)
                             chart.ChartAreas[0].AxisY2.Interval = range / 10;
 
 

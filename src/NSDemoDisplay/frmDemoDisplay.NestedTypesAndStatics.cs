@@ -929,18 +929,18 @@ namespace NSDemoDisplay
                 // Getting (and verifying) levels call.
                 public void   getAndVerifyLevels(SeriesList DemoSeriesList, Chart chart, String username, String SID, String DID, uint dataformat)
                 {
-                    double UNRST, BLIMP, AMBER, JLIMP;
+                    double lvlHH, lvlH, lvlL, lvlLL;
                     // Returns 2 for the right axis, 1 for the left and -1 when the series is not
                     // on this chart; the level then takes that value.
                     int axisInfo = getAxisInfo(DemoSeriesList, chart, DID, dataformat);
                     // The username parameter is not used; the account username is passed instead.
-                    NSDataBaseAccess.MyDataBaseAccess.getAlertLevelsForPlotting(Constants.Account.USERNAME, SID, DID, dataformat, out UNRST, out BLIMP, out AMBER, out JLIMP);
+                    NSDataBaseAccess.MyDataBaseAccess.getAlertLevelsForPlotting(Constants.Account.USERNAME, SID, DID, dataformat, out lvlHH, out lvlH, out lvlL, out lvlLL);
                     // The two outer limits get severity 2 (red) and the two inner ones severity 1
                     // (orange).
-                    verifyAndPushLevels("THRHH", UNRST, 2, axisInfo, dataformat);
-                    verifyAndPushLevels("THRLL", JLIMP, 2, axisInfo, dataformat);
-                    verifyAndPushLevels("THRH", BLIMP, 1, axisInfo, dataformat);
-                    verifyAndPushLevels("THRL", AMBER, 1, axisInfo, dataformat);
+                    verifyAndPushLevels("THRHH", lvlHH, 2, axisInfo, dataformat);
+                    verifyAndPushLevels("THRLL", lvlLL, 2, axisInfo, dataformat);
+                    verifyAndPushLevels("THRH", lvlH, 1, axisInfo, dataformat);
+                    verifyAndPushLevels("THRL", lvlL, 1, axisInfo, dataformat);
                 }
 
                 public void clearLevels()
@@ -991,23 +991,23 @@ namespace NSDemoDisplay
                     // An infinite value means no limit is set, so no level is added.
                     if ((Double.NegativeInfinity != lvl) && (Double.PositiveInfinity != lvl))
                     {
-                        AlertLevel tmp;
+                        AlertLevel newLevel;
 
                         if (severity == 0)
                         {
-                            tmp.colorSetting = Color.Green;
+                            newLevel.colorSetting = Color.Green;
                         }
                         else if (severity == 1)
                         {
-                            tmp.colorSetting = Color.Orange;
+                            newLevel.colorSetting = Color.Orange;
                         }
                         else if (severity == 2)
                         {
-                            tmp.colorSetting = Color.Red;
+                            newLevel.colorSetting = Color.Red;
                         }
                         else
                         {
-                            tmp.colorSetting = Color.Black;
+                            newLevel.colorSetting = Color.Black;
                         }
 
 
@@ -1017,16 +1017,16 @@ namespace NSDemoDisplay
                         // 1, a raw 10 becomes 21.
                         if (RetrievedQuantityCoef.Version > 127) //it should be a version of new ARBIT that sends uncalibrated data
                         {
-                            tmp.level = lvl * RetrievedQuantityCoef.CalibCoef + RetrievedQuantityCoef.CalibOffset;
+                            newLevel.level = lvl * RetrievedQuantityCoef.CalibCoef + RetrievedQuantityCoef.CalibOffset;
                         }  else
                         {
-                            tmp.level = lvl;
+                            newLevel.level = lvl;
                         }
-                            tmp.axis = axisInfo;
-                            tmp.name = lvlName;
-                            tmp.severity = severity;
+                            newLevel.axis = axisInfo;
+                            newLevel.name = lvlName;
+                            newLevel.severity = severity;
 
-                        lvlCollection.Add(tmp);
+                        lvlCollection.Add(newLevel);
                     }
                 }
 
