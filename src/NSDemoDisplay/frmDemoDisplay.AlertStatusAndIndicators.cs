@@ -266,7 +266,7 @@ namespace NSDemoDisplay
 
 
 
-            string s1 =
+            string query =
 
             "SELECT * FROM `" + EscapeSchemaName(frmLogin.Variables.Account.USERNAME) + "`.AlertStatus where idAlert = " + idAlert.ToString() + " order by idAlertStatus desc ";
 
@@ -282,7 +282,7 @@ namespace NSDemoDisplay
 
                 case 0:
 
-                s1 += "limit 10;";
+                query += "limit 10;";
 
                 break;
 
@@ -290,7 +290,7 @@ namespace NSDemoDisplay
 
                 case 1:
 
-                s1 += "limit 100;";
+                query += "limit 100;";
 
                 break;
 
@@ -298,7 +298,7 @@ namespace NSDemoDisplay
 
                 case 2:
 
-                s1 += "limit 1000;";
+                query += "limit 1000;";
 
                 break;
 
@@ -306,7 +306,7 @@ namespace NSDemoDisplay
 
                 case 4:
 
-                s1 += ";";
+                query += ";";
 
                 break;
 
@@ -314,7 +314,7 @@ namespace NSDemoDisplay
 
                 default:
 
-                s1 += "limit 10;";
+                query += "limit 10;";
 
                 break;
 
@@ -322,7 +322,7 @@ namespace NSDemoDisplay
 
 
 
-            frmAlertGeneration.importMysqlTableToDataGridView(s1,dataGridViewStatus);
+            frmAlertGeneration.importMysqlTableToDataGridView(query,dataGridViewStatus);
 
             for( int j = 0; j < dataGridViewStatus.Rows.Count; j++ )
 
@@ -505,14 +505,14 @@ namespace NSDemoDisplay
 
                 {
 
-                int index0 = AllClasses.DemoSensorList.GetSensorIndxFromDecID(SynchronizedStreams[z].DeviceID);
+                int sensorIndx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(SynchronizedStreams[z].DeviceID);
 
                 // The stream index is added to each column name so two streams with the same
                 // device and quantity still get unique column names; an unknown device gives an
                 // empty name part.
-                string col0 =( ( index0 > -1 && index0 < AllClasses.DemoSensorList.Sensor.Count ) ? AllClasses.DemoSensorList.Sensor[index0].Info.CustomizedDeviceName : "" ) + "-" + QuantityBank.GetQuantityNameFromDataFormat(SynchronizedStreams[z].DataFormat) + "-" + z.ToString();
+                string columnName =( ( sensorIndx > -1 && sensorIndx < AllClasses.DemoSensorList.Sensor.Count ) ? AllClasses.DemoSensorList.Sensor[sensorIndx].Info.CustomizedDeviceName : "" ) + "-" + QuantityBank.GetQuantityNameFromDataFormat(SynchronizedStreams[z].DataFormat) + "-" + z.ToString();
 
-                table.Columns.Add(col0);
+                table.Columns.Add(columnName);
 
                 }
 
@@ -602,7 +602,7 @@ namespace NSDemoDisplay
 
             {
 
-            Form a = (Form)sender;
+            Form chartForm = (Form)sender;
 
 
 
@@ -612,7 +612,7 @@ namespace NSDemoDisplay
 
                 {
 
-                if( main_charts[z].Name.Equals(a.Name) )
+                if( main_charts[z].Name.Equals(chartForm.Name) )
 
                     {
 
@@ -628,7 +628,7 @@ namespace NSDemoDisplay
 
 
 
-                        if( DemoSeriesList.Series[k].ChartName.Equals(a.Name) )
+                        if( DemoSeriesList.Series[k].ChartName.Equals(chartForm.Name) )
 
                             {
 
@@ -659,13 +659,13 @@ namespace NSDemoDisplay
 
 
 
-            Form a = (Form)sender;
+            Form chartForm = (Form)sender;
 
             for( int z = 0; z < main_charts.Count; z++ )
 
                 {
 
-                if( main_charts[z].Name.Equals(a.Name) )
+                if( main_charts[z].Name.Equals(chartForm.Name) )
 
                     {
 
@@ -677,7 +677,7 @@ namespace NSDemoDisplay
 
                         {
 
-                        if( DemoSeriesList.Series[k].ChartName.Equals(a.Name) )
+                        if( DemoSeriesList.Series[k].ChartName.Equals(chartForm.Name) )
 
                             {
 
@@ -707,7 +707,7 @@ namespace NSDemoDisplay
 
             Subplot.ImageScaling = ToolStripItemImageScaling.SizeToFit;
 
-            Form a = new Form();
+            Form chartForm = new Form();
 
 
 
@@ -715,19 +715,19 @@ namespace NSDemoDisplay
 
                 new System.ComponentModel.ComponentResourceManager(typeof(frmDemoDisplay));
 
-            a.ShowIcon = false;
+            chartForm.ShowIcon = false;
 
             // The new number comes from the text after the first 11 characters of the last chart's
             // name plus one, so chart names must keep that prefix length and end in an integer.
-            a.Text = "Chart-" + ( int.Parse(main_charts[main_charts.Count() - 1].Name.Substring(11)) + 1 ).ToString();
+            chartForm.Text = "Chart-" + ( int.Parse(main_charts[main_charts.Count() - 1].Name.Substring(11)) + 1 ).ToString();
 
 
 
             // The window takes the chart's name so the closing handler can find the chart and its
             // series by matching names.
-            a.Name = main_charts[main_charts.Count - 1].Name;
+            chartForm.Name = main_charts[main_charts.Count - 1].Name;
 
-            a.FormClosing += new FormClosingEventHandler(main_chart_form_closing);
+            chartForm.FormClosing += new FormClosingEventHandler(main_chart_form_closing);
 
             // The MDI container is rebuilt if the user closed it, since a disposed form cannot be
             // shown again.
@@ -741,9 +741,9 @@ namespace NSDemoDisplay
 
 
 
-            a.MdiParent = graph_forms;
+            chartForm.MdiParent = graph_forms;
 
-            a.Controls.Add(main_charts[main_charts.Count - 1]);
+            chartForm.Controls.Add(main_charts[main_charts.Count - 1]);
 
             main_charts[main_charts.Count - 1].Dock = DockStyle.Fill;
 
@@ -751,7 +751,7 @@ namespace NSDemoDisplay
 
             graph_forms.Show();
 
-            a.Show();
+            chartForm.Show();
 
             // The chart just moved into its own window leaves the main view, so a new empty main
             // chart is made and its curves on both axes are removed.

@@ -456,7 +456,7 @@ namespace NSDemoDisplay
                     // values. Padded samples continue from the last real value with this step
                     // instead of jumping to zero, which keeps the end of the curve from ringing
                     // after filtering.
-                    double Torig = (main_charts[main_charts.Count - 1].Series[indx].Points[start].YValues[0] - main_charts[main_charts.Count - 1].Series[indx].Points[main_charts[main_charts.Count - 1].Series[indx].Points.Count - 1].YValues[0]) / (end - start - main_charts[main_charts.Count - 1].Series[indx].Points.Count);
+                    double padding_step = (main_charts[main_charts.Count - 1].Series[indx].Points[start].YValues[0] - main_charts[main_charts.Count - 1].Series[indx].Points[main_charts[main_charts.Count - 1].Series[indx].Points.Count - 1].YValues[0]) / (end - start - main_charts[main_charts.Count - 1].Series[indx].Points.Count);
 
                     // Real samples are copied as they are. The indices past the last real point
                     // are filled by stepping from the previous sample, so the filling has to run
@@ -467,7 +467,7 @@ namespace NSDemoDisplay
                         if (i < main_charts[main_charts.Count - 1].Series[indx].Points.Count)
                             sample[i - start].Re = main_charts[main_charts.Count - 1].Series[indx].Points[i].YValues[0];
                         else
-                            sample[i - start].Re = sample[i - start - 1].Re + Torig;
+                            sample[i - start].Re = sample[i - start - 1].Re + padding_step;
                     }
                     FourierTransform.FFT(sample, FourierTransform.Direction.Forward);
 
@@ -543,20 +543,20 @@ namespace NSDemoDisplay
                 int indx = Variables.SeriesIndxToRemove;
                 if (main_charts[main_charts.Count - 1].Series[indx].Points.Count > 0)
                 {
-                    List<double> temp = new List<double>();
+                    List<double> jumps = new List<double>();
                     List<double> value = new List<double>();
 
-                    // temp[j] holds the absolute jump from point j to point j+1. value collects
+                    // jumps[j] holds the absolute jump from point j to point j+1. value collects
                     // the Y values from the second point onward.
                     for (int i = 1; i < main_charts[main_charts.Count - 1].Series[indx].Points.Count; i++)
                     {
-                        temp.Add(Math.Abs(main_charts[main_charts.Count - 1].Series[indx].Points[i].YValues[0] - main_charts[main_charts.Count - 1].Series[indx].Points[i - 1].YValues[0]));
+                        jumps.Add(Math.Abs(main_charts[main_charts.Count - 1].Series[indx].Points[i].YValues[0] - main_charts[main_charts.Count - 1].Series[indx].Points[i - 1].YValues[0]));
                         value.Add(main_charts[main_charts.Count - 1].Series[indx].Points[i].YValues[0]);
                     }
                     // The mean and standard deviation are taken over all jumps once, before any
                     // point is removed, so removals do not change the threshold during the pass.
-                    double mnv = new statistic.statistics(temp.ToArray()).mean();
-                    double sdv = new statistic.statistics(temp.ToArray()).s();
+                    double mnv = new statistic.statistics(jumps.ToArray()).mean();
+                    double sdv = new statistic.statistics(jumps.ToArray()).s();
                     int k = 1;
                     // A point is dropped only when the jumps on both sides of it deviate from the
                     // mean jump by more than half of outlier_range standard deviations. A single
@@ -564,9 +564,9 @@ namespace NSDemoDisplay
                     // isolated spike moves both. With a mean of 0.2, sd of 0.1 and outlier_range
                     // of 4, the limit is 0.2, so a point needs both neighbouring jumps outside 0.0
                     // to 0.4 to be removed.
-                    for (int i = 1; i < temp.Count; i++)
+                    for (int i = 1; i < jumps.Count; i++)
                     {
-                        if ((Math.Abs(temp[i - 1] - mnv) > (sdv * Analysis.outlier_range * 0.5)) & (Math.Abs(temp[i] - mnv) > (sdv * Analysis.outlier_range * 0.5)))
+                        if ((Math.Abs(jumps[i - 1] - mnv) > (sdv * Analysis.outlier_range * 0.5)) & (Math.Abs(jumps[i] - mnv) > (sdv * Analysis.outlier_range * 0.5)))
                         {
                             // k is the chart index of the point under test. After a removal the
                             // following points shift down by one, so k is decremented here and
@@ -740,31 +740,31 @@ namespace NSDemoDisplay
         {
             try
             {
-                CalloutAnnotation a = new CalloutAnnotation();
-                a.CalloutStyle = CalloutStyle.Borderline;
-                a.CalloutAnchorCap = LineAnchorCapStyle.Arrow;
-                a.LineColor = Color.Black;
-                a.LineDashStyle = ChartDashStyle.Solid;
-                a.LineWidth = 2;
-                a.BackColor = SystemColors.Info;
-                a.BackSecondaryColor = Color.White;
-                a.AllowTextEditing = true;
-                a.AllowResizing = true;
-                a.AllowAnchorMoving = true;
-                a.AllowMoving = true;
-                a.AllowSelecting = true;
+                CalloutAnnotation callout = new CalloutAnnotation();
+                callout.CalloutStyle = CalloutStyle.Borderline;
+                callout.CalloutAnchorCap = LineAnchorCapStyle.Arrow;
+                callout.LineColor = Color.Black;
+                callout.LineDashStyle = ChartDashStyle.Solid;
+                callout.LineWidth = 2;
+                callout.BackColor = SystemColors.Info;
+                callout.BackSecondaryColor = Color.White;
+                callout.AllowTextEditing = true;
+                callout.AllowResizing = true;
+                callout.AllowAnchorMoving = true;
+                callout.AllowMoving = true;
+                callout.AllowSelecting = true;
                 // The callout is anchored to the point last clicked on the chart and starts with
                 // its box at that point. Its text shows the point's time and value, with the value
                 // rounded to three decimals.
-                a.AnchorDataPoint = clicked_point_on_chart;
-                a.AnchorX = clicked_point_on_chart.XValue;
-                a.AnchorY = clicked_point_on_chart.YValues[0];
-                a.X = a.AnchorX;
-                a.Y = a.AnchorY;
-                a.ForeColor = Color.Black;
-                a.Font = new Font("Arial", 10);
-                a.Text = "   Time: " + DateTime.FromOADate(clicked_point_on_chart.XValue).ToString("yyyy-MM-dd HH':'mm':'ss") + "    Value: " + clicked_point_on_chart.YValues[0].ToString("0.###");
-                main_charts[main_charts.Count - 1].Annotations.Add(a);
+                callout.AnchorDataPoint = clicked_point_on_chart;
+                callout.AnchorX = clicked_point_on_chart.XValue;
+                callout.AnchorY = clicked_point_on_chart.YValues[0];
+                callout.X = callout.AnchorX;
+                callout.Y = callout.AnchorY;
+                callout.ForeColor = Color.Black;
+                callout.Font = new Font("Arial", 10);
+                callout.Text = "   Time: " + DateTime.FromOADate(clicked_point_on_chart.XValue).ToString("yyyy-MM-dd HH':'mm':'ss") + "    Value: " + clicked_point_on_chart.YValues[0].ToString("0.###");
+                main_charts[main_charts.Count - 1].Annotations.Add(callout);
             }
             catch (Exception ex)
             {

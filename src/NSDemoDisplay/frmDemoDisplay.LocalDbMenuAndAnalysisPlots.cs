@@ -116,8 +116,8 @@ namespace NSDemoDisplay
         {
             // The login configuration form is shown modeless, so the steps below run at once
             // rather than after it closes.
-            NSLoginConfig.frmLoginConfig off = new NSLoginConfig.frmLoginConfig();
-            off.Show();
+            NSLoginConfig.frmLoginConfig loginConfig = new NSLoginConfig.frmLoginConfig();
+            loginConfig.Show();
 
             // Replacing the account with a fresh instance signs the user out. The server source,
             // the site list, the charts and the admin-only menus are then disabled or cleared to

@@ -19,53 +19,53 @@ namespace NSDemoDisplay
         private void button2_Click_1(object sender, EventArgs e)
         {
             splitContainer12.Panel2.Controls.Clear();
-            int mtloff;
-            // mtloff is the slice length in minutes. It is one peak-search window, and 1440 is one
+            int slice_minutes;
+            // slice_minutes is the slice length in minutes. It is one peak-search window, and 1440 is one
             // day. Example: index 7 gives 7*1440 = 10080 minutes, one week. Any index not listed,
             // including -1 for no selection, falls back to 6 minutes.
             switch (comboBoxTimeFrame.SelectedIndex)
             {
                 case 0:
-                    mtloff = 15;
+                    slice_minutes = 15;
                     break;
                 case 1:
-                    mtloff = 30;
+                    slice_minutes = 30;
                     break;
                 case 2:
-                    mtloff = 60;
+                    slice_minutes = 60;
                     break;
                 case 3:
-                    mtloff = 240;
+                    slice_minutes = 240;
                     break;
                 case 4:
-                    mtloff = 360;
+                    slice_minutes = 360;
                     break;
                 case 5:
-                    mtloff = 720;
+                    slice_minutes = 720;
                     break;
                 case 6:
-                    mtloff = 1440;
+                    slice_minutes = 1440;
                     break;
                 case 7:
-                    mtloff = 7 * 1440;
+                    slice_minutes = 7 * 1440;
                     break;
                 case 8:
-                    mtloff = 2 * 7 * 1440;
+                    slice_minutes = 2 * 7 * 1440;
                     break;
                 case 9:
-                    mtloff = 30 * 1440;
+                    slice_minutes = 30 * 1440;
                     break;
                 case 10:
-                    mtloff = 3 * 30 * 1440;
+                    slice_minutes = 3 * 30 * 1440;
                     break;
                 case 11:
-                    mtloff = 6 * 30 * 1440;
+                    slice_minutes = 6 * 30 * 1440;
                     break;
                 case 12:
-                    mtloff = 365 * 1440;
+                    slice_minutes = 365 * 1440;
                     break;
                 default:
-                    mtloff = 6;
+                    slice_minutes = 6;
                     break;
             }
             
@@ -138,13 +138,13 @@ namespace NSDemoDisplay
 
                     splitContainer12.Panel2.Controls.Add(chart);
 
-                    // The window walks in UTC steps of mtloff minutes from the From picker. A
+                    // The window walks in UTC steps of slice_minutes minutes from the From picker. A
                     // slice may run past the To picker, because only its start is checked against
                     // it.
                     DateTime Timestart = dateTimePickerFrom.Value.ToUniversalTime();
-                    // TimeStop always stays exactly mtloff minutes after Timestart, since both
+                    // TimeStop always stays exactly slice_minutes minutes after Timestart, since both
                     // move by the same amount at the end of each pass.
-                    DateTime TimeStop = Timestart.AddMinutes(mtloff);
+                    DateTime TimeStop = Timestart.AddMinutes(slice_minutes);
                     while (Timestart < dateTimePickerTo.Value.ToUniversalTime()){
                         List<double> Peaks = new List<double>();
                         List<DateTime> PeaksTime = new List<DateTime>();
@@ -205,8 +205,8 @@ namespace NSDemoDisplay
                             chart.Series.Last().Points.AddXY(PeaksTime[p].ToLocalTime(), Peaks[p]);
                         }
 
-                        Timestart = Timestart.AddMinutes(mtloff);
-                        TimeStop = TimeStop.AddMinutes(mtloff);
+                        Timestart = Timestart.AddMinutes(slice_minutes);
+                        TimeStop = TimeStop.AddMinutes(slice_minutes);
 
                         // The chart is redrawn after each slice so that the plot grows while the
                         // loop runs on the UI thread.

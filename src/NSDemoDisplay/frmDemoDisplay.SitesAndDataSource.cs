@@ -259,18 +259,18 @@ namespace NSDemoDisplay
                 DemoSensorList.Sensor.Add(tempSensor);
                 // Cloning row 0 copies the grid's column layout and cell types. Only the values
                 // and the color are set on the clone.
-                DataGridViewRow CustomerRow = (DataGridViewRow)dgSensorList.Rows[0].Clone();
-                CustomerRow.Cells[0].Value = DemoSensorList.Sensor[ss].Info.CustomizedDeviceName;
-                CustomerRow.Cells[1].Value = DemoSensorList.Sensor[ss].Info.DID_Hex;
-                CustomerRow.Cells[2].Value = DemoSensorList.Sensor[ss].Info.DeviceType;
+                DataGridViewRow sensorRow = (DataGridViewRow)dgSensorList.Rows[0].Clone();
+                sensorRow.Cells[0].Value = DemoSensorList.Sensor[ss].Info.CustomizedDeviceName;
+                sensorRow.Cells[1].Value = DemoSensorList.Sensor[ss].Info.DID_Hex;
+                sensorRow.Cells[2].Value = DemoSensorList.Sensor[ss].Info.DeviceType;
                 SensorListToBeShown.Add(DemoSensorList.Sensor[ss].Info.DID_Hex);
                 // A sensor whose alert has been acknowledged gets color code 0. Otherwise its own
                 // ColorCode is used.
                 if (!DemoSensorList.Sensor[ss].Info.AlertAcked)
-                    UpdatedgSensorListRowColor(CustomerRow, DemoSensorList.Sensor[ss].Info.ColorCode);
+                    UpdatedgSensorListRowColor(sensorRow, DemoSensorList.Sensor[ss].Info.ColorCode);
                 else
-                    UpdatedgSensorListRowColor(CustomerRow, 0);
-                dgSensorList.Rows.Add(CustomerRow);
+                    UpdatedgSensorListRowColor(sensorRow, 0);
+                dgSensorList.Rows.Add(sensorRow);
                 // Each row is selected and then deselected right away, so the grid ends up with no
                 // selection.
                 dgSensorList.Rows[ss].Selected = true;
