@@ -115,7 +115,7 @@ namespace NSDemoDisplay
 
                 // The numeric Quantity code is swapped in place for its name, so later code
                 // reading this cell gets text, not the code.
-                dataGridViewStatus.Rows[k].Cells["Quantity"].Value = QuantityBank.GetQuantityNameFromDataFormat( (uint)Convert.ToInt16( Convert.ToInt16( dataGridViewStatus.Rows[k].Cells["Quantity"].Value ) ) );
+                dataGridViewStatus.Rows[k].Cells["Quantity"].Value = QuantityBank.GetQuantityNameFromDataFormat( (uint)Convert.ToInt16( dataGridViewStatus.Rows[k].Cells["Quantity"].Value ) );
 
 
 
@@ -328,7 +328,7 @@ namespace NSDemoDisplay
 
                 {
 
-                dataGridViewStatus.Rows[j].Cells["Quantity"].Value = QuantityBank.GetQuantityNameFromDataFormat( (uint)Convert.ToInt16( Convert.ToInt16( dataGridViewStatus.Rows[j].Cells["Quantity"].Value ) ) );
+                dataGridViewStatus.Rows[j].Cells["Quantity"].Value = QuantityBank.GetQuantityNameFromDataFormat( (uint)Convert.ToInt16( dataGridViewStatus.Rows[j].Cells["Quantity"].Value ) );
 
 
 
@@ -1029,7 +1029,7 @@ namespace NSDemoDisplay
 
                     chart.ChartAreas[0].AxisY.Title = comboBoxIndicator.Text;
 
-                    chart.Titles.Add(sd.Info.CustomizedDeviceName + "-" + QuantityBank.GetQuantityNameFromDataFormat(dataformat) + "(" + QuantityBank.GetQuantityUnitFromDataFormat((uint)1, dataformat) + ")");
+                    chart.Titles.Add(sd.Info.CustomizedDeviceName + "-" + QuantityBank.GetQuantityNameFromDataFormat(dataformat) + "(" + QuantityBank.GetQuantityUnitFromDataFormat(1, dataformat) + ")");
 
 
 

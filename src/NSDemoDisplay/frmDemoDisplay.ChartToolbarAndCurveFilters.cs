@@ -378,7 +378,7 @@ namespace NSDemoDisplay
                 if (Variables.SeriesIndxToRemove < Constants.MaxSeriesNum)
                 {
                     int sensor_indx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DemoSeriesList.Series[Variables.SeriesIndxToRemove].SensorDID);
-                    if (sensor_indx < (int)AllClasses.DemoSensorList.Sensor.Count)
+                    if (sensor_indx < AllClasses.DemoSensorList.Sensor.Count)
                     {
                         int measurement_indx = AllClasses.DemoSensorList.Sensor[sensor_indx].GetMeasIndexFromDataFormatNum(DemoSeriesList.Series[Variables.SeriesIndxToRemove].DataFormat);
                         uint new_did = AllClasses.DemoSensorList.Sensor[sensor_indx].Info.DID;

@@ -309,7 +309,7 @@ namespace NSDemoDisplay
                 {
                     // At z=0.25 this gives 512*0.5=256, which is why it is capped at 255. It falls
                     // to 0 at z=0.5.
-                    point_color = Color.FromArgb((int)Math.Min((double)(512.0f * ((0.5f - z) / .5f)), 255), 255, 0);
+                    point_color = Color.FromArgb((int)Math.Min(512.0f * ((0.5f - z) / .5f), 255), 255, 0);
                 }
                 else if(z<0.75)
                 {
@@ -334,7 +334,7 @@ namespace NSDemoDisplay
                 // This adds samples while j/count <= i/99, so series i ends near index
                 // i*count/99 and the last series takes the samples up to the end. For example,
                 // with 1000 samples, i=0 adds only index 0 and i=1 adds indexes 1 to 10.
-                for (; j < Streams[1].Time.Count && (double)((double)j / (double)Streams[1].Time.Count) <= (double)((double)i / (double)(point_length - 1)); j++)
+                for (; j < Streams[1].Time.Count && (double)j / Streams[1].Time.Count <= (double)i / (point_length - 1); j++)
                 {
                     scatter_chart.Series[scatter_chart.Series.Count - 1].Points.AddXY(Streams[1].Statistics.dataArray[j], Streams[0].Statistics.dataArray[j]);
                 }

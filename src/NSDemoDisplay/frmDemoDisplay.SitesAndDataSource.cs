@@ -359,7 +359,7 @@ namespace NSDemoDisplay
                     DemoSeriesList.WindowLenInSec = (uint)udWindowSize.Value;
                     // BeginTime is EndTime minus the spinner value. For example, an end of
                     // 12:00:00 with a window of 600 gives a begin of 11:50:00 UTC.
-                    DemoSeriesList.BeginTime = DemoSeriesList.EndTime.AddSeconds(-1.0 * (long)DemoSeriesList.WindowLenInSec);
+                    DemoSeriesList.BeginTime = DemoSeriesList.EndTime.AddSeconds(-1.0 * DemoSeriesList.WindowLenInSec);
                     // The pickers show local time, while DemoSeriesList stores UTC. Values are
                     // converted at each boundary.
                     dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
