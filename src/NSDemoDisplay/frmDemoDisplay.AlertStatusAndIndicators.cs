@@ -711,10 +711,6 @@ namespace NSDemoDisplay
 
 
 
-            System.ComponentModel.ComponentResourceManager resources =
-
-                new System.ComponentModel.ComponentResourceManager(typeof(frmDemoDisplay));
-
             chartForm.ShowIcon = false;
 
             // The new number comes from the text after the first 11 characters of the last chart's
@@ -970,8 +966,6 @@ namespace NSDemoDisplay
                 }
 
 
-
-            QuantityDataStream tempStream = new QuantityDataStream();
 
             // Called once before the work and once after, so the cursor state changes while the
             // plot is built.

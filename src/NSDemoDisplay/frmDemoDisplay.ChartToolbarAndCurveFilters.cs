@@ -451,7 +451,7 @@ namespace NSDemoDisplay
                     end = start + (int)Math.Pow(2, 1 + (int)(Math.Log10((end - start)) / Math.Log10(2)));
                     Complex[] sample = new Complex[end - start];
                     TimeSpan span = DateTime.FromOADate(main_charts[main_charts.Count - 1].Series[indx].Points[start + 1].XValue) - DateTime.FromOADate(main_charts[main_charts.Count - 1].Series[indx].Points[start].XValue);
-                    double fs = (double)(1000.0 / span.TotalMilliseconds);
+                    double fs = 1000.0 / span.TotalMilliseconds;
                     // Slope per padding step, from the difference between the first and last Y
                     // values. Padded samples continue from the last real value with this step
                     // instead of jumping to zero, which keeps the end of the curve from ringing

@@ -26,7 +26,6 @@ namespace NSDemoDisplay
                 // The cursor is added to the last chart in main_charts only. The list must not be
                 // empty, or the index here is -1 and the catch below shows the error.
                 VerticalLineAnnotation VerticalLineAnnotation1 = new VerticalLineAnnotation();
-                int                    count                   = main_charts[main_charts.Count - 1].Annotations.Count;
 
                 // you can also specify string name of axis like "ChartArea1\X"
                 VerticalLineAnnotation1.AxisX = main_charts[main_charts.Count - 1].ChartAreas[0].AxisX;
@@ -71,7 +70,6 @@ namespace NSDemoDisplay
                     main_charts[main_charts.Count - 1].Series[frmDemoDisplay.Variables.SeriesIndxToRemove].Points.Average(p => p.YValues[0]);
 
                 HorizontalLineAnnotation HorizontalLineAnnotation1 = new HorizontalLineAnnotation();
-                int                      count                     = main_charts[main_charts.Count - 1].Annotations.Count;
 
                 // you can also specify string name of axis like "ChartArea1\X"
                 HorizontalLineAnnotation1.AxisX = main_charts[main_charts.Count - 1].ChartAreas[0].AxisX;

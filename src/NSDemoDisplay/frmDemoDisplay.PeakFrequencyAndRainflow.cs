@@ -70,8 +70,6 @@ namespace NSDemoDisplay
             }
             
 
-            QuantityDataStream NoMatter = new QuantityDataStream();
-
             // The band edges and the minimum DFT length are read from their boxes below.
             double number;
             short length;
@@ -271,8 +269,7 @@ namespace NSDemoDisplay
         {
             Point3D[] points3D = dPoints.Select(x => new Point3D((float)ca.AxisX.ValueToPosition(x.XValue), (float)ca.AxisY.ValueToPosition(x.YValues[0]), (float)ca.AxisY.ValueToPosition(x.YValues[1]))).ToArray();
             ca.TransformPoints(points3D);
-            var result = points3D.Select(x => cg.GetAbsolutePoint(new PointF(x.X, x.Y))).ToList();
-            return result;
+            return points3D.Select(x => cg.GetAbsolutePoint(new PointF(x.X, x.Y))).ToList();
         }
 
         void renderLines(List<List<PointF>> data, Graphics graphics, Chart chart, bool curves)

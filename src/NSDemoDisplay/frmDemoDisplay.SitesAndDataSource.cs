@@ -254,9 +254,7 @@ namespace NSDemoDisplay
                 dgSensorList.Rows.Add();
             for (var ss = 0; ss < SensorInfoList.Count; ss++)
             {
-                DeviceClass tempSensor = new DeviceClass();
-                tempSensor = SensorInfoList[ss];//add this because there are some misc senors that needs individual unit conversions.
-                DemoSensorList.Sensor.Add(tempSensor);
+                DemoSensorList.Sensor.Add(SensorInfoList[ss]);//add this because there are some misc senors that needs individual unit conversions.
                 // Cloning row 0 copies the grid's column layout and cell types. Only the values
                 // and the color are set on the clone.
                 DataGridViewRow sensorRow = (DataGridViewRow)dgSensorList.Rows[0].Clone();
@@ -326,24 +324,18 @@ namespace NSDemoDisplay
         /// </summary>
         public static InfoListClass GetTheSensorInfoFromServerForAGivenSite(string SiteID)
         {
-            InfoListClass SensorInfoList = new InfoListClass();
             // Passing "All" as SiteID returns the sensors of every site.
-            SensorInfoList = MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenSite(SiteID);
-            return SensorInfoList;
+            return MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenSite(SiteID);
         }
 
         public static InfoListClass GetTheSensorInfoFromlocalDataForAGivenSite(string SiteID)
         {
-            InfoListClass SensorInfoList = new InfoListClass();
-            SensorInfoList = MyFileOperation.GetTheSensorInfoFromlocalDataForAGivenSite(SiteID);
-            return SensorInfoList;
+            return MyFileOperation.GetTheSensorInfoFromlocalDataForAGivenSite(SiteID);
         }
 
         public static InfoClass GetTheSensorInfoFromServerForAGivenDeviceID(string DeviceID)
         {
-            InfoClass SensorInfo = new InfoClass();
-            SensorInfo = MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenDeviceID(DeviceID);
-            return SensorInfo;
+            return MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenDeviceID(DeviceID);
         }
 
         private void btnChangeWinSize_Click(object sender, EventArgs e)
