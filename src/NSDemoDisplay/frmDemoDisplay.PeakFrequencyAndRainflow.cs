@@ -19,58 +19,56 @@ namespace NSDemoDisplay
         private void button2_Click_1(object sender, EventArgs e)
         {
             splitContainer12.Panel2.Controls.Clear();
-            int mtloff;
-            // mtloff is the slice length in minutes. It is one peak-search window, and 1440 is one
+            int slice_minutes;
+            // slice_minutes is the slice length in minutes. It is one peak-search window, and 1440 is one
             // day. Example: index 7 gives 7*1440 = 10080 minutes, one week. Any index not listed,
             // including -1 for no selection, falls back to 6 minutes.
             switch (comboBoxTimeFrame.SelectedIndex)
             {
                 case 0:
-                    mtloff = 15;
+                    slice_minutes = 15;
                     break;
                 case 1:
-                    mtloff = 30;
+                    slice_minutes = 30;
                     break;
                 case 2:
-                    mtloff = 60;
+                    slice_minutes = 60;
                     break;
                 case 3:
-                    mtloff = 240;
+                    slice_minutes = 240;
                     break;
                 case 4:
-                    mtloff = 360;
+                    slice_minutes = 360;
                     break;
                 case 5:
-                    mtloff = 720;
+                    slice_minutes = 720;
                     break;
                 case 6:
-                    mtloff = 1440;
+                    slice_minutes = 1440;
                     break;
                 case 7:
-                    mtloff = 7 * 1440;
+                    slice_minutes = 7 * 1440;
                     break;
                 case 8:
-                    mtloff = 2 * 7 * 1440;
+                    slice_minutes = 2 * 7 * 1440;
                     break;
                 case 9:
-                    mtloff = 30 * 1440;
+                    slice_minutes = 30 * 1440;
                     break;
                 case 10:
-                    mtloff = 3 * 30 * 1440;
+                    slice_minutes = 3 * 30 * 1440;
                     break;
                 case 11:
-                    mtloff = 6 * 30 * 1440;
+                    slice_minutes = 6 * 30 * 1440;
                     break;
                 case 12:
-                    mtloff = 365 * 1440;
+                    slice_minutes = 365 * 1440;
                     break;
                 default:
-                    mtloff = 6;
+                    slice_minutes = 6;
                     break;
             }
             
-
-            QuantityDataStream NoMatter = new QuantityDataStream();
 
             // The band edges and the minimum DFT length are read from their boxes below.
             double number;
@@ -138,13 +136,13 @@ namespace NSDemoDisplay
 
                     splitContainer12.Panel2.Controls.Add(chart);
 
-                    // The window walks in UTC steps of mtloff minutes from the From picker. A
+                    // The window walks in UTC steps of slice_minutes minutes from the From picker. A
                     // slice may run past the To picker, because only its start is checked against
                     // it.
                     DateTime Timestart = dateTimePickerFrom.Value.ToUniversalTime();
-                    // TimeStop always stays exactly mtloff minutes after Timestart, since both
+                    // TimeStop always stays exactly slice_minutes minutes after Timestart, since both
                     // move by the same amount at the end of each pass.
-                    DateTime TimeStop = Timestart.AddMinutes(mtloff);
+                    DateTime TimeStop = Timestart.AddMinutes(slice_minutes);
                     while (Timestart < dateTimePickerTo.Value.ToUniversalTime()){
                         List<double> Peaks = new List<double>();
                         List<DateTime> PeaksTime = new List<DateTime>();
@@ -205,8 +203,8 @@ namespace NSDemoDisplay
                             chart.Series.Last().Points.AddXY(PeaksTime[p].ToLocalTime(), Peaks[p]);
                         }
 
-                        Timestart = Timestart.AddMinutes(mtloff);
-                        TimeStop = TimeStop.AddMinutes(mtloff);
+                        Timestart = Timestart.AddMinutes(slice_minutes);
+                        TimeStop = TimeStop.AddMinutes(slice_minutes);
 
                         // The chart is redrawn after each slice so that the plot grows while the
                         // loop runs on the UI thread.
@@ -271,8 +269,7 @@ namespace NSDemoDisplay
         {
             Point3D[] points3D = dPoints.Select(x => new Point3D((float)ca.AxisX.ValueToPosition(x.XValue), (float)ca.AxisY.ValueToPosition(x.YValues[0]), (float)ca.AxisY.ValueToPosition(x.YValues[1]))).ToArray();
             ca.TransformPoints(points3D);
-            var result = points3D.Select(x => cg.GetAbsolutePoint(new PointF(x.X, x.Y))).ToList();
-            return result;
+            return points3D.Select(x => cg.GetAbsolutePoint(new PointF(x.X, x.Y))).ToList();
         }
 
         void renderLines(List<List<PointF>> data, Graphics graphics, Chart chart, bool curves)
@@ -332,7 +329,7 @@ namespace NSDemoDisplay
                 string sensorID = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
                 int SelectedSensorIndx = DemoSensorList.GetSensorIndxFromHexID(sensorID);
                 // An index of 1000 or more is taken to mean the lookup found no sensor.
-                if (SelectedSensorIndx < 1000)
+                if (SelectedSensorIndx < Constants.MaxSensorNum)
                 {
                     NSDeviceProperties.frmDeviceProperties frmDeviceProp = new NSDeviceProperties.frmDeviceProperties(new NSDeviceProperties.frmDeviceProperties.DevicePropertiesInputArg
                     {
@@ -627,7 +624,7 @@ namespace NSDemoDisplay
                 QuantityID1 = QuantityBank.GetQuantityDataFormatFromName(btn_RFC_addDF1.Text);
                 // 1000000 is what the lookup returns for a name it does not know. It is treated
                 // the same as having no selection.
-                if (QuantityID1 == 1000000)
+                if (QuantityID1 == NSAllClasses.AllClasses.Constants.UNKNOWN_DATA_FORMAT)
                 {
                     MessageBox.Show("Primary Quantity not selected or invalid. Please re-select the Primary Quantity!");
                     btn_Rainflow_start.Enabled = true;
@@ -649,7 +646,7 @@ namespace NSDemoDisplay
             {
                 QuantityID2 = QuantityBank.GetQuantityDataFormatFromName(btn_RFC_addDF2.Text);
                 // An unknown secondary quantity is sent as 0 rather than stopping the run.
-                if (QuantityID2 == 1000000)
+                if (QuantityID2 == NSAllClasses.AllClasses.Constants.UNKNOWN_DATA_FORMAT)
                 {
                     QuantityID2 = 0;
                 }

@@ -37,7 +37,7 @@ namespace NSDemoDisplay
                     CurrentDeviceIndx = DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
                     // GetSensorIndxFromHexID gives a value of 1000 or more when the ID is not in
                     // the list, so only indices below 1000 are used to index Sensor.
-                    if (CurrentDeviceIndx < 1000)
+                    if (CurrentDeviceIndx < Constants.MaxSensorNum)
                     {
                         // Flips DeviceStatus. The active and inactive radio buttons then decide
                         // which group the sensor is listed under after the rebuild.
@@ -130,9 +130,9 @@ namespace NSDemoDisplay
             {
                 // Each motion detection site has four sensor panels and one actuator panel, and
                 // all of them are reset here.
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -146,9 +146,9 @@ namespace NSDemoDisplay
         {
             try
             {
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -162,9 +162,9 @@ namespace NSDemoDisplay
         {
             try
             {
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -178,9 +178,9 @@ namespace NSDemoDisplay
         {
             try
             {
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnActuatorPanel(i).ResetThePanel();
             }
             catch (Exception myException)
@@ -242,7 +242,7 @@ namespace NSDemoDisplay
             // A fresh SensorList is created, and all 1000 slots are reset before the local sensor
             // info is added.
             DemoSensorList = new SensorList();
-            for (int i = 0; i < 1000; i++)
+            for (int i = 0; i < Constants.MaxSensorNum; i++)
                 DemoSensorList.ResetAllDataOfOneSensor(i);
             List<DeviceClass> SensorInfoList = new List<DeviceClass>();
 
@@ -254,23 +254,21 @@ namespace NSDemoDisplay
                 dgSensorList.Rows.Add();
             for (var ss = 0; ss < SensorInfoList.Count; ss++)
             {
-                DeviceClass tempSensor = new DeviceClass();
-                tempSensor = SensorInfoList[ss];//add this because there are some misc senors that needs individual unit conversions.
-                DemoSensorList.Sensor.Add(tempSensor);
+                DemoSensorList.Sensor.Add(SensorInfoList[ss]);//add this because there are some misc senors that needs individual unit conversions.
                 // Cloning row 0 copies the grid's column layout and cell types. Only the values
                 // and the color are set on the clone.
-                DataGridViewRow CustomerRow = (DataGridViewRow)dgSensorList.Rows[0].Clone();
-                CustomerRow.Cells[0].Value = DemoSensorList.Sensor[ss].Info.CustomizedDeviceName;
-                CustomerRow.Cells[1].Value = DemoSensorList.Sensor[ss].Info.DID_Hex;
-                CustomerRow.Cells[2].Value = DemoSensorList.Sensor[ss].Info.DeviceType;
+                DataGridViewRow sensorRow = (DataGridViewRow)dgSensorList.Rows[0].Clone();
+                sensorRow.Cells[0].Value = DemoSensorList.Sensor[ss].Info.CustomizedDeviceName;
+                sensorRow.Cells[1].Value = DemoSensorList.Sensor[ss].Info.DID_Hex;
+                sensorRow.Cells[2].Value = DemoSensorList.Sensor[ss].Info.DeviceType;
                 SensorListToBeShown.Add(DemoSensorList.Sensor[ss].Info.DID_Hex);
                 // A sensor whose alert has been acknowledged gets color code 0. Otherwise its own
                 // ColorCode is used.
                 if (!DemoSensorList.Sensor[ss].Info.AlertAcked)
-                    UpdatedgSensorListRowColor(CustomerRow, DemoSensorList.Sensor[ss].Info.ColorCode);
+                    UpdatedgSensorListRowColor(sensorRow, DemoSensorList.Sensor[ss].Info.ColorCode);
                 else
-                    UpdatedgSensorListRowColor(CustomerRow, 0);
-                dgSensorList.Rows.Add(CustomerRow);
+                    UpdatedgSensorListRowColor(sensorRow, 0);
+                dgSensorList.Rows.Add(sensorRow);
                 // Each row is selected and then deselected right away, so the grid ends up with no
                 // selection.
                 dgSensorList.Rows[ss].Selected = true;
@@ -326,24 +324,18 @@ namespace NSDemoDisplay
         /// </summary>
         public static InfoListClass GetTheSensorInfoFromServerForAGivenSite(string SiteID)
         {
-            InfoListClass SensorInfoList = new InfoListClass();
             // Passing "All" as SiteID returns the sensors of every site.
-            SensorInfoList = MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenSite(SiteID);
-            return SensorInfoList;
+            return MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenSite(SiteID);
         }
 
         public static InfoListClass GetTheSensorInfoFromlocalDataForAGivenSite(string SiteID)
         {
-            InfoListClass SensorInfoList = new InfoListClass();
-            SensorInfoList = MyFileOperation.GetTheSensorInfoFromlocalDataForAGivenSite(SiteID);
-            return SensorInfoList;
+            return MyFileOperation.GetTheSensorInfoFromlocalDataForAGivenSite(SiteID);
         }
 
         public static InfoClass GetTheSensorInfoFromServerForAGivenDeviceID(string DeviceID)
         {
-            InfoClass SensorInfo = new InfoClass();
-            SensorInfo = MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenDeviceID(DeviceID);
-            return SensorInfo;
+            return MyDataBaseAccess.GetTheSensorInfoFromServerForAGivenDeviceID(DeviceID);
         }
 
         private void btnChangeWinSize_Click(object sender, EventArgs e)
@@ -359,7 +351,7 @@ namespace NSDemoDisplay
                     DemoSeriesList.WindowLenInSec = (uint)udWindowSize.Value;
                     // BeginTime is EndTime minus the spinner value. For example, an end of
                     // 12:00:00 with a window of 600 gives a begin of 11:50:00 UTC.
-                    DemoSeriesList.BeginTime = DemoSeriesList.EndTime.AddSeconds(-1.0 * (long)DemoSeriesList.WindowLenInSec);
+                    DemoSeriesList.BeginTime = DemoSeriesList.EndTime.AddSeconds(-1.0 * DemoSeriesList.WindowLenInSec);
                     // The pickers show local time, while DemoSeriesList stores UTC. Values are
                     // converted at each boundary.
                     dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
@@ -371,7 +363,7 @@ namespace NSDemoDisplay
                 {
                     // There are 15 series slots. Only active ones are refilled, from the database
                     // in server mode or from local files in local mode.
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (DemoSeriesList.Series[i].Active)
                         {
@@ -429,9 +421,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[0].SiteID = txtSiteID0.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[0].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[0].Text = MotionDTSiteList.Site[0].SiteID;
             }
@@ -447,9 +439,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[1].SiteID = txtSiteID1.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[1].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[1].Text = MotionDTSiteList.Site[1].SiteID;
             }
@@ -465,9 +457,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[2].SiteID = txtSiteID2.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[2].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[2].Text = MotionDTSiteList.Site[2].SiteID;
             }
@@ -483,9 +475,9 @@ namespace NSDemoDisplay
             try
             {
                 MotionDTSiteList.Site[3].SiteID = txtSiteID3.Text.ToUpper();
-                for (uint i = 0; i < 4; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTSensorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnSensorPanel(i).ResetThePanel();
-                for (uint i = 0; i < 1; i++)
+                for (uint i = 0; i < Constants.MaxNumMotionDTActuatorInOneSite; i++)
                     MotionDTSiteList.Site[3].ReturnActuatorPanel(i).ResetThePanel();
                 MotionDetectionPanel.TabPages[3].Text = MotionDTSiteList.Site[3].SiteID;
             }
@@ -514,7 +506,7 @@ namespace NSDemoDisplay
                 // Column 1 holds DID_Hex, as filled in rblocalSelected.
                 string DeviceID = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
                 int indx = DemoSensorList.GetSensorIndxFromHexID(DeviceID);
-                if (indx < 1000)
+                if (indx < Constants.MaxSensorNum)
                 {
                     // The dialog gets the current account, device, site and picker range in UTC.
                     // Online mode counts as on for both server and local sources.
@@ -574,7 +566,7 @@ namespace NSDemoDisplay
             // the range past these starting values.
             BeginTimeToUse = DateTime.Now.ToUniversalTime();
             EndTimeToUse = DateTime.Now.AddYears(-100).ToUniversalTime();
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 // A SensorDID of 0 marks an unused series slot.
                 if (DemoSeriesList.Series[i].SensorDID > 0)
@@ -637,7 +629,7 @@ namespace NSDemoDisplay
         private void ExportDataToTable(TabControl MyTabControlItem, TabPage tabItem, string DID_hex, uint DataFormat)
         {
             int SensorIndx = DemoSensorList.GetSensorIndxFromHexID(DID_hex);
-            if (SensorIndx < 1000)
+            if (SensorIndx < Constants.MaxSensorNum)
             {
                 uint DID = DemoSensorList.Sensor[SensorIndx].Info.DID;
                 // Returns without output if the sensor does not carry this data format.
