@@ -1,6 +1,6 @@
 // Stand-in for System.Data.SqlServerCe (Microsoft SQL Server Compact 4.0), which has no build for Mono on
 // Linux and is not served by NuGet. It is written for this program from its callers
-// (NSDataBaseAccess/MyDataBaseAccess.3.cs-.6.cs) and has only the members they use. The session
+// (NSDataBaseAccess/MyDataBaseAccess*.cs) and has only the members they use. The session
 // database is an SQLite file reached through Mono.Data.Sqlite (Mono's GAC); each statement is
 // translated from the SQL CE dialect the program sends into SQLite's before it runs.
 using System.Collections;
@@ -226,7 +226,7 @@ namespace System.Data.SqlServerCe
                 command.CommandText = sql;
                 foreach (SqlCeParameter parameter in parameters.Items)
                 {
-                    // SQL CE refuses a parameter the statement does not use (MyDataBaseAccess.6.cs
+                    // SQL CE refuses a parameter the statement does not use (MyDataBaseAccess.StateLogAndInfoXml.cs
                     // relies on this when an imported file has extra columns); SQLite would ignore it.
                     if (!Regex.IsMatch(sql, "@" + Regex.Escape(parameter.ParameterName.TrimStart('@')) + "\\b", RegexOptions.IgnoreCase))
                     {
