@@ -430,26 +430,26 @@ namespace NSDataBaseAccess
         public static bool FillDataForOneDeviceFromLocaSqlDataBase(uint DID, DateTime StartDateTime, DateTime EndDateTime, UInt32 DataFormat, int mode = 0)
         {
             bool SucceedFlag = false;
-            bool Refld = false;
-            bool AhT = false;
+            bool TwosComp = false;
+            bool InternalTempSensor = false;
             // Both temperature formats store a signed reading. It is converted further down.
             if (DataFormat == 3002 || DataFormat == 22001)
             {//Temperature data formats
-                AhT = true;
+                InternalTempSensor = true;
             }
             if (DataFormat == 3001)
             {
-                Refld = true;
+                TwosComp = true;
             }
             // The device must already be in DemoSensorList. The index is used below without a
             // range check.
-            int TemperatureCalibrationForADeviceFromLocaSqlDataBase = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromDecID(DID);
-            var Name = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Info.DID_Hex;
-            var GetMeasIndexFromDataFormatNum = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].GetMeasIndexFromDataFormatNum(DataFormat);
+            int DevicesIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromDecID(DID);
+            var Name = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.DID_Hex;
+            var MeasIndx = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].GetMeasIndexFromDataFormatNum(DataFormat);
             int SpannedDate;
             Int32 i = 0;
-            NSAllClasses.AllClasses.QuantityDataStream single = new NSAllClasses.AllClasses.QuantityDataStream();
-            NSAllClasses.AllClasses.QuantityDataStream Temp = new NSAllClasses.AllClasses.QuantityDataStream();
+            NSAllClasses.AllClasses.QuantityDataStream DataStream = new NSAllClasses.AllClasses.QuantityDataStream();
+            NSAllClasses.AllClasses.QuantityDataStream TempDataStream = new NSAllClasses.AllClasses.QuantityDataStream();
 
             // Only the outer call (mode 0) loads the temperature calibration. The nested call made
             // for the temperature stream passes 1, so the calibration is not reloaded.
@@ -458,26 +458,26 @@ namespace NSDataBaseAccess
                 GetTempCalibrationForADeviceFromLocaSqlDataBase(Name);
             }
 
-            var FirmwareVersion = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Info.FirmwareVersion;
+            var FirmwareVersion = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.FirmwareVersion;
 
-            single.TempCoef = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Data.Stream[GetMeasIndexFromDataFormatNum].TempCoef;
-            single.TempOff = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Data.Stream[GetMeasIndexFromDataFormatNum].TempOff;
-            single.TempCalibDF = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Data.Stream[GetMeasIndexFromDataFormatNum].TempCalibDF;
-            single.Offset = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Data.Stream[GetMeasIndexFromDataFormatNum].Offset;
-            single.Coef = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Data.Stream[GetMeasIndexFromDataFormatNum].Coef;
-            single.DecimalPointNum = NSAllClasses.AllClasses.QuantityBank.GetTheNumberOfDecimalPointFromDataFormat(FirmwareVersion, NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Info.Sync_DataFormat[GetMeasIndexFromDataFormatNum]);
+            DataStream.TempCoef = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Data.Stream[MeasIndx].TempCoef;
+            DataStream.TempOff = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Data.Stream[MeasIndx].TempOff;
+            DataStream.TempCalibDF = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Data.Stream[MeasIndx].TempCalibDF;
+            DataStream.Offset = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Data.Stream[MeasIndx].Offset;
+            DataStream.Coef = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Data.Stream[MeasIndx].Coef;
+            DataStream.DecimalPointNum = NSAllClasses.AllClasses.QuantityBank.GetTheNumberOfDecimalPointFromDataFormat(FirmwareVersion, NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.Sync_DataFormat[MeasIndx]);
 
 
-            single.DataFormat = DataFormat;
+            DataStream.DataFormat = DataFormat;
 
 
             // DataFormat / 1000 is integer division, so for example 2005 and 2999 both give 2, and
             // every 2xxx and 18xxx format is matched. Their temperature stream (TempCalibDF) is
             // loaded first. This makes it available to GetStream further down.
-            if ((DataFormat / 1000 == 2) | (DataFormat / 1000 == 18) | (DataFormat == 7) | (single.TempCoef != 0))
+            if ((DataFormat / 1000 == 2) | (DataFormat / 1000 == 18) | (DataFormat == 7) | (DataStream.TempCoef != 0))
             {
                 //Need Temperature information to calibrate data
-                FillDataForOneDeviceFromLocaSqlDataBase(DID, StartDateTime, EndDateTime, single.TempCalibDF, mode = 1);
+                FillDataForOneDeviceFromLocaSqlDataBase(DID, StartDateTime, EndDateTime, DataStream.TempCalibDF, mode = 1);
             }
             // These three displacement formats are computed by another routine. This method then
             // returns true whatever the result.
@@ -623,10 +623,10 @@ namespace NSDataBaseAccess
             if (conn.State != ConnectionState.Closed) { conn.Close(); }
 
             // The temperature stream is fetched only when compensation is configured. Otherwise
-            // Temp stays an empty stream.
-            if ((single.TempCoef != 0) | (single.TempOff != 0))
+            // TempDataStream stays an empty stream.
+            if ((DataStream.TempCoef != 0) | (DataStream.TempOff != 0))
             {
-                Temp = NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Data.GetStream(single.TempCalibDF);
+                TempDataStream = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Data.GetStream(DataStream.TempCalibDF);
             }
 
 
@@ -662,12 +662,12 @@ namespace NSDataBaseAccess
 
 
                 ivalue = Convert.ToInt32(dt.Rows[iCounter]["Value"]);
-                if (Refld)
+                if (TwosComp)
                 {
                     ivalue = NSAllClasses.AllClasses.OneByteTwosComp((byte)ivalue); //original passed value is negative, but stored as positive. thus need to cut the number of digits from 16 to 8.
                 }
 
-                if (AhT)
+                if (InternalTempSensor)
                 {
                     ivalue = NSAllClasses.AllClasses.InternalTempTwosComp((byte)ivalue);///two's complement
                 }
@@ -683,24 +683,24 @@ namespace NSDataBaseAccess
                 // to row and the match works as a single forward merge. A row with no temperature
                 // sample at exactly the same time is dropped. This branch does not fill SeqNo, so
                 // SeqNo can be shorter than Value.
-                if (single.TempCoef != 0)
+                if (DataStream.TempCoef != 0)
                 {
-                    single.TempOff = 0;
-                    for (Int32 j = i; j < Temp.Value.Count; j++)
+                    DataStream.TempOff = 0;
+                    for (Int32 j = i; j < TempDataStream.Value.Count; j++)
                     {
-                        if (Temp.Time[j].Equals(System.Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"])))
+                        if (TempDataStream.Time[j].Equals(System.Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"])))
                         {
-                            Int32 TempADC = Temp.Value[j];
+                            Int32 TempADC = TempDataStream.Value[j];
                             // Since TempOff was just set to 0, this is raw − TempCoef × TempADC.
                             // For example, 1000 − 0.5 × 200 gives 900.
-                            Int32 ADCValue = (Int32)(ivalue - (single.TempCoef * ((double)TempADC - single.TempOff)));
-                            single.Value.Add(ADCValue);
-                            single.Time.Add(Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"]));
+                            Int32 ADCValue = (Int32)(ivalue - (DataStream.TempCoef * (TempADC - DataStream.TempOff)));
+                            DataStream.Value.Add(ADCValue);
+                            DataStream.Time.Add(Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"]));
                             SucceedFlag = true;
                             i = j;
                             break;
                         }
-                        else if (Temp.Time[j].ToOADate() > (Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"]).ToOADate()))
+                        else if (TempDataStream.Time[j].ToOADate() > (Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"]).ToOADate()))
                         {
                             i = j;
                             break;
@@ -709,18 +709,18 @@ namespace NSDataBaseAccess
                 }
                 else
                 {
-                    single.Value.Add(ivalue);
-                    single.SeqNo.Add(Convert.ToByte(dt.Rows[iCounter]["SeqNo"]));
-                    single.Time.Add(Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"]));
+                    DataStream.Value.Add(ivalue);
+                    DataStream.SeqNo.Add(Convert.ToByte(dt.Rows[iCounter]["SeqNo"]));
+                    DataStream.Time.Add(Convert.ToDateTime(dt.Rows[iCounter]["MY_UTC_TIME"]));
                     SucceedFlag = true;
                 }
             }
 
 
 
-            double modifiedCoef = single.Coef;
-            double modifiedOffset = single.Offset;
-            var CalibratedInfoQuantity = NSAllClasses.AllClasses.QuantityBank.GetQuantityPlottingInfo(single.DataFormat, source: 1);
+            double modifiedCoef = DataStream.Coef;
+            double modifiedOffset = DataStream.Offset;
+            var CalibratedInfoQuantity = NSAllClasses.AllClasses.QuantityBank.GetQuantityPlottingInfo(DataStream.DataFormat, source: 1);
 
             // For quantity versions above 127, the bank's extra calibration is folded into one
             // offset and one coefficient, so the result equals (raw − Offset) × Coef × CalibCoef +
@@ -728,19 +728,19 @@ namespace NSDataBaseAccess
             // an offset of 75 and a coefficient of 0.2. Raw 200 then gives 25.
             if (CalibratedInfoQuantity.Version > 127)
             {
-                modifiedOffset = single.Offset - (CalibratedInfoQuantity.CalibOffset / (single.Coef * CalibratedInfoQuantity.CalibCoef));
-                modifiedCoef = single.Coef * CalibratedInfoQuantity.CalibCoef;
+                modifiedOffset = DataStream.Offset - (CalibratedInfoQuantity.CalibOffset / (DataStream.Coef * CalibratedInfoQuantity.CalibCoef));
+                modifiedCoef = DataStream.Coef * CalibratedInfoQuantity.CalibCoef;
             }
 
-            // Statistics are computed on the converted values rounded to 4 decimals. single.Value
+            // Statistics are computed on the converted values rounded to 4 decimals. DataStream.Value
             // itself keeps the raw, compensated integers.
-            single.Statistics = new statistic.statistics(single.Value.Select(integer => Math.Round((integer - modifiedOffset) * modifiedCoef, 4)).ToList().ToArray());
+            DataStream.Statistics = new statistic.statistics(DataStream.Value.Select(integer => Math.Round((integer - modifiedOffset) * modifiedCoef, 4)).ToList().ToArray());
 
 
             // The flag is set before AddStream places the stream in this format's measurement
             // slot.
-            NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].Info.ANewQuantityIsJustAdded = true;
-            NSAllClasses.AllClasses.DemoSensorList.Sensor[TemperatureCalibrationForADeviceFromLocaSqlDataBase].AddStream(single, GetMeasIndexFromDataFormatNum);
+            NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.ANewQuantityIsJustAdded = true;
+            NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].AddStream(DataStream, MeasIndx);
             return SucceedFlag;
 
         }
