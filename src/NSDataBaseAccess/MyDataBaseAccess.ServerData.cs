@@ -144,7 +144,6 @@ namespace NSDataBaseAccess
             }
 
             bool TwosComp = false;
-            bool InternalTempSensor = false;
             bool IntTempSensorInPascal = false;
 
             int MeasIndx;
@@ -176,7 +175,7 @@ namespace NSDataBaseAccess
             if (DownSampleRate == 2)
             {
 
-                // OrderingTime is the Unix time in ms minus Optional. Line 425 makes the same
+                // OrderingTime is the Unix time in ms minus Optional. The read loop below makes the same
                 // subtraction on the returned timestamp, so the ordering and the stored times
                 // agree.
                 SqlStatement = "SELECT UNIX_TIMESTAMP(Time)*1000 - Optional as OrderingTime, Time as MY_UTC_TIME,Value, SeqNo, Optional from Data_" + AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.SID_Hex.Replace("-", "") + ".`Data." + AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.DID_Hex.Replace("-", "") + "." + AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.SID_Hex.Replace("-", "") + "." + DataFormat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "`";
@@ -369,10 +368,10 @@ namespace NSDataBaseAccess
             }
 
             // Any earlier reader is closed first, because the shared connection can hold only one
-            // open reader. The "limit 10" text is replaced at line 352 before the command is
+            // open reader. The "limit 10" text is replaced below before the command is
             // executed.
             Variables.cmd = new MySqlCommand(SqlStatement + " limit 10", Variables.conn);
-            Variables.cmd.CommandTimeout = 120;
+            Variables.cmd.CommandTimeout = Constants.MySqlCommandExecTimeOut;
             Variables.reader.Close();
 
             if (Variables.conn.State == ConnectionState.Closed)
@@ -409,7 +408,6 @@ namespace NSDataBaseAccess
                 return false;
             }
             DateTime timeStamp = new DateTime();
-            DateTime now = new DateTime();
             double data = 0;
             double result = 0;
             TimeSpan Ti = new TimeSpan();
@@ -484,8 +482,7 @@ namespace NSDataBaseAccess
                     if(DownSampleRate == 2)
                     {
                         Int32 timeOffSetInMilliSec = Convert.ToInt32(Variables.reader.GetString("Optional"));
-                        now = timeStamp;
-                        timeStamp = now.AddMilliseconds(-timeOffSetInMilliSec);
+                        timeStamp = timeStamp.AddMilliseconds(-timeOffSetInMilliSec);
                     }
 
                     //should use temperature data
