@@ -326,7 +326,7 @@ namespace NSDataBaseAccess
 
 					// Info has ten slots M1..M10 with matching COF and DOF columns. A slot becomes
 					// a stream only when all three are filled.
-					for (int j = 0; j < 10; j++)
+					for (int j = 0; j < NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor; j++)
 					{
 						if (dt.Rows[i]["M" + (j + 1)].ToString().Length > 0)
 						{
@@ -453,7 +453,7 @@ namespace NSDataBaseAccess
 						// the format is below 32767.
 						if (ColumnVer == 11 && FirstEmptyColumnWithMatchingFMEnd > 0 && uint.Parse(TableName[2]) < 32767)
 						{
-							QueryString = "update Info set M" + FirstEmptyColumnWithMatchingFMEnd + "= " + TableName[2] + ",COF" + FirstEmptyColumnWithMatchingFMEnd + "=  '" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibCoef.ToString("0.########", System.Globalization.CultureInfo.InvariantCulture) + "', DOF" + FirstEmptyColumnWithMatchingFMEnd + "= '" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibOffset.ToString("0.######", System.Globalization.CultureInfo.InvariantCulture) + "' where DID = @DID;";
+							QueryString = "update Info set M" + FirstEmptyColumnWithMatchingFMEnd + "= " + TableName[2] + ",COF" + FirstEmptyColumnWithMatchingFMEnd + "=  '" + AllClasses.QuantityBank.FindTheQuantityInfo(AllClasses.Constants.ALL_DEVICES_VERSION, uint.Parse(TableName[2])).CalibCoef.ToString("0.########", System.Globalization.CultureInfo.InvariantCulture) + "', DOF" + FirstEmptyColumnWithMatchingFMEnd + "= '" + AllClasses.QuantityBank.FindTheQuantityInfo(AllClasses.Constants.ALL_DEVICES_VERSION, uint.Parse(TableName[2])).CalibOffset.ToString("0.######", System.Globalization.CultureInfo.InvariantCulture) + "' where DID = @DID;";
 
 							try
 							{
@@ -485,7 +485,7 @@ namespace NSDataBaseAccess
 					string temp = TableName[1].Insert(2, "-").Insert(5, "-").Insert(8, "-");
 					// A device that has a data table but no Info row gets a new row with STT '1',
 					// FirmVer '2', and its format in slot 1 with that quantity's calibration.
-					QueryString = "insert into Info (DID,STT,FirmVer,M1,COF1,DOF1) values (@DID,'1','2','" + TableName[2] + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibCoef.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(1, uint.Parse(TableName[2])).CalibOffset.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');";
+					QueryString = "insert into Info (DID,STT,FirmVer,M1,COF1,DOF1) values (@DID,'1','2','" + TableName[2] + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(AllClasses.Constants.ALL_DEVICES_VERSION, uint.Parse(TableName[2])).CalibCoef.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(AllClasses.Constants.ALL_DEVICES_VERSION, uint.Parse(TableName[2])).CalibOffset.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');";
 					try
 					{
 						if (conn.State != System.Data.ConnectionState.Open)
@@ -555,12 +555,12 @@ namespace NSDataBaseAccess
 
 						// Only the first ten streams fit the ten Info slots; later streams get a
 						// table but no slot.
-						if (i < 10)
+						if (i < NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor)
 						{
 							int k = 1;
 							int FirstEmptyColumn = 0;
 							bool AlreadyExists = false;
-							for (k = 1; k <= 10; k++)
+							for (k = 1; k <= NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor; k++)
 							{
 								if (dt.Rows[0]["M" + k].ToString().Length > 0)
 								{
@@ -656,7 +656,7 @@ namespace NSDataBaseAccess
 						{
 							CreatLocalDBTableIfNotExists(Device.Info.DID_Hex, Device.Data.Stream[i].DataFormat.ToString());
 
-							if (i < 10)
+							if (i < NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor)
 							{
 								QueryString = "update Info set M" + (i + 1) + "=" + Device.Data.Stream[i].DataFormat.ToString() + ",COF" + (i + 1) + "=" + Device.Data.Stream[i].Coef.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",DOF" + (i + 1) + "=" + Device.Data.Stream[i].Offset.ToString(System.Globalization.CultureInfo.InvariantCulture) + " where DID = @DID;";
 								try

@@ -86,7 +86,7 @@ namespace NSDataBaseAccess
                 // The Info row holds ten slots, M1..M10 with matching COF1..COF10 and DOF1..DOF10.
                 // A format of 0 marks an empty slot and is skipped, so Sync_DataFormat and the
                 // added streams list only the used slots, in slot order.
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor; i++)
                 {
 
                     UInt32 DataFormat = Convert.ToUInt32(MyDataBaseAccess.Variables.reader.GetString("M" + (i + 1).ToString()));
@@ -179,7 +179,7 @@ namespace NSDataBaseAccess
 
                 singleSensorInfo.CustomizedSiteName = Site_Current_Name;
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor; i++)
                 {
 
                     UInt32 DataFormat = Convert.ToUInt32(MyDataBaseAccess.Variables.reader.GetString("M" + (i + 1).ToString()));
@@ -292,7 +292,7 @@ namespace NSDataBaseAccess
                 singleSensorInfo.FirmwareVersion = Convert.ToUInt32(MyDataBaseAccess.Variables.reader.GetString("FirmVer"));
 
 
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor; i++)
                 {
 
                     // All ten slots are kept here, zeros included, so index k in Sync_DataFormat

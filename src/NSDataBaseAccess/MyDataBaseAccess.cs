@@ -105,7 +105,7 @@ namespace NSDataBaseAccess
                 i = 0;
                 // Only as many distinct formats as Sync_DataFormat has slots (ten, as the Info
                 // table's M1-M10) are kept; further rows are ignored, and unused slots stay 0.
-                AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.AddRange(new uint[10]);
+                AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.AddRange(new uint[NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor]);
                 while (Variables.reader.Read() && i < AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.Count)
                 {
                     AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat[i] =
@@ -165,7 +165,7 @@ namespace NSDataBaseAccess
                 Variables.reader = Variables.cmd.ExecuteReader();
                 Variables.reader.Read();
                 // Slot n holds column M(n+1), zeros included.
-                AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.AddRange(new uint[10]);
+                AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat.AddRange(new uint[NSDemoDisplay.frmDemoDisplay.Constants.MaxSyncQuantityAvaiableForOneSensor]);
                 AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat[0] =
                     Convert.ToUInt32(Variables.reader.GetString("M1"));
                 AllClasses.DemoSensorList.Sensor[k].Info.Sync_DataFormat[1] =
@@ -226,7 +226,7 @@ namespace NSDataBaseAccess
             bool isDataForRange = false;
             List<string> Values = new List<string>();
             // Indexes of 1000 or more skip the upload entirely and the method still returns true.
-            if (DevIndx < 1000)
+            if (DevIndx < NSDemoDisplay.frmDemoDisplay.Constants.MaxSensorNum)
             {
                 Query += "insert into Data (SiteID,DeviceID,SeqNo,Time,DataFormat,Value) values";
                 string FileName = AllClasses.DemoSensorList.Sensor[DevIndx].Info.FileName;
