@@ -20,13 +20,13 @@ namespace NSDataBaseAccess
 			try
 			{
 				NSSerialTerminal.frmTerminal.LocalDBDataOffset++;
-				NSSerialTerminal.frmTerminal.LocalDB d = new NSSerialTerminal.frmTerminal.LocalDB();
+				NSSerialTerminal.frmTerminal.LocalDB Entry = new NSSerialTerminal.frmTerminal.LocalDB();
 
 				// One table per device and format, e.g. DID_Hex "12-34-56-78" and format 5 give
 				// "Data_12345678_5".
-				d.DataTable = "Data_" + Device.Info.DID_Hex.Replace("-", "") + "_" + DataFormat;
+				Entry.DataTable = "Data_" + Device.Info.DID_Hex.Replace("-", "") + "_" + DataFormat;
 
-				d.DataQuery = "";
+				Entry.DataQuery = "";
 
 				// The sample is stamped TimeOffset milliseconds before ABS_Time, e.g. 10:00:00.500
 				// with offset 200 gives 10:00:00.300.
@@ -34,7 +34,7 @@ namespace NSDataBaseAccess
 				// Builds the tail of an INSERT ... SELECT: SiteID, SeqNo, quoted time and value,
 				// in the column order used by the insert. SID is cast to Int16 to match the
 				// smallint column.
-				d.DataQuery += "" + (Int16)Device.Info.SID + "," + SeqNo + ",'" + ABS_Time.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'," + Value + "";
+				Entry.DataQuery += "" + (Int16)Device.Info.SID + "," + SeqNo + ",'" + ABS_Time.ToString("yyyy-MM-dd HH:mm:ss.fff") + "'," + Value + "";
 
 				for (int i = 0; i < Device.Data.Stream.Count; i++)
 				{
@@ -46,7 +46,7 @@ namespace NSDataBaseAccess
 				// keeping arrival order.
 				if (NSSerialTerminal.frmTerminal.LocalDBBusy)
 				{
-					NSSerialTerminal.frmTerminal.LocalDBDataQuery_buffer.AddLast(d);
+					NSSerialTerminal.frmTerminal.LocalDBDataQuery_buffer.AddLast(Entry);
 				}
 				else
 				{
@@ -64,7 +64,7 @@ namespace NSDataBaseAccess
 							NSSerialTerminal.frmTerminal.LocalDBDataQuery_buffer.Clear();
 						}
 
-						NSSerialTerminal.frmTerminal.LocalDBDataQuery.AddLast(d);
+						NSSerialTerminal.frmTerminal.LocalDBDataQuery.AddLast(Entry);
 
 						NSSerialTerminal.frmTerminal.LocalDBBusy = false;
 					}
@@ -122,8 +122,8 @@ namespace NSDataBaseAccess
 
 						try
 						{
-							SqlCeCommand cmd5 = new SqlCeCommand("INSERT INTO " + QuoteTableName(TableName) + "  (SiteID,SeqNo,Time,Value) select " + NSSerialTerminal.frmTerminal.LocalDBDataQuery.First.Value.DataQuery, conn);
-							SqlCeDataReader rdr5 = cmd5.ExecuteReader();
+							SqlCeCommand InsertCommand = new SqlCeCommand("INSERT INTO " + QuoteTableName(TableName) + "  (SiteID,SeqNo,Time,Value) select " + NSSerialTerminal.frmTerminal.LocalDBDataQuery.First.Value.DataQuery, conn);
+							InsertCommand.ExecuteReader();
 
 							// The entry is removed after its insert succeeds, or after an error
 							// other than a missing table, so when the catch below creates the
@@ -227,7 +227,7 @@ namespace NSDataBaseAccess
 				AllClasses.DeviceClass TempDevice = AllClasses.DemoSensorList.GetDeviceFromHexID(DID_in_Hex);
 				// Rows come newest first, and only the first row seen for each data format is
 				// applied, so the latest calibration per format wins.
-				string str5 = "select * from TempCalib where DID = @DID order by Time desc";
+				string QueryString = "select * from TempCalib where DID = @DID order by Time desc";
 
 				SqlCeConnection conn = new SqlCeConnection(MyDataBaseAccess.Variables.Local_DB_Connection_String);
 				DataTable dt = new DataTable();
@@ -237,9 +237,9 @@ namespace NSDataBaseAccess
 					if (conn.State != System.Data.ConnectionState.Open)
 						conn.Open();
 
-					SqlCeCommand cmd5 = new SqlCeCommand(str5, conn);
-					cmd5.Parameters.AddWithValue("@DID", DID_in_Hex);
-					SqlCeDataAdapter da = new SqlCeDataAdapter(cmd5);
+					SqlCeCommand SelectCommand = new SqlCeCommand(QueryString, conn);
+					SelectCommand.Parameters.AddWithValue("@DID", DID_in_Hex);
+					SqlCeDataAdapter da = new SqlCeDataAdapter(SelectCommand);
 					da.Fill(dt);
 				}
 				catch (SqlCeException err)
@@ -482,7 +482,7 @@ namespace NSDataBaseAccess
 				{
 					// Restores the hyphenated ID form, e.g. "12345678" becomes "12-34-56-78",
 					// because Info rows hold DID with hyphens.
-					string temp = TableName[1].Insert(2, "-").Insert(5, "-").Insert(8, "-");
+					string DID_Hex = TableName[1].Insert(2, "-").Insert(5, "-").Insert(8, "-");
 					// A device that has a data table but no Info row gets a new row with STT '1',
 					// FirmVer '2', and its format in slot 1 with that quantity's calibration.
 					QueryString = "insert into Info (DID,STT,FirmVer,M1,COF1,DOF1) values (@DID,'1','2','" + TableName[2] + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(AllClasses.Constants.ALL_DEVICES_VERSION, uint.Parse(TableName[2])).CalibCoef.ToString(System.Globalization.CultureInfo.InvariantCulture) + "','" + AllClasses.QuantityBank.FindTheQuantityInfo(AllClasses.Constants.ALL_DEVICES_VERSION, uint.Parse(TableName[2])).CalibOffset.ToString(System.Globalization.CultureInfo.InvariantCulture) + "');";
@@ -492,7 +492,7 @@ namespace NSDataBaseAccess
 							conn.Open();
 
 						SqlCeCommand myCeCommand1 = new SqlCeCommand(QueryString, conn);
-						myCeCommand1.Parameters.AddWithValue("@DID", temp);
+						myCeCommand1.Parameters.AddWithValue("@DID", DID_Hex);
 						SqlCeDataReader rdr1 = myCeCommand1.ExecuteReader();
 					}
 					catch (SqlCeException err)
@@ -725,8 +725,8 @@ namespace NSDataBaseAccess
 					if (conn.State != System.Data.ConnectionState.Open)
 						conn.Open();
 
-					SqlCeCommand cmd4 = new SqlCeCommand(QueryString, conn);
-					SqlCeDataAdapter da = new SqlCeDataAdapter(cmd4);
+					SqlCeCommand SelectCommand = new SqlCeCommand(QueryString, conn);
+					SqlCeDataAdapter da = new SqlCeDataAdapter(SelectCommand);
 					DataTable dt = new DataTable();
 					da.Fill(dt);
 

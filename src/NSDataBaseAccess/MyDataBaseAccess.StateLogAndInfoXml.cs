@@ -369,12 +369,12 @@ namespace NSDataBaseAccess
                     // The old table is kept under a timestamped name, e.g.
                     // "Info2024-01-31--14-05-09", so each import leaves one backup table. Two
                     // imports within the same second would collide on the name.
-                    string info = "Info" + System.DateTime.UtcNow.ToString("yyyy-MM-dd--HH-mm-ss");
+                    string backupTableName = "Info" + System.DateTime.UtcNow.ToString("yyyy-MM-dd--HH-mm-ss");
 
                     // Renaming comes before CREATE TABLE because both use the name Info. If the
                     // rename fails, the import stops before anything is dropped or inserted.
                     SqlCeCommand command = new SqlCeCommand(
-                    "sp_rename 'Info', '" + info + "' ", connection);
+                    "sp_rename 'Info', '" + backupTableName + "' ", connection);
                     command.ExecuteNonQuery();
 
                     command.CommandText = "CREATE TABLE Info (  DID nvarchar(11) NULL,TTL nvarchar(100) NULL,DES nvarchar(100) NULL,TYP nvarchar(100) NULL,PFil nvarchar(11) NULL,STT tinyint NULL,SID nvarchar(11) NULL,FirmVer tinyint NULL,M1 integer NULL,DOF1 float NULL,COF1 float NULL,M2 integer NULL,DOF2 float NULL,COF2 float NULL,M3 integer NULL,DOF3 float NULL,COF3 float NULL,M4 integer NULL,DOF4 float NULL,COF4 float NULL,M5 integer NULL,DOF5 float  NULL,COF5 float  NULL,M6 integer NULL,DOF6 float  NULL,COF6 float  NULL,M7 integer NULL,DOF7 float  NULL,COF7 float  NULL,M8 integer NULL,DOF8 float  NULL,COF8 float  NULL,M9 integer NULL,DOF9 float  NULL,COF9 float  NULL,M10 integer NULL,DOF10 float  NULL,COF10 float  NULL,Last_Update datetime NULL,idInfo int NULL);";
@@ -386,7 +386,7 @@ namespace NSDataBaseAccess
 					// a cell's text is replaced with the current culture's separator before the
 					// string is bound. This also changes any '.' inside text columns such as TTL
 					// or DES.
-					string culture = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+					string decimalSeparator = System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 
                     // Parameter names are the INSERT's placeholders, each filled from the file's
                     // column of that name. Last_Update, which the file holds with a UTC offset
@@ -402,7 +402,7 @@ namespace NSDataBaseAccess
                             if (cell != DBNull.Value)
                             {
                                 command.Parameters.AddWithValue("@" + column,
-                                cell.ToString().Replace(".", culture));
+                                cell.ToString().Replace(".", decimalSeparator));
                             }
                             else
                             {
@@ -534,19 +534,19 @@ namespace NSDataBaseAccess
         {
             DataSet DS = new DataSet();
             string connectionString = frmLogin.CreateConnectionString();
-            string Cmd = String.Format("SELECT * FROM `{0}`.QuantityList WHERE SID=@SID and DID=@DID and DataFormat=@DataFormat;", account_name);
+            string query = String.Format("SELECT * FROM `{0}`.QuantityList WHERE SID=@SID and DID=@DID and DataFormat=@DataFormat;", account_name);
 
             try
             {
                 // The shared Variables.conn is replaced here and disposed at the end of the using
                 // block.
                 using (Variables.conn = new MySqlConnection(connectionString))
-                using (MySqlDataAdapter exec = new MySqlDataAdapter(Cmd, Variables.conn))
+                using (MySqlDataAdapter adapter = new MySqlDataAdapter(query, Variables.conn))
                 {
-                    exec.SelectCommand.Parameters.AddWithValue("@SID", SID);
-                    exec.SelectCommand.Parameters.AddWithValue("@DID", DID);
-                    exec.SelectCommand.Parameters.AddWithValue("@DataFormat", DataFormat.ToString());
-                    exec.Fill(DS);
+                    adapter.SelectCommand.Parameters.AddWithValue("@SID", SID);
+                    adapter.SelectCommand.Parameters.AddWithValue("@DID", DID);
+                    adapter.SelectCommand.Parameters.AddWithValue("@DataFormat", DataFormat.ToString());
+                    adapter.Fill(DS);
                 }
 
                 lvlLL = Convert.ToDouble(DS.Tables[0].Rows[0]["THRLL"]);
