@@ -183,9 +183,7 @@ namespace NSDataBaseAccess
 
 				SqlCeCommand cmd = conn.CreateCommand();
 
-				string checkTable = "SELECT COUNT(*) FROM information_schema.tables WHERE table_name = @TableName";
-
-				cmd.CommandText = checkTable;
+				cmd.CommandText = "SELECT COUNT(*) FROM information_schema.tables WHERE table_name = @TableName";
 				cmd.Parameters.AddWithValue("@TableName", TableName);
 				object existingTable = cmd.ExecuteScalar();
 				cmd.Parameters.Clear();
@@ -714,7 +712,6 @@ namespace NSDataBaseAccess
 			try
 			{
 				string QueryString;
-				int TempInt = (int)Device.Info.DID;
 
 				QueryString = "select top(1) Time as MIN_TIME from " + QuoteTableName("Data_" + Device.Info.DID_Hex.Replace("-", "") + "_" + Device.Info.Sync_DataFormat[0]) + " order by Time;";
 

@@ -130,7 +130,6 @@ namespace NSDataBaseAccess
             int indx;
             indx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DID);
 
-            int sid = (int)AllClasses.DemoSensorList.Sensor[indx].Info.SID;
             string sidhex = AllClasses.DemoSensorList.Sensor[indx].Info.SID_Hex;
             string didhex = AllClasses.DemoSensorList.Sensor[indx].Info.DID_Hex;
             string query = "select * from Data_" + sidhex.Replace("-", "") + ".`Data." + didhex.Replace("-", "") + "." + sidhex.Replace("-", "") + "." + Dataformat.ToString() + "`";

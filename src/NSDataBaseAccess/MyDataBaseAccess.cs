@@ -18,8 +18,7 @@ namespace NSDataBaseAccess
         /// </summary>
         public static bool CreateMySqlConnection()
         {
-            string myConnStr = frmLogin.CreateConnectionString();
-            Variables.conn = new MySqlConnection(myConnStr);
+            Variables.conn = new MySqlConnection(frmLogin.CreateConnectionString());
             bool RetVal = true;
             try
             {
@@ -331,7 +330,6 @@ namespace NSDataBaseAccess
         /// </summary>
         public static ValidatedDateTime FindTheDateTimeOfLatestSampleFromDataBase_in_UTC(AllClasses.DeviceClass Device)
         {
-            int DID = (int)Device.Info.DID;
             string Query;
             ValidatedDateTime MyRet = new ValidatedDateTime { };
             Query = ("select " +
@@ -390,7 +388,6 @@ namespace NSDataBaseAccess
         /// </summary>
         public static ValidatedDateTime FindTheDateTimeOfEarliestSampleFromDataBase_in_UTC(AllClasses.DeviceClass Device)
         {
-            int DID = (int)Device.Info.DID;
             string Query;
             ValidatedDateTime MyRet = new ValidatedDateTime { };
             Query = ("select " +
