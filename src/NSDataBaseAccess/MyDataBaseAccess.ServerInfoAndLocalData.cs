@@ -219,7 +219,7 @@ namespace NSDataBaseAccess
             // The site ID is hex with dashes removed and parsed as a 16-bit number. For example,
             // "00-1A" becomes "001A", which is 26. A value above FFFF throws OverflowException,
             // and a non-hex character throws FormatException.
-            m_sqlStmt = " SELECT distinct DeviceID , Status , Activated FROM " + QuoteMySqlIdentifier(NSLogin.frmLogin.Variables.Account.USERNAME) + ".Alert where SiteID = " + (UInt16.Parse(SID_in_Hex.Replace("-", "").ToString(), System.Globalization.NumberStyles.HexNumber)).ToString() + ";";
+            m_sqlStmt = " SELECT distinct DeviceID , Status , Activated FROM " + QuoteMySqlIdentifier(NSLogin.frmLogin.Variables.Account.USERNAME) + ".Alert where SiteID = " + (UInt16.Parse(SID_in_Hex.Replace("-", ""), System.Globalization.NumberStyles.HexNumber)).ToString() + ";";
 
 
 
@@ -362,7 +362,7 @@ namespace NSDataBaseAccess
 
             }
 
-            catch (Exception ex) { MessageBox.Show(ex.Message.ToString()); }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
 
         }
 
@@ -370,7 +370,7 @@ namespace NSDataBaseAccess
         public static void insert_xml_into_mysql_table(string table_name)
         {
 
-            MySqlConnection SS;
+            MySqlConnection connection;
 
 
 
@@ -390,13 +390,13 @@ namespace NSDataBaseAccess
 
 
 
-            SS = new MySqlConnection(NSLogin.frmLogin.CreateConnectionString());
+            connection = new MySqlConnection(NSLogin.frmLogin.CreateConnectionString());
             xmlFile = XmlReader.Create("Product.xml", new XmlReaderSettings());
             P_DS.ReadXml(xmlFile);
 
             int i = 0;
 
-            SS.Open();
+            connection.Open();
             for (i = 0; i <= P_DS.Tables[0].Rows.Count - 1; i++)
             {
 
@@ -404,14 +404,14 @@ namespace NSDataBaseAccess
                 gPRODUCTDESC = P_DS.Tables[0].Rows[i].ItemArray[1].ToString();
                 uPrice = Convert.ToDouble(P_DS.Tables[0].Rows[i].ItemArray[2]);
 
-                InsertCmd = new MySqlCommand("insert into " + QuoteMySqlIdentifier(NSLogin.frmLogin.Variables.Account.USERNAME) + "." + QuoteMySqlIdentifier(table_name) + " values(@ProductID,@ProductDesc,@Price)", SS);
+                InsertCmd = new MySqlCommand("insert into " + QuoteMySqlIdentifier(NSLogin.frmLogin.Variables.Account.USERNAME) + "." + QuoteMySqlIdentifier(table_name) + " values(@ProductID,@ProductDesc,@Price)", connection);
                 InsertCmd.Parameters.AddWithValue("@ProductID", uPRODUCTID);
                 InsertCmd.Parameters.AddWithValue("@ProductDesc", gPRODUCTDESC);
                 InsertCmd.Parameters.AddWithValue("@Price", uPrice);
                 DataAdapt.InsertCommand = InsertCmd;
                 DataAdapt.InsertCommand.ExecuteNonQuery();
             }
-            SS.Close();
+            connection.Close();
 
             MessageBox.Show("Done .. ");
 
