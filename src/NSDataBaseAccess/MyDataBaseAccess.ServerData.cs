@@ -166,13 +166,13 @@ namespace NSDataBaseAccess
             if (mode == 0)  GetTempCalibrationForADevice(DID_Hex);
 
             //get down sample rate based on the range
-            int DownSampleRate;
+            int DataRateCategory;
             // Rate category 2 selects the query that orders by the device time in milliseconds,
             // which is the row time minus the Optional column. Every other category groups by
             // whole seconds of the row time.
-            DownSampleRate = AllClasses.CategorizeDfBasedOnDataRate(DataFormat);
+            DataRateCategory = AllClasses.CategorizeDfBasedOnDataRate(DataFormat);
             string SqlStatement;
-            if (DownSampleRate == 2)
+            if (DataRateCategory == 2)
             {
 
                 // OrderingTime is the Unix time in ms minus Optional. The read loop below makes the same
@@ -242,8 +242,8 @@ namespace NSDataBaseAccess
                         // The bin width in seconds is the range length divided by the constant,
                         // rounded. For example, a 1-day range (86400 s) and a constant of 1000
                         // give bins of 86 s. A result of 0 means no grouping at all.
-                        int autoDownSampleCoef = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
-                        SqlStatement += autoDownSampleCoef == 0 ? "group by OrderingTime order by OrderingTime asc" : " group by OrderingTime div (1000*" + autoDownSampleCoef.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")  order by OrderingTime asc";
+                        int binSeconds = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
+                        SqlStatement += binSeconds == 0 ? "group by OrderingTime order by OrderingTime asc" : " group by OrderingTime div (1000*" + binSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")  order by OrderingTime asc";
                         break;
                     default:
                         break;
@@ -311,8 +311,8 @@ namespace NSDataBaseAccess
                         break;
                     case 16:
                         TimeSpan CurrentTimeSpan = EndDateTime - StartDateTime;
-                        int autoDownSampleCoef = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
-                        SqlStatement += autoDownSampleCoef == 0 ? " order by MY_UTC_TIME asc" : " group by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + autoDownSampleCoef.ToString() + ")  order by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + autoDownSampleCoef.ToString() + ") asc";
+                        int binSeconds = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
+                        SqlStatement += binSeconds == 0 ? " order by MY_UTC_TIME asc" : " group by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + binSeconds.ToString() + ")  order by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + binSeconds.ToString() + ") asc";
                         break;
                     default:
                         break;
@@ -479,7 +479,7 @@ namespace NSDataBaseAccess
                 }
                 if(!isDuplicate)
                 {
-                    if(DownSampleRate == 2)
+                    if(DataRateCategory == 2)
                     {
                         Int32 timeOffSetInMilliSec = Convert.ToInt32(Variables.reader.GetString("Optional"));
                         timeStamp = timeStamp.AddMilliseconds(-timeOffSetInMilliSec);

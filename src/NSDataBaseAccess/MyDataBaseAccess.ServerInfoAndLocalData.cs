@@ -446,7 +446,7 @@ namespace NSDataBaseAccess
             int DevicesIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromDecID(DID);
             var Name = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.DID_Hex;
             var MeasIndx = NSAllClasses.AllClasses.DemoSensorList.Sensor[DevicesIndx].GetMeasIndexFromDataFormatNum(DataFormat);
-            int SpannedDate;
+            int binSeconds;
             Int32 i = 0;
             NSAllClasses.AllClasses.QuantityDataStream DataStream = new NSAllClasses.AllClasses.QuantityDataStream();
             NSAllClasses.AllClasses.QuantityDataStream TempDataStream = new NSAllClasses.AllClasses.QuantityDataStream();
@@ -568,14 +568,14 @@ namespace NSDataBaseAccess
                     // The automatic rate spreads the span over autoDownSampleCoef buckets. For
                     // example, one day (86400 s) with a coefficient of 1000 gives 86-second
                     // buckets. A result that rounds to 0 disables thinning.
-                    SpannedDate = Convert.ToInt32(Math.Round(automatedSpannedDate.TotalSeconds / NSAllClasses.AllClasses.Constants.autoDownSampleCoef));
-                    if (SpannedDate == 0)
+                    binSeconds = Convert.ToInt32(Math.Round(automatedSpannedDate.TotalSeconds / NSAllClasses.AllClasses.Constants.autoDownSampleCoef));
+                    if (binSeconds == 0)
                     {
                         m_sqlStmt = m_sqlStmt + " order by MY_UTC_TIME asc";
                     }
                     else
                     {
-                        m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/" + SpannedDate.ToString() + ") order by MY_UTC_TIME asc";
+                        m_sqlStmt = m_sqlStmt + " and Time in (SELECT Max(Time) as timestamp from Data_" + Name.Replace("-", "") + "_" + DataFormat.ToString() + " where Time between '" + StartDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + EndDateTime.ToString("yyyy-MM-dd HH:mm:ss") + "' group by CONVERT(INT, DATEDIFF(SECOND, '19700101', Time))/" + binSeconds.ToString() + ") order by MY_UTC_TIME asc";
                     }
                     break;
             }
