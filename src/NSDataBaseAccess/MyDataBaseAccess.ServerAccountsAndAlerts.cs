@@ -97,23 +97,23 @@ namespace NSDataBaseAccess
                 while (Variables.reader.Read())
                 {
                     bool enabled = false;
-                    SiteInfo tempSiteIDs = new SiteInfo();
-                    tempSiteIDs.SiteID = Variables.reader.GetString("SID");
-                    tempSiteIDs.SiteName = Variables.reader.GetString("SIDName");
+                    SiteInfo site = new SiteInfo();
+                    site.SiteID = Variables.reader.GetString("SID");
+                    site.SiteName = Variables.reader.GetString("SIDName");
 
                     if (!isAdmin)
                     {
-                        tempSiteIDs.AccountType = Variables.reader.GetString("AccountType");
-                        tempSiteIDs.Email[0] = Variables.reader.GetString("Email1");
-                        tempSiteIDs.Email[1] = Variables.reader.GetString("Email2");
-                        tempSiteIDs.Email[2] = Variables.reader.GetString("Email3");
+                        site.AccountType = Variables.reader.GetString("AccountType");
+                        site.Email[0] = Variables.reader.GetString("Email1");
+                        site.Email[1] = Variables.reader.GetString("Email2");
+                        site.Email[2] = Variables.reader.GetString("Email3");
                         enabled = Variables.reader.GetInt16("Enable") == 1;
                     }
                     else
-                        tempSiteIDs.AccountType = "Administrator";
+                        site.AccountType = "Administrator";
 
                     if (enabled)
-                        tempAccount.AllowedSiteIDs.Add(tempSiteIDs);
+                        tempAccount.AllowedSiteIDs.Add(site);
                 }
 
                 if (Variables.reader != null)
