@@ -144,7 +144,6 @@ namespace NSDataBaseAccess
             }
 
             bool TwosComp = false;
-            bool InternalTempSensor = false;
             bool IntTempSensorInPascal = false;
 
             int MeasIndx;
@@ -167,16 +166,16 @@ namespace NSDataBaseAccess
             if (mode == 0)  GetTempCalibrationForADevice(DID_Hex);
 
             //get down sample rate based on the range
-            int DownSampleRate;
+            int DataRateCategory;
             // Rate category 2 selects the query that orders by the device time in milliseconds,
             // which is the row time minus the Optional column. Every other category groups by
             // whole seconds of the row time.
-            DownSampleRate = AllClasses.CategorizeDfBasedOnDataRate(DataFormat);
+            DataRateCategory = AllClasses.CategorizeDfBasedOnDataRate(DataFormat);
             string SqlStatement;
-            if (DownSampleRate == 2)
+            if (DataRateCategory == 2)
             {
 
-                // OrderingTime is the Unix time in ms minus Optional. Line 425 makes the same
+                // OrderingTime is the Unix time in ms minus Optional. The read loop below makes the same
                 // subtraction on the returned timestamp, so the ordering and the stored times
                 // agree.
                 SqlStatement = "SELECT UNIX_TIMESTAMP(Time)*1000 - Optional as OrderingTime, Time as MY_UTC_TIME,Value, SeqNo, Optional from Data_" + AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.SID_Hex.Replace("-", "") + ".`Data." + AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.DID_Hex.Replace("-", "") + "." + AllClasses.DemoSensorList.Sensor[DevicesIndx].Info.SID_Hex.Replace("-", "") + "." + DataFormat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "`";
@@ -243,8 +242,8 @@ namespace NSDataBaseAccess
                         // The bin width in seconds is the range length divided by the constant,
                         // rounded. For example, a 1-day range (86400 s) and a constant of 1000
                         // give bins of 86 s. A result of 0 means no grouping at all.
-                        int autoDownSampleCoef = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
-                        SqlStatement += autoDownSampleCoef == 0 ? "group by OrderingTime order by OrderingTime asc" : " group by OrderingTime div (1000*" + autoDownSampleCoef.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")  order by OrderingTime asc";
+                        int binSeconds = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
+                        SqlStatement += binSeconds == 0 ? "group by OrderingTime order by OrderingTime asc" : " group by OrderingTime div (1000*" + binSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")  order by OrderingTime asc";
                         break;
                     default:
                         break;
@@ -312,8 +311,8 @@ namespace NSDataBaseAccess
                         break;
                     case 16:
                         TimeSpan CurrentTimeSpan = EndDateTime - StartDateTime;
-                        int autoDownSampleCoef = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
-                        SqlStatement += autoDownSampleCoef == 0 ? " order by MY_UTC_TIME asc" : " group by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + autoDownSampleCoef.ToString() + ")  order by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + autoDownSampleCoef.ToString() + ") asc";
+                        int binSeconds = Convert.ToInt32(Math.Round((CurrentTimeSpan.TotalSeconds / AllClasses.Constants.autoDownSampleCoef)));
+                        SqlStatement += binSeconds == 0 ? " order by MY_UTC_TIME asc" : " group by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + binSeconds.ToString() + ")  order by UNIX_TIMESTAMP(MY_UTC_TIME) div (" + binSeconds.ToString() + ") asc";
                         break;
                     default:
                         break;
@@ -369,10 +368,10 @@ namespace NSDataBaseAccess
             }
 
             // Any earlier reader is closed first, because the shared connection can hold only one
-            // open reader. The "limit 10" text is replaced at line 352 before the command is
+            // open reader. The "limit 10" text is replaced below before the command is
             // executed.
             Variables.cmd = new MySqlCommand(SqlStatement + " limit 10", Variables.conn);
-            Variables.cmd.CommandTimeout = 120;
+            Variables.cmd.CommandTimeout = Constants.MySqlCommandExecTimeOut;
             Variables.reader.Close();
 
             if (Variables.conn.State == ConnectionState.Closed)
@@ -409,7 +408,6 @@ namespace NSDataBaseAccess
                 return false;
             }
             DateTime timeStamp = new DateTime();
-            DateTime now = new DateTime();
             double data = 0;
             double result = 0;
             TimeSpan Ti = new TimeSpan();
@@ -481,11 +479,10 @@ namespace NSDataBaseAccess
                 }
                 if(!isDuplicate)
                 {
-                    if(DownSampleRate == 2)
+                    if(DataRateCategory == 2)
                     {
                         Int32 timeOffSetInMilliSec = Convert.ToInt32(Variables.reader.GetString("Optional"));
-                        now = timeStamp;
-                        timeStamp = now.AddMilliseconds(-timeOffSetInMilliSec);
+                        timeStamp = timeStamp.AddMilliseconds(-timeOffSetInMilliSec);
                     }
 
                     //should use temperature data
