@@ -1,7 +1,7 @@
 // Stand-in for the UpdateMe updater library (namespaces UpdateMe and teboweb), whose source and
 // binaries are not available. It is written for this program from its callers
-// (NSDemoDisplay/frmDemoDisplay.3.cs UpdateSetUpFileCheck, frmDemoDisplay.8.cs installUpdateNow and
-// UpdateQuantityBank) and has only the members they use: it downloads a file over HTTP with
+// (NSDemoDisplay/frmDemoDisplay.MainChartsAndPlotTimer.cs UpdateSetUpFileCheck,
+// frmDemoDisplay.ToolbarUpdatesAndStatistics.cs installUpdateNow and UpdateQuantityBank) and has only the members they use: it downloads a file over HTTP with
 // WebClient into a folder, reading the update manifest UM.txt, and downloads and starts an installer.
 //
 // UM.txt, the manifest on the update server, is plain text, one item a line. getUpdateInfo is
