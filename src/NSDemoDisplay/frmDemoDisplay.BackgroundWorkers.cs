@@ -215,7 +215,7 @@ namespace NSDemoDisplay
 
         #endregion PROGRESS BAR
 
-        void ProgressBar_worker_DoWork(object sender, DoWorkEventArgs e)
+        void ExcelExport_worker_DoWork(object sender, DoWorkEventArgs e)
         {
             Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
             BackgroundWorker Background_worker = sender as BackgroundWorker;

@@ -498,12 +498,10 @@ namespace NSDemoDisplay
             UpdateSetUpFileCheck_worker.DoWork += new DoWorkEventHandler(UpdateSetUpFileCheck_DoWork);
             UpdateSetUpFileCheck_worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(UpdateSetUpFileCheck_RunWorkerCompleted);
 
-            // The export worker's DoWork handler is ProgressBar_worker_DoWork, not a handler named
-            // after the worker; rename both together if either changes.
             ExcelExport_worker.WorkerReportsProgress = true;
             ExcelExport_worker.WorkerSupportsCancellation = true;
             ExcelExport_worker.ProgressChanged += new ProgressChangedEventHandler(ExcelExport_worker_ProgressChanged);
-            ExcelExport_worker.DoWork += new DoWorkEventHandler(ProgressBar_worker_DoWork);
+            ExcelExport_worker.DoWork += new DoWorkEventHandler(ExcelExport_worker_DoWork);
             ExcelExport_worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(ExcelExport_worker_RunWorkerCompleted);
         }
     }

@@ -77,7 +77,7 @@ namespace BrimeDex.Tests
             // this window's stay, as in the program, which has one (Mono's BackgroundWorker keeps them in fields).
             BackgroundWorker worker = frmDemoDisplay.ExcelExport_worker;
             ClearHandlers(worker);
-            worker.DoWork += (DoWorkEventHandler)Delegate.CreateDelegate(typeof(DoWorkEventHandler), form, "ProgressBar_worker_DoWork");
+            worker.DoWork += (DoWorkEventHandler)Delegate.CreateDelegate(typeof(DoWorkEventHandler), form, "ExcelExport_worker_DoWork");
             worker.ProgressChanged += (ProgressChangedEventHandler)Delegate.CreateDelegate(typeof(ProgressChangedEventHandler), form, "ExcelExport_worker_ProgressChanged");
             worker.RunWorkerCompleted += (RunWorkerCompletedEventHandler)Delegate.CreateDelegate(typeof(RunWorkerCompletedEventHandler), form, "ExcelExport_worker_RunWorkerCompleted");
         }
