@@ -194,23 +194,19 @@ namespace NSDemoDisplay
         void StatisticsDynamicAnalysis_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
             Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
-            BackgroundWorker Background_worker = sender as BackgroundWorker;
-
-            DynamicPlot(Background_worker, OutputStream);
+            DynamicPlot(sender as BackgroundWorker, OutputStream);
     }
 
         void StatisticsReconstruction_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
             Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
-            BackgroundWorker Background_worker = sender as BackgroundWorker;
-            ReconstructPlot(Background_worker, OutputStream);
+            ReconstructPlot(sender as BackgroundWorker, OutputStream);
     }
 
         void StatisticsCrossPowerDensity_worker_DoWork(object sender, DoWorkEventArgs e, List<AllClasses.QuantityDataStream> OutputStream)
     {
             Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
-            BackgroundWorker Background_worker = sender as BackgroundWorker;
-            CrossPowerDensityPlot(Background_worker, OutputStream);
+            CrossPowerDensityPlot(sender as BackgroundWorker, OutputStream);
     }
 
         #endregion PROGRESS BAR
@@ -312,15 +308,13 @@ namespace NSDemoDisplay
         void UpdateQuantityBank_DoWork(object sender, DoWorkEventArgs e)
         {
             Invoke((MethodInvoker)(() => tspbProgressBar.Value = 0));
-            BackgroundWorker Background_worker = sender as BackgroundWorker;
-            UpdateQuantityBank(Background_worker);
+            UpdateQuantityBank(sender as BackgroundWorker);
         }
 
         void installUpdateNow_DoWork(object sender, DoWorkEventArgs e)
         {
             tspbProgressBar.Value = 0;
-            BackgroundWorker Background_worker = sender as BackgroundWorker;
-            installUpdateNow(Background_worker);
+            installUpdateNow(sender as BackgroundWorker);
         }
 
         void installUpdateNow_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -343,8 +337,7 @@ namespace NSDemoDisplay
         void UpdateSetUpFileCheck_DoWork(object sender, DoWorkEventArgs e)
         {
             tspbProgressBar.Value = 0;
-            BackgroundWorker Background_worker = sender as BackgroundWorker;
-            UpdateSetUpFileCheck(Background_worker);
+            UpdateSetUpFileCheck(sender as BackgroundWorker);
         }
 
         void UpdateSetUpFileCheck_worker_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -339,8 +339,7 @@ namespace NSDemoDisplay
         }
         private void UpdateSetUpFileCheck(BackgroundWorker worker)
         {
-                List<string> UpdateResult = new List<string>();
-                UpdateResult = UpdateMe.update.getUpdateInfo("http://updates.example/Software/BrimeDex/",
+                List<string> UpdateResult = UpdateMe.update.getUpdateInfo("http://updates.example/Software/BrimeDex/",
                     "UM.txt", Application.StartupPath + "\\", 1, worker);
                 // The quantity bank is refreshed on the same background worker, whatever the
                 // update check found.

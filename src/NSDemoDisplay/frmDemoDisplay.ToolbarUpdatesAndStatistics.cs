@@ -366,9 +366,8 @@ namespace NSDemoDisplay
         {
             try
             {
-                List<string> list = new List<string>();
                 teboweb.webdata.SetUp_Status = "Check For Updates...";
-                list = UpdateMe.update.getUpdateInfo("http://www.vendor.example/Software/BrimeDex/", "UM.txt", Application.StartupPath + "\\", 1, worker);
+                List<string> list = UpdateMe.update.getUpdateInfo("http://www.vendor.example/Software/BrimeDex/", "UM.txt", Application.StartupPath + "\\", 1, worker);
                 UpdateQuantityBank(worker);
                 teboweb.webdata.SetUp_Status = "Downloading...";
                 string text = Application.StartupPath + "\\Update\\Version" + list[1].ToString() + "\\"; //temporarily directory if update is available
@@ -384,9 +383,8 @@ namespace NSDemoDisplay
 
             try
             {
-                List<string> list = new List<string>();
                 teboweb.webdata.SetUp_Status = "Check For Updates...";
-                list = UpdateMe.update.getUpdateInfo("http://www.vendor.example/Software/BrimeDex/", "QuantityBank.xml", Application.StartupPath + "\\", 1, worker);
+                UpdateMe.update.getUpdateInfo("http://www.vendor.example/Software/BrimeDex/", "QuantityBank.xml", Application.StartupPath + "\\", 1, worker);
                 teboweb.webdata.SetUp_Status = "Updating ...";
             }
             catch (Exception ex)
