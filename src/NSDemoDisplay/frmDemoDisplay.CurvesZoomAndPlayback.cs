@@ -659,8 +659,7 @@ namespace NSDemoDisplay
             for (uint i = 0; i < 15u; i++)
             {
                 // Removing all series in DemoSeriesList[] is enough
-                uint j = i;
-                DemoSeriesList.RemoveEntry(j);
+                DemoSeriesList.RemoveEntry(i);
             }
             // The axis quantity info and data type are cleared along with the series, so the next
             // curve may set any quantity on either axis.

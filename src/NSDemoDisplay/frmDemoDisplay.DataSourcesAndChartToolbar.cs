@@ -781,7 +781,7 @@ namespace NSDemoDisplay
                 }
                 // The X axis label format is saved because plotting may change it; it is put back
                 // after the levels are drawn.
-                string prev = (this.main_charts[(main_charts.Count - 1)].ChartAreas[0] as System.Windows.Forms.DataVisualization.Charting.ChartArea).AxisX.LabelStyle.Format;
+                string prev = this.main_charts[(main_charts.Count - 1)].ChartAreas[0].AxisX.LabelStyle.Format;
                 DemoSeriesList.PlotIfActive(main_charts[(main_charts.Count - 1)]);
                 // Levels are redrawn when the levels button is checked and removed otherwise.
                 if (this.tsbAddLevels.CheckState == System.Windows.Forms.CheckState.Checked)
@@ -792,7 +792,7 @@ namespace NSDemoDisplay
                 {
                     DemoPlotLevels.clearLevels(main_charts[(main_charts.Count - 1)]);
                 }
-                (this.main_charts[(main_charts.Count - 1)].ChartAreas[0] as System.Windows.Forms.DataVisualization.Charting.ChartArea).AxisX.LabelStyle.Format = prev;
+                this.main_charts[(main_charts.Count - 1)].ChartAreas[0].AxisX.LabelStyle.Format = prev;
                 CursorStatusUpdate();
                 clear_all_chart_series_anyway = false;
             }

@@ -424,7 +424,7 @@ namespace NSDemoDisplay
                 }
                 int i;
                 int Indx;
-                i = DemoSeriesList.FindTheIndx(DID, DataFormat,  (string)this.main_charts[this.main_charts.Count - 1].Name);
+                i = DemoSeriesList.FindTheIndx(DID, DataFormat, this.main_charts[this.main_charts.Count - 1].Name);
                 if ((i == -1))
                 {
                     return;

@@ -136,14 +136,14 @@ namespace NSDemoDisplay
                 string anstr;
                 if (this.rbServer.Checked)
                 {
-                    for (long n = 0; n < 15L; n += 1L)
+                    for (int n = 0; n < 15; n++)
                     {
-                        if (DemoSeriesList.Series[(int)n].Active)
+                        if (DemoSeriesList.Series[n].Active)
                         {
-                            uint deviceDecimalID = DemoSeriesList.Series[(int)n].SensorDID;
+                            uint deviceDecimalID = DemoSeriesList.Series[n].SensorDID;
                             int sensorIndxFromDecID = AllClasses.DemoSensorList.GetSensorIndxFromDecID(deviceDecimalID);
-                            uint dataFormat = DemoSeriesList.Series[(int)n].DataFormat;
-                            this.LocalFillDataForOneDeviceFromDataBase((uint)deviceDecimalID, (DateTime)this.dateTimePickerFrom.Value.ToUniversalTime(), (DateTime)this.dateTimePickerTo.Value.ToUniversalTime(), dataFormat);
+                            uint dataFormat = DemoSeriesList.Series[n].DataFormat;
+                            this.LocalFillDataForOneDeviceFromDataBase(deviceDecimalID, this.dateTimePickerFrom.Value.ToUniversalTime(), this.dateTimePickerTo.Value.ToUniversalTime(), dataFormat);
                         }
                     }
                 }
@@ -194,14 +194,14 @@ namespace NSDemoDisplay
                 string anstr;
                 if (this.rbServer.Checked)
                 {
-                    for (long n = 0; n < 15L; n += 1L)
+                    for (int n = 0; n < 15; n++)
                     {
-                        if (DemoSeriesList.Series[(int)n].Active)
+                        if (DemoSeriesList.Series[n].Active)
                         {
-                            uint deviceDecimalID = DemoSeriesList.Series[(int)n].SensorDID;
+                            uint deviceDecimalID = DemoSeriesList.Series[n].SensorDID;
                             int sensorIndxFromDecID = AllClasses.DemoSensorList.GetSensorIndxFromDecID(deviceDecimalID);
-                            uint dataFormat = DemoSeriesList.Series[(int)n].DataFormat;
-                            this.LocalFillDataForOneDeviceFromDataBase((uint)deviceDecimalID, (DateTime)this.dateTimePickerFrom.Value.ToUniversalTime(), (DateTime)this.dateTimePickerTo.Value.ToUniversalTime(), dataFormat);
+                            uint dataFormat = DemoSeriesList.Series[n].DataFormat;
+                            this.LocalFillDataForOneDeviceFromDataBase(deviceDecimalID, this.dateTimePickerFrom.Value.ToUniversalTime(), this.dateTimePickerTo.Value.ToUniversalTime(), dataFormat);
                         }
                     }
                 }
@@ -399,9 +399,9 @@ namespace NSDemoDisplay
             try
             {
                 Series series;
-                for (long n = 0; n < 15L; n += 1L)
+                for (int n = 0; n < 15; n++)
                 {
-                    series = this.main_charts[this.main_charts.Count - 1].Series[(int)n];
+                    series = this.main_charts[this.main_charts.Count - 1].Series[n];
                     series.ChartType = SeriesChartType.Point;
                 }
             }

@@ -38,17 +38,16 @@ namespace NSDemoDisplay
             {
                 DemoSeriesList.RightAxisQuantityInfo = new AllClasses.QuantityInfo();
                 main_charts[main_charts.Count - 1].ChartAreas[0].AxisY2.Enabled = AxisEnabled.False;
-                for (int iii = 0; iii < 15; iii++)
+                for (int i = 0; i < 15; i++)
                 {
-                    uint i = (uint)iii;
                     // Removes slots on the right axis and also slots on neither axis, so
                     // unassigned slots are cleared along with right-axis curves.
-                    if (DemoSeriesList.Series[(int)i].RightAxis || !DemoSeriesList.Series[(int)i].LeftAxis)
+                    if (DemoSeriesList.Series[i].RightAxis || !DemoSeriesList.Series[i].LeftAxis)
                     {
-                        DemoSeriesList.RemoveEntry(i);
-                        remove_series_from_chart(main_charts[main_charts.Count - 1], (int)i);
+                        DemoSeriesList.RemoveEntry((uint)i);
+                        remove_series_from_chart(main_charts[main_charts.Count - 1], i);
                         // Hides the slot's legend entry so a cleared curve leaves no stale label.
-                        main_charts[main_charts.Count - 1].Series[(int)i].IsVisibleInLegend = false;
+                        main_charts[main_charts.Count - 1].Series[i].IsVisibleInLegend = false;
                     }
                 }
                 // Clearing the data type lets the next curve added to this axis set a new quantity
@@ -59,16 +58,15 @@ namespace NSDemoDisplay
             {
                 DemoSeriesList.LeftAxisQuantityInfo = new AllClasses.QuantityInfo();
                 main_charts[main_charts.Count - 1].ChartAreas[0].AxisY.Enabled = AxisEnabled.False;
-                for (int iii = 0; iii < 15; iii++)
+                for (int i = 0; i < 15; i++)
                 {
-                    uint i = (uint)iii;
                     // Mirror of the right-axis rule: removes left-axis slots and slots on neither
                     // axis.
-                    if (DemoSeriesList.Series[(int)i].LeftAxis || !DemoSeriesList.Series[(int)i].RightAxis)
+                    if (DemoSeriesList.Series[i].LeftAxis || !DemoSeriesList.Series[i].RightAxis)
                     {
-                        DemoSeriesList.RemoveEntry(i);
-                        remove_series_from_chart(main_charts[main_charts.Count - 1], (int)i);
-                        main_charts[main_charts.Count - 1].Series[(int)i].IsVisibleInLegend = false;
+                        DemoSeriesList.RemoveEntry((uint)i);
+                        remove_series_from_chart(main_charts[main_charts.Count - 1], i);
+                        main_charts[main_charts.Count - 1].Series[i].IsVisibleInLegend = false;
                     }
                 }
                 DemoSeriesList.LeftAxisDataType = null;
