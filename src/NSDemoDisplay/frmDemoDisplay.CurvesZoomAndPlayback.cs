@@ -369,7 +369,7 @@ namespace NSDemoDisplay
                 // The left and right axes share one pool of 15 curves, the same 15 slots that
                 // RemoveAllCurves_old clears, so the sum of both axes is capped rather than each
                 // axis alone.
-                if ((DemoSeriesList.GetTotNumOfSeries("Left") + DemoSeriesList.GetTotNumOfSeries("Right")) >= 15)
+                if ((DemoSeriesList.GetTotNumOfSeries("Left") + DemoSeriesList.GetTotNumOfSeries("Right")) >= Constants.MaxSeriesNum)
                 {
                     status_label_text = "No more room to add a new curve!";
                     return false;
@@ -542,7 +542,7 @@ namespace NSDemoDisplay
                     int SensorIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
                     // Indices of 1000 or more are taken as not found and skipped;
                     // btnDeleteAll_Click also treats 1000 as the sensor slot count.
-                    if (SensorIndx < 1000) NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(SensorIndx);
+                    if (SensorIndx < Constants.MaxSensorNum) NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(SensorIndx);
                 }
             }
             catch (Exception ex)
@@ -561,7 +561,7 @@ namespace NSDemoDisplay
                 dgQuantity.Rows.Clear();
                 // All 1000 slots are reset whatever the list count is, unlike
                 // rbUSBSink_CheckedChanged_old, which loops to Sensor.Count.
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < Constants.MaxSensorNum; i++)
                 {
                     NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(i);
                 }
@@ -579,7 +579,7 @@ namespace NSDemoDisplay
                 if ((GetDataGridSensorID().Length == 11) && (GetDataGridQuantity().Length > 0))
                 {
                     int SensorIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
-                    if (SensorIndx < 1000)
+                    if (SensorIndx < Constants.MaxSensorNum)
                     {
                         uint DataFormat = NSAllClasses.AllClasses.QuantityBank.GetQuantityDataFormatFromName(GetDataGridQuantity());
                         uint DID = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Info.DID;
@@ -656,7 +656,7 @@ namespace NSDemoDisplay
 
         public void RemoveAllCurves_old()
         {
-            for (uint i = 0; i < 15u; i++)
+            for (uint i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 // Removing all series in DemoSeriesList[] is enough
                 DemoSeriesList.RemoveEntry(i);
@@ -668,7 +668,7 @@ namespace NSDemoDisplay
             DemoSeriesList.RightAxisDataType = null;
             DemoSeriesList.LeftAxisDataType = null;
             DemoSeriesList.NoDataAvaiableToBeShown = true;
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
                 remove_series_from_chart(main_charts[(main_charts.Count) - 1], i);
 
             // The series stay on the chart but are hidden from the legend, and both Y axes are

@@ -186,7 +186,7 @@ namespace NSDemoDisplay
                 // The chart holds 15 series slots, matching the SeriesList(15) created in
                 // FormLoadTimer_Tick; the index i is also used for DemoSeriesList.Series, so both
                 // lists must keep the same order.
-                for (int i = 0; i < 15; i++)
+                for (int i = 0; i < Constants.MaxSeriesNum; i++)
                 {
                     int SeriesNo = 15;
                     // Every point of every series is reset to the plain style on each move, so
@@ -323,7 +323,7 @@ namespace NSDemoDisplay
                 tcMainPanel.TabPages.Remove(this.tabMotionDetection);
                 // The series list is replaced right after its EndTime is set, so the new list
                 // starts with its own defaults.
-                DemoSeriesList = new SeriesList(15);
+                DemoSeriesList = new SeriesList(Constants.MaxSeriesNum);
                 MotionDTSiteList = new MDSiteList();
                 AssignMotionDTPanelsToSites();
                 // The licence timer is made to fire almost at once.
@@ -367,7 +367,7 @@ namespace NSDemoDisplay
                     int indx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
                     // An index of 1000 or more is treated as not found, the same bound
                     // ExcelExport_All walks.
-                    if (indx < 1000)
+                    if (indx < Constants.MaxSensorNum)
                         NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(indx);
                 }
                 // Every series on the active chart is removed, not only those of the selected
@@ -475,7 +475,7 @@ namespace NSDemoDisplay
             try
             {
                 // The sensor list is walked over 1000 slots.
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < Constants.MaxSensorNum; i++)
                 {
                     uint sensor_did = NSAllClasses.AllClasses.DemoSensorList.Sensor[i].Info.DID;
                     // A DID of 0 marks an empty slot, which is skipped.
@@ -548,7 +548,7 @@ namespace NSDemoDisplay
                     DemoSeriesList.WindowLenInSec = (uint)(this.dateTimePickerTo.Value - this.dateTimePickerFrom.Value).TotalSeconds;
                     DemoSeriesList.BeginTime = this.dateTimePickerFrom.Value.ToUniversalTime();// Operation Time OK
                     // All 15 series slots are checked; only active ones are refetched.
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (DemoSeriesList.Series[i].Active)
                         {
@@ -759,7 +759,7 @@ namespace NSDemoDisplay
                 if (this.rbServer.Checked | this.rblocal.Checked)
                 {
                     //Reloading the data
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (DemoSeriesList.Series[i].Active)
                         {

@@ -579,7 +579,7 @@ namespace NSDemoDisplay
                     {
                         // The loop bound of 15 matches the fifteen series "Series1" to "Series15"
                         // that create_new_main_chart adds to every main chart.
-                        for (int i = 0; i < 15; i++)
+                        for (int i = 0; i < Constants.MaxSeriesNum; i++)
                             if (DemoSeriesList.Series[i].Active == true)
                             {
                                 uint SeriesNumericDid = DemoSeriesList.Series[i].SensorDID;

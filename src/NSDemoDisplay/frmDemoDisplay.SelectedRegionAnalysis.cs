@@ -38,7 +38,7 @@ namespace NSDemoDisplay
 
                     // Series are scanned in order, up to 15 of them. Only the first series that
                     // has points is analysed, because the branch returns after it.
-                    for (i = 0; i < 15; i++)
+                    for (i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         // Any failure while building this series' tab is reported in the status
                         // bar, and the loop then moves on to the next series.
@@ -168,7 +168,7 @@ namespace NSDemoDisplay
                     End = DateTime.FromOADate(main_charts[main_charts.Count - 1].ChartAreas[0].AxisX.ScaleView.ViewMaximum);
                     int New_Start = 0, New_End = 0, i;
                     List<DataPointCollection> new_points = new List<DataPointCollection>();
-                    for (i = 0; i < 15; i++)
+                    for (i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         try
                         {
@@ -248,7 +248,7 @@ namespace NSDemoDisplay
                     power_analysis_chart.ChartAreas[1].AxisX.IntervalType = DateTimeIntervalType.Milliseconds;
                     power_analysis_chart.ChartAreas[1].AxisX.LabelStyle.Format = "MM/dd/yyyy HH:mm:ss.FFF";
                     power_analysis_chart.ChartAreas[1].AxisX.LabelStyle.Angle = -90;
-                    for (i = 0; i < 15; i++)
+                    for (i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (main_charts[main_charts.Count - 1].Series[i].Points.Count > 0)
                         {

@@ -86,7 +86,7 @@ namespace NSDemoDisplay
                 UpdateGraphWindowSize();
                 if ((rbServer.Checked || rblocal.Checked))
                 {
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if ((DemoSeriesList.Series[i].Active))
                         {
@@ -243,7 +243,7 @@ namespace NSDemoDisplay
                 long indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(ss);
 
                 // Sensor indexes at or above 1000 are treated as not found here.
-                if (indx < 1000)
+                if (indx < Constants.MaxSensorNum)
                 {
                     string SensorID = AllClasses.DemoSensorList.Sensor[(int)indx].Info.SID_Hex;
                     bool lServer = this.rbServer.Checked;

@@ -126,8 +126,8 @@ namespace NSDemoDisplay
                     DemoSeriesList.WindowLenInSec = (uint)(this.dateTimePickerTo.Value - dateTimePickerFrom.Value).TotalSeconds;
                     this.udWindowSize.Value = Convert.ToDecimal(DemoSeriesList.WindowLenInSec);
                 }
-                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(-0.05 * DemoSeriesList.WindowLenInSec);
-                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(-0.05 * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(-Constants.XAXIS_RANGE_STEP_FRACTION * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(-Constants.XAXIS_RANGE_STEP_FRACTION * DemoSeriesList.WindowLenInSec);
 
                 this.dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
                 this.dateTimePickerTo.Value = DemoSeriesList.EndTime.ToLocalTime();
@@ -136,7 +136,7 @@ namespace NSDemoDisplay
                 string anstr;
                 if (this.rbServer.Checked)
                 {
-                    for (int n = 0; n < 15; n++)
+                    for (int n = 0; n < Constants.MaxSeriesNum; n++)
                     {
                         if (DemoSeriesList.Series[n].Active)
                         {
@@ -186,15 +186,15 @@ namespace NSDemoDisplay
                     DemoSeriesList.WindowLenInSec = (uint)(this.dateTimePickerTo.Value - this.dateTimePickerFrom.Value).TotalSeconds;
                     this.udWindowSize.Value = Convert.ToDecimal(DemoSeriesList.WindowLenInSec);
                 }
-                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(0.05 * DemoSeriesList.WindowLenInSec);
-                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(0.05 * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(Constants.XAXIS_RANGE_STEP_FRACTION * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(Constants.XAXIS_RANGE_STEP_FRACTION * DemoSeriesList.WindowLenInSec);
                 this.dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
                 this.dateTimePickerTo.Value = DemoSeriesList.EndTime.ToLocalTime();
                 this.UpdateGraphWindowSize();
                 string anstr;
                 if (this.rbServer.Checked)
                 {
-                    for (int n = 0; n < 15; n++)
+                    for (int n = 0; n < Constants.MaxSeriesNum; n++)
                     {
                         if (DemoSeriesList.Series[n].Active)
                         {
@@ -399,7 +399,7 @@ namespace NSDemoDisplay
             try
             {
                 Series series;
-                for (int n = 0; n < 15; n++)
+                for (int n = 0; n < Constants.MaxSeriesNum; n++)
                 {
                     series = this.main_charts[this.main_charts.Count - 1].Series[n];
                     series.ChartType = SeriesChartType.Point;

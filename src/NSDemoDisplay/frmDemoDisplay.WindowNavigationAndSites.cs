@@ -38,7 +38,7 @@ namespace NSDemoDisplay
             {
                 DemoSeriesList.RightAxisQuantityInfo = new AllClasses.QuantityInfo();
                 main_charts[main_charts.Count - 1].ChartAreas[0].AxisY2.Enabled = AxisEnabled.False;
-                for (int i = 0; i < 15; i++)
+                for (int i = 0; i < Constants.MaxSeriesNum; i++)
                 {
                     // Removes slots on the right axis and also slots on neither axis, so
                     // unassigned slots are cleared along with right-axis curves.
@@ -58,7 +58,7 @@ namespace NSDemoDisplay
             {
                 DemoSeriesList.LeftAxisQuantityInfo = new AllClasses.QuantityInfo();
                 main_charts[main_charts.Count - 1].ChartAreas[0].AxisY.Enabled = AxisEnabled.False;
-                for (int i = 0; i < 15; i++)
+                for (int i = 0; i < Constants.MaxSeriesNum; i++)
                 {
                     // Mirror of the right-axis rule: removes left-axis slots and slots on neither
                     // axis.
@@ -109,8 +109,8 @@ namespace NSDemoDisplay
                 }
                 // Moves the window forward by 5% of its length. For example, a 3600 s window moves
                 // 180 s. End and begin shift by the same amount, so the length stays the same.
-                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(0.05 * DemoSeriesList.WindowLenInSec);
-                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(0.05 * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds(Constants.XAXIS_RANGE_STEP_FRACTION * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds(Constants.XAXIS_RANGE_STEP_FRACTION * DemoSeriesList.WindowLenInSec);
                 // The pickers show local time, while DemoSeriesList keeps its times in UTC.
                 dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
                 UpdateGraphWindowSize();
@@ -118,7 +118,7 @@ namespace NSDemoDisplay
                 {
                     // In server mode each active slot is reloaded for the new UTC range before
                     // plotting. Indx is looked up but not used.
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (DemoSeriesList.Series[i].Active)
                         {
@@ -160,13 +160,13 @@ namespace NSDemoDisplay
                     DemoSeriesList.WindowLenInSec = (uint)(dateTimePickerTo.Value - dateTimePickerFrom.Value).TotalSeconds;
                     this.udWindowSize.Value = DemoSeriesList.WindowLenInSec;
                 }
-                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds((-0.05) * DemoSeriesList.WindowLenInSec);
-                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds((-0.05) * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.EndTime = DemoSeriesList.EndTime.AddSeconds((-Constants.XAXIS_RANGE_STEP_FRACTION) * DemoSeriesList.WindowLenInSec);
+                DemoSeriesList.BeginTime = DemoSeriesList.BeginTime.AddSeconds((-Constants.XAXIS_RANGE_STEP_FRACTION) * DemoSeriesList.WindowLenInSec);
                 dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
                 UpdateGraphWindowSize();
                 if (rbServer.Checked)
                 {
-                    for (int i = 0; i < 15; i++)
+                    for (int i = 0; i < Constants.MaxSeriesNum; i++)
                     {
                         if (DemoSeriesList.Series[i].Active)
                         {
@@ -204,7 +204,7 @@ namespace NSDemoDisplay
             // case nothing moves.
             DataShowedSuccessfully = true;
             atleastOne = false;
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 if (DemoSeriesList.Series[i].Active)
                 {
@@ -247,7 +247,7 @@ namespace NSDemoDisplay
             dateTimePickerFrom.Value = Time_Earliest.ToLocalTime();
             dateTimePickerTo.Value = dateTimePickerFrom.Value.AddSeconds(DemoSeriesList.WindowLenInSec);
             UpdateGraphWindowSize();
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 if (DemoSeriesList.Series[i].Active)
                 {
@@ -286,7 +286,7 @@ namespace NSDemoDisplay
             // Starts at the current time, so only a stream whose first sample is earlier moves the
             // window. With no data, the window begins now.
             DateTime First_Time = DateTime.Now.ToUniversalTime();
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 // A DID of 0 marks an empty slot.
                 if (DemoSeriesList.Series[i].SensorDID > 0)
@@ -347,7 +347,7 @@ namespace NSDemoDisplay
             Last_Time = DateTime.Now.ToUniversalTime();
             // Starts 100 years back, so any real sample time is later and replaces it.
             Last_Time = Last_Time.ToUniversalTime().AddYears(-100);
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 if (DemoSeriesList.Series[i].SensorDID > 0)
                 {
@@ -358,7 +358,7 @@ namespace NSDemoDisplay
                     AllClasses.QuantityDataStream Stream = AllClasses.DemoSensorList.Sensor[SelectedSensorIndx].Data.GetStream(DemoSeriesList.Series[i].DataFormat);
                     // The last element of Time is used as the stream's latest time. This assumes
                     // samples are stored in time order.
-                    if (SelectedSensorIndx < 1u * 1000 && Stream.Value.Count > 0 && Stream.Time[Stream.Time.Count - 1] > Last_Time) Last_Time = Stream.Time[Stream.Time.Count - 1];
+                    if (SelectedSensorIndx < Constants.MaxSensorNum && Stream.Value.Count > 0 && Stream.Time[Stream.Time.Count - 1] > Last_Time) Last_Time = Stream.Time[Stream.Time.Count - 1];
                 }
             }
             DemoSeriesList.EndTime = Last_Time;
@@ -381,7 +381,7 @@ namespace NSDemoDisplay
             Time_One = Time_Latest;
             DataShowedSuccessfully = true;
             atleastOne = false;
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 if (DemoSeriesList.Series[i].Active)
                 {
@@ -424,7 +424,7 @@ namespace NSDemoDisplay
             dateTimePickerFrom.Value = Time_Latest.AddSeconds(-1 * (DemoSeriesList.WindowLenInSec)).ToLocalTime();
             dateTimePickerTo.Value = Time_Latest.ToLocalTime();
             UpdateGraphWindowSize();
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 if (DemoSeriesList.Series[i].Active)
                 {
@@ -487,7 +487,7 @@ namespace NSDemoDisplay
                 // The step is 5% of the range plus one, rounded up to 0.01. For example, max 100
                 // and min 0 give 101 × 0.05 = 5.05. The step is computed from the range before the
                 // new value is stored.
-                double Increment = Math.Ceiling((DemoSeriesList.LeftAxisMax + 1 - DemoSeriesList.LeftAxisMin) * 0.05 * 100) / 100;
+                double Increment = Math.Ceiling((DemoSeriesList.LeftAxisMax + 1 - DemoSeriesList.LeftAxisMin) * Constants.YAXIS_RANGE_STEP_FRACTION * 100) / 100;
                 udLeftAxisMax.Increment = (decimal)Increment;
                 DemoSeriesList.LeftAxisMax = (double)this.udLeftAxisMax.Value;
 
@@ -504,7 +504,7 @@ namespace NSDemoDisplay
             try
             {
                 // Same step rule as the left axis, here using the right axis range.
-                double Increment = Math.Ceiling((DemoSeriesList.RightAxisMax + 1 - DemoSeriesList.RightAxisMin) * 0.05 * 100) / 100;
+                double Increment = Math.Ceiling((DemoSeriesList.RightAxisMax + 1 - DemoSeriesList.RightAxisMin) * Constants.YAXIS_RANGE_STEP_FRACTION * 100) / 100;
                 udRightAxisMax.Increment = (decimal)Increment;
                 DemoSeriesList.RightAxisMax = (double)this.udRightAxisMax.Value;
                 DemoSeriesList.PlotIfActive(main_charts[main_charts.Count - 1]);
@@ -520,7 +520,7 @@ namespace NSDemoDisplay
             try
             {
                 // The min control uses the same range-based step as the max control.
-                double Increment = Math.Ceiling((DemoSeriesList.LeftAxisMax + 1 - DemoSeriesList.LeftAxisMin) * 0.05 * 100) / 100;
+                double Increment = Math.Ceiling((DemoSeriesList.LeftAxisMax + 1 - DemoSeriesList.LeftAxisMin) * Constants.YAXIS_RANGE_STEP_FRACTION * 100) / 100;
                 udLeftAxisMin.Increment = (decimal)Increment;
                 DemoSeriesList.LeftAxisMin = (double)this.udLeftAxisMin.Value;
                 DemoSeriesList.PlotIfActive(main_charts[main_charts.Count - 1]);
@@ -535,7 +535,7 @@ namespace NSDemoDisplay
         {
             try
             {
-                double Increment = Math.Ceiling((DemoSeriesList.RightAxisMax + 1 - DemoSeriesList.RightAxisMin) * 0.05 * 100) / 100;
+                double Increment = Math.Ceiling((DemoSeriesList.RightAxisMax + 1 - DemoSeriesList.RightAxisMin) * Constants.YAXIS_RANGE_STEP_FRACTION * 100) / 100;
                 udRightAxisMin.Increment = (decimal)Increment;
                 DemoSeriesList.RightAxisMin = (double)this.udRightAxisMin.Value;
                 DemoSeriesList.PlotIfActive(main_charts[main_charts.Count - 1]);
@@ -858,7 +858,7 @@ namespace NSDemoDisplay
                 if (SensorHexID.Length == 11 && GetDataGridQuantity().Length > 0)
                 {
                     var SensorIndx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(SensorHexID);
-                    if (SensorIndx < 1u * 1000)
+                    if (SensorIndx < Constants.MaxSensorNum)
                     {
                         uint dataformat = AllClasses.QuantityBank.GetQuantityDataFormatFromName(GetDataGridQuantity());
 
