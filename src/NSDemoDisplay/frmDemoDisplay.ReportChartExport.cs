@@ -35,8 +35,8 @@ namespace NSDemoDisplay
                         dataGridViewReportList.Rows[report].Cells["Quantity1"].Value.ToString() + ")",
                         series2_legend_text = dataGridViewReportList.Rows[report].Cells["Name2"].Value.ToString() + "(" +
                         dataGridViewReportList.Rows[report].Cells["Quantity2"].Value.ToString() + ")";
-                    AllClasses.QuantityDataStream temporary_graph_stream = new AllClasses.QuantityDataStream(),
-                        humidity_graph_stream = new AllClasses.QuantityDataStream();
+                    AllClasses.QuantityDataStream graph_stream1 = new AllClasses.QuantityDataStream(),
+                        graph_stream2 = new AllClasses.QuantityDataStream();
                     if (row_index1 < AllClasses.DemoSensorList.Sensor.Count)
                     {
                         AllClasses.DeviceClass dev = AllClasses.DemoSensorList.Sensor[row_index1];
@@ -47,8 +47,8 @@ namespace NSDemoDisplay
                             DateTime end_time = Convert.ToDateTime(dataGridViewReportList.Rows[report].Cells["To"].Value.ToString()).ToUniversalTime();
                             if (LocalFillDataForOneDeviceFromDataBase(ID, start_time, end_time, row_quantity_index1))
                             {
-                                temporary_graph_stream = AllClasses.DemoSensorList.Sensor[row_index1].Data.GetStream(row_quantity_index1);
-                                if (temporary_graph_stream.Value.Count > 0)
+                                graph_stream1 = AllClasses.DemoSensorList.Sensor[row_index1].Data.GetStream(row_quantity_index1);
+                                if (graph_stream1.Value.Count > 0)
                                 {
                                     int start_index = AllClasses.DemoSensorList.Sensor[row_index1].Data.GetSampleIndexFromTime
                                     (Convert.ToDateTime(dataGridViewReportList.Rows[report].Cells["From"].Value.ToString()), row_quantity_index1),
@@ -56,15 +56,15 @@ namespace NSDemoDisplay
                                     (Convert.ToDateTime(dataGridViewReportList.Rows[report].Cells["To"].Value.ToString()), row_quantity_index1);
                                     if (start_index <= end_index)
                                     {
-                                        for (int time_index = 0; time_index < temporary_graph_stream.Value.Count; time_index++)
+                                        for (int time_index = 0; time_index < graph_stream1.Value.Count; time_index++)
                                         {
-                                            DateTime t1 = temporary_graph_stream.Time[time_index];
-                                            double y1 = Math.Round(temporary_graph_stream.Statistics.dataArray[time_index], temporary_graph_stream.DecimalPointNum);
+                                            DateTime t1 = graph_stream1.Time[time_index];
+                                            double y1 = Math.Round(graph_stream1.Statistics.dataArray[time_index], graph_stream1.DecimalPointNum);
                                             ReportChart.Series[0].Points.AddXY(t1.ToLocalTime(), y1);
                                         }
                                     }
-                                    AllClasses.QuantityInfo q_info = AllClasses.QuantityBank.GetQuantityPlottingInfo(temporary_graph_stream.DataFormat);
-                                    temporary_graph_stream.DeviceID = dev.Info.DID;
+                                    AllClasses.QuantityInfo q_info = AllClasses.QuantityBank.GetQuantityPlottingInfo(graph_stream1.DataFormat);
+                                    graph_stream1.DeviceID = dev.Info.DID;
                                     chart_y_axis_title = dataGridViewReportList.Rows[report].Cells["Quantity1"].Value.ToString() + "(" + q_info.Unit + ")";
                                     ReportChart.Series[0].LegendText = series1_legend_text;
                                     excel_export_info.titles.Add(dataGridViewReportList.Rows[report].Cells["Name1"].Value.ToString()
@@ -72,10 +72,10 @@ namespace NSDemoDisplay
                                                                     + ") " + chart_y_axis_title);
                                     ReportChart.ChartAreas[0].AxisY.Title = chart_y_axis_title;
                                     ReportChart.ChartAreas[0].AxisY2.Title = "";
-                                    ReportChart.ChartAreas[0].AxisY.Maximum = Math.Round(temporary_graph_stream.Statistics.max() + 
-                                        ReportChart.ChartAreas[0].AxisY.Interval, Math.Min(1, temporary_graph_stream.DecimalPointNum));
-                                    ReportChart.ChartAreas[0].AxisY.Minimum = Math.Round(temporary_graph_stream.Statistics.min() - 
-                                        ReportChart.ChartAreas[0].AxisY.Interval, Math.Min(1, temporary_graph_stream.DecimalPointNum));
+                                    ReportChart.ChartAreas[0].AxisY.Maximum = Math.Round(graph_stream1.Statistics.max() + 
+                                        ReportChart.ChartAreas[0].AxisY.Interval, Math.Min(1, graph_stream1.DecimalPointNum));
+                                    ReportChart.ChartAreas[0].AxisY.Minimum = Math.Round(graph_stream1.Statistics.min() - 
+                                        ReportChart.ChartAreas[0].AxisY.Interval, Math.Min(1, graph_stream1.DecimalPointNum));
                                 }
                             }
                         }
@@ -94,8 +94,8 @@ namespace NSDemoDisplay
                                 DateTime end_time = Convert.ToDateTime(dataGridViewReportList.Rows[report].Cells["To"].Value.ToString()).ToUniversalTime();
                                 if (LocalFillDataForOneDeviceFromDataBase(ID, start_time, end_time, row_quantity_index2))
                                 {
-                                    humidity_graph_stream = AllClasses.DemoSensorList.Sensor[row_index2].Data.GetStream(row_quantity_index2);
-                                    if (humidity_graph_stream.Value.Count > 0)
+                                    graph_stream2 = AllClasses.DemoSensorList.Sensor[row_index2].Data.GetStream(row_quantity_index2);
+                                    if (graph_stream2.Value.Count > 0)
                                     {
                                         int start_index = AllClasses.DemoSensorList.Sensor[row_index2].Data.GetSampleIndexFromTime(
                                         Convert.ToDateTime(dataGridViewReportList.Rows[report].Cells["From"].Value.ToString()), row_quantity_index2),
@@ -103,15 +103,15 @@ namespace NSDemoDisplay
                                         Convert.ToDateTime(dataGridViewReportList.Rows[report].Cells["To"].Value.ToString()), row_quantity_index2);
                                         if (start_index <= end_index)
                                         {
-                                            for (int time_index = 0; time_index < humidity_graph_stream.Value.Count; time_index++)
+                                            for (int time_index = 0; time_index < graph_stream2.Value.Count; time_index++)
                                             {
-                                                DateTime t1 = humidity_graph_stream.Time[time_index];
-                                                double y1 = Math.Round(humidity_graph_stream.Statistics.dataArray[time_index], humidity_graph_stream.DecimalPointNum);
+                                                DateTime t1 = graph_stream2.Time[time_index];
+                                                double y1 = Math.Round(graph_stream2.Statistics.dataArray[time_index], graph_stream2.DecimalPointNum);
                                                 ReportChart.Series[1].Points.AddXY(t1.ToLocalTime(), y1);
                                             }
                                         }
-                                        AllClasses.QuantityInfo q2_info = AllClasses.QuantityBank.GetQuantityPlottingInfo(humidity_graph_stream.DataFormat);
-                                        humidity_graph_stream.DeviceID = dev.Info.DID;
+                                        AllClasses.QuantityInfo q2_info = AllClasses.QuantityBank.GetQuantityPlottingInfo(graph_stream2.DataFormat);
+                                        graph_stream2.DeviceID = dev.Info.DID;
                                         chart_y2_axis_title = dataGridViewReportList.Rows[report].Cells["Quantity2"].Value.ToString()
                                                             + "(" + q2_info.Unit + ")";
                                         ReportChart.Series[1].LegendText = series2_legend_text;
@@ -120,10 +120,10 @@ namespace NSDemoDisplay
                                         if (row_quantity_index1 != row_quantity_index2)
                                         {
                                             ReportChart.ChartAreas[0].AxisY2.Title = chart_y2_axis_title;
-                                            ReportChart.ChartAreas[0].AxisY2.Maximum = Math.Round(humidity_graph_stream.Statistics.max()
-                                            + ReportChart.ChartAreas[0].AxisY2.Interval, Math.Min(1, humidity_graph_stream.DecimalPointNum));
-                                            ReportChart.ChartAreas[0].AxisY2.Minimum = Math.Round(humidity_graph_stream.Statistics.min()
-                                                - ReportChart.ChartAreas[0].AxisY2.Interval, Math.Min(1, humidity_graph_stream.DecimalPointNum));
+                                            ReportChart.ChartAreas[0].AxisY2.Maximum = Math.Round(graph_stream2.Statistics.max()
+                                            + ReportChart.ChartAreas[0].AxisY2.Interval, Math.Min(1, graph_stream2.DecimalPointNum));
+                                            ReportChart.ChartAreas[0].AxisY2.Minimum = Math.Round(graph_stream2.Statistics.min()
+                                                - ReportChart.ChartAreas[0].AxisY2.Interval, Math.Min(1, graph_stream2.DecimalPointNum));
                                         }
                                     }
                                 }
@@ -221,30 +221,30 @@ namespace NSDemoDisplay
                     {
                         if (ReportChart.Series[0].Points.Count > 0)
                         {
-                            temporary_graph_stream.Value.Clear();
-                            temporary_graph_stream.Time.Clear();
+                            graph_stream1.Value.Clear();
+                            graph_stream1.Time.Clear();
                             for (int i = 0; i < ReportChart.Series[0].Points.Count; i++)
                             {
-                                temporary_graph_stream.Time.Add(DateTime.FromOADate(ReportChart.Series[0].Points[i].XValue));
-                                temporary_graph_stream.Value.Add((int)ReportChart.Series[0].Points[i].YValues[0]);
+                                graph_stream1.Time.Add(DateTime.FromOADate(ReportChart.Series[0].Points[i].XValue));
+                                graph_stream1.Value.Add((int)ReportChart.Series[0].Points[i].YValues[0]);
                             }
-                            temporary_graph_stream.Statistics = new statistic.statistics(ReportChart.Series[0].Points.Select(point => point.YValues[0]).ToArray());
+                            graph_stream1.Statistics = new statistic.statistics(ReportChart.Series[0].Points.Select(point => point.YValues[0]).ToArray());
                         }
                         if (ReportChart.Series[1].Points.Count > 0)
                         {
-                            humidity_graph_stream.Value.Clear();
-                            humidity_graph_stream.Time.Clear();
+                            graph_stream2.Value.Clear();
+                            graph_stream2.Time.Clear();
                             for (int i = 0; i < ReportChart.Series[1].Points.Count; i++)
                             {
-                                humidity_graph_stream.Time.Add(DateTime.FromOADate(ReportChart.Series[1].Points[i].XValue));
-                                humidity_graph_stream.Value.Add((int)ReportChart.Series[1].Points[i].YValues[0]);
+                                graph_stream2.Time.Add(DateTime.FromOADate(ReportChart.Series[1].Points[i].XValue));
+                                graph_stream2.Value.Add((int)ReportChart.Series[1].Points[i].YValues[0]);
                             }
-                            humidity_graph_stream.Statistics = new statistic.statistics(ReportChart.Series[1].Points.Select(point => point.YValues[0]).ToArray());
+                            graph_stream2.Statistics = new statistic.statistics(ReportChart.Series[1].Points.Select(point => point.YValues[0]).ToArray());
                         }
                     }
                     All_Streams_to_process.Clear();
-                    All_Streams_to_process.Add(temporary_graph_stream);
-                    All_Streams_to_process.Add(humidity_graph_stream);
+                    All_Streams_to_process.Add(graph_stream1);
+                    All_Streams_to_process.Add(graph_stream2);
                     int chart_analysis_type = 0;
                     for (int st = 0; st < 3; st++)
                         if (((DataGridViewComboBoxCell)dataGridViewReportList.Rows[report].Cells["GraphType"]).Items[st].ToString().Equals
@@ -259,10 +259,10 @@ namespace NSDemoDisplay
                             ReportChart2 = ReportChart;
                             break;
                         case 1: //scatterplot
-                            List<AllClasses.QuantityDataStream> g2 = new List<AllClasses.QuantityDataStream>();
-                            Analysis.ReturnSameLengthStreams(null, temporary_graph_stream, humidity_graph_stream, g2);
+                            List<AllClasses.QuantityDataStream> same_length_streams = new List<AllClasses.QuantityDataStream>();
+                            Analysis.ReturnSameLengthStreams(null, graph_stream1, graph_stream2, same_length_streams);
                             chart_name += "Scatter-";
-                            ScatterPlot(null, g2, ReportChart2);
+                            ScatterPlot(null, same_length_streams, ReportChart2);
                             break;
                         case 2: //histogram
                             chart_name += "Hist-";
@@ -295,8 +295,7 @@ namespace NSDemoDisplay
                     ReportChart2.ChartAreas[0].AxisY2.Minimum = double.NaN;
                     ReportChart2.ChartAreas[0].AxisX.IntervalAutoMode = System.Windows.Forms.DataVisualization.Charting.IntervalAutoMode.VariableCount;
                     ReportChart2.ChartAreas[0].RecalculateAxesScale();
-                    string d = System.IO.Directory.GetCurrentDirectory();
-                    string folderPath = d + "\\Reports\\";
+                    string folderPath = System.IO.Directory.GetCurrentDirectory() + "\\Reports\\";
                     folderPath += DateTime.Now.ToString("MM-dd-yyyy") + "\\Graphs";
                     if (!System.IO.Directory.Exists(folderPath))
                     {
@@ -321,8 +320,7 @@ namespace NSDemoDisplay
                     bmp.Dispose();
                     if (excel_export_option != 7)
                     {
-                        string d2 = System.IO.Directory.GetCurrentDirectory();
-                        string folderPath2 = d2 + "\\Reports\\";
+                        string folderPath2 = System.IO.Directory.GetCurrentDirectory() + "\\Reports\\";
                         folderPath2 += DateTime.Now.ToString("MM-dd-yyyy") + "\\Data";
                         if (!System.IO.Directory.Exists(folderPath2))
                         {
