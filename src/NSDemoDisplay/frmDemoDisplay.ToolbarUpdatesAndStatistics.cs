@@ -133,7 +133,7 @@ namespace NSDemoDisplay
                 this.dateTimePickerTo.Value = DemoSeriesList.EndTime.ToLocalTime();
                 UpdateGraphWindowSize();
 
-                string anstr;
+                string labelFormat;
                 if (this.rbServer.Checked)
                 {
                     for (int n = 0; n < Constants.MaxSeriesNum; n++)
@@ -147,9 +147,9 @@ namespace NSDemoDisplay
                         }
                     }
                 }
-                anstr = this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
+                labelFormat = this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
                 DemoSeriesList.PlotIfActive(this.main_charts[this.main_charts.Count - 1]);
-                this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = anstr;
+                this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = labelFormat;
                 Constants.DoNotRunDateTimeEventHandler = false;
                 this.CursorStatusUpdate();
             }
@@ -191,7 +191,7 @@ namespace NSDemoDisplay
                 this.dateTimePickerFrom.Value = DemoSeriesList.BeginTime.ToLocalTime();
                 this.dateTimePickerTo.Value = DemoSeriesList.EndTime.ToLocalTime();
                 this.UpdateGraphWindowSize();
-                string anstr;
+                string labelFormat;
                 if (this.rbServer.Checked)
                 {
                     for (int n = 0; n < Constants.MaxSeriesNum; n++)
@@ -205,9 +205,9 @@ namespace NSDemoDisplay
                         }
                     }
                 }
-                anstr = this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
+                labelFormat = this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format;
                 DemoSeriesList.PlotIfActive(this.main_charts[this.main_charts.Count - 1]);
-                this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = anstr;
+                this.main_charts[this.main_charts.Count - 1].ChartAreas[0].AxisX.LabelStyle.Format = labelFormat;
                 Constants.DoNotRunDateTimeEventHandler = false;
                 this.CursorStatusUpdate();
             }
@@ -240,16 +240,16 @@ namespace NSDemoDisplay
             {
                 tsbSaveFigure.ImageScaling = ToolStripItemImageScaling.SizeToFit;
                 this.CursorStatusUpdate();
-                SaveFileDialog folderBrowserDialog1 = new SaveFileDialog()
+                SaveFileDialog saveFileDialog1 = new SaveFileDialog()
                 {
                     Filter = "txt files (*.bmp)|*.bmp|All files (*.*)|*.*",
                     FilterIndex = 2,
                     RestoreDirectory = true,
                     DefaultExt = ".bmp"
                 };
-                if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
+                if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    this.main_charts[this.main_charts.Count - 1].SaveImage(folderBrowserDialog1.FileName, ChartImageFormat.Bmp);
+                    this.main_charts[this.main_charts.Count - 1].SaveImage(saveFileDialog1.FileName, ChartImageFormat.Bmp);
                 }
                 this.CursorStatusUpdate();
             }
@@ -367,11 +367,11 @@ namespace NSDemoDisplay
             try
             {
                 teboweb.webdata.SetUp_Status = "Check For Updates...";
-                List<string> list = UpdateMe.update.getUpdateInfo("http://www.vendor.example/Software/BrimeDex/", "UM.txt", Application.StartupPath + "\\", 1, worker);
+                List<string> updateInfo = UpdateMe.update.getUpdateInfo("http://www.vendor.example/Software/BrimeDex/", "UM.txt", Application.StartupPath + "\\", 1, worker);
                 UpdateQuantityBank(worker);
                 teboweb.webdata.SetUp_Status = "Downloading...";
-                string text = Application.StartupPath + "\\Update\\Version" + list[1].ToString() + "\\"; //temporarily directory if update is available
-                UpdateMe.update.installUpdateNow(list[3], list[4], text, show: true, worker);
+                string updateFolder = Application.StartupPath + "\\Update\\Version" + updateInfo[1].ToString() + "\\"; //temporarily directory if update is available
+                UpdateMe.update.installUpdateNow(updateInfo[3], updateInfo[4], updateFolder, show: true, worker);
             }
             catch (Exception ex)
             {
@@ -451,7 +451,7 @@ namespace NSDemoDisplay
         }
         private void dgQuantity_MouseDown(object sender, MouseEventArgs e)
         {
-            string text = "";
+            string quantityName = "";
             try
             {
                 if (e.Button == MouseButtons.Left)
@@ -459,8 +459,8 @@ namespace NSDemoDisplay
                     DataGridView.HitTestInfo hitTestInfo = this.dgQuantity.HitTest(e.X, e.Y);
                     if (hitTestInfo.RowIndex >= 0)
                     {
-                        text = this.dgQuantity.Rows[hitTestInfo.RowIndex].Cells[0].Value.ToString();
-                        this.generateUnitSelectionList(text);
+                        quantityName = this.dgQuantity.Rows[hitTestInfo.RowIndex].Cells[0].Value.ToString();
+                        this.generateUnitSelectionList(quantityName);
                     }
                 }
 
@@ -496,8 +496,8 @@ namespace NSDemoDisplay
                             this.stcAnalysis.TabPages[this.stcAnalysis.TabPages.Count - 1].Controls.Add(chart1);
                             if (deviceClass.DoesThisQuantityExist(quantityDataFormatFromName))
                             {
-                                bool flag3 = this.LocalFillDataForOneDeviceFromDataBase(NSAllClasses.AllClasses.DemoSensorList.Sensor[sensorIndxFromHexID].Info.DID, this.dateTimePickerFrom.Value.ToUniversalTime(), this.dateTimePickerTo.Value.ToUniversalTime(), quantityDataFormatFromName);
-                                if (flag3)
+                                bool dataLoaded = this.LocalFillDataForOneDeviceFromDataBase(NSAllClasses.AllClasses.DemoSensorList.Sensor[sensorIndxFromHexID].Info.DID, this.dateTimePickerFrom.Value.ToUniversalTime(), this.dateTimePickerTo.Value.ToUniversalTime(), quantityDataFormatFromName);
+                                if (dataLoaded)
                                 {
                                     AllClasses.QuantityDataStream stream = AllClasses.DemoSensorList.Sensor[sensorIndxFromHexID].Data.GetStream(quantityDataFormatFromName);
                                     this.graph_properties.chart_setup(chart1, "Time Series", new Size(this.stcAnalysis.Width - 15, this.stcAnalysis.Height - 30), new object[]
@@ -518,18 +518,18 @@ namespace NSDemoDisplay
                                                 chart1.Series[AllClasses.QuantityBank.GetQuantityNameFromDataFormat(stream.DataFormat)].Points.AddXY(dt, value);
                                             }
                                         }
-                                        bool found4 = false;
+                                        bool found = false;
                                         int iStr;
                                         for (iStr = 0; iStr < this.dgImportedStreams.Rows.Count; iStr++)
                                         {
                                             if (this.dgImportedStreams.Rows[iStr].Cells[1].Value.ToString().Equals(deviceClass.Info.DID_Hex) & this.dgImportedStreams.Rows[iStr].Cells[4].Value.ToString().Equals(AllClasses.QuantityBank.GetQuantityNameFromDataFormat(quantityDataFormatFromName)))
                                             {
-                                                found4 = true;
+                                                found = true;
                                                 break;
                                             }
                                         }
                                         stream.DeviceID = deviceClass.Info.DID;
-                                        if (found4)
+                                        if (found)
                                         {
                                             All_Streams_to_process.RemoveAt(iStr);
                                             this.dgImportedStreams.Rows.RemoveAt(iStr);
@@ -689,8 +689,7 @@ namespace NSDemoDisplay
         {
             try
             {
-                bool flag = tabpage_info.Count > 0 & this.stcAnalysis.SelectedIndex > -1 & this.stcAnalysis.SelectedTab.Text != "Export";
-                if (flag)
+                if (tabpage_info.Count > 0 & this.stcAnalysis.SelectedIndex > -1 & this.stcAnalysis.SelectedTab.Text != "Export")
                 {
                     this.richtxtStat.Text = tabpage_info[this.stcAnalysis.SelectedIndex];
                 }
