@@ -17,13 +17,13 @@ namespace NSDemoDisplay
         /// </summary>
         public string GetDataGridQuantity()
         {
-            string tmp = "";
+            string quantity = "";
             if (dgQuantity.Rows.Count >= 1)
             {
-                tmp = dgQuantity[0, dgQuantity.SelectedCells[0].RowIndex].Value.ToString();
+                quantity = dgQuantity[0, dgQuantity.SelectedCells[0].RowIndex].Value.ToString();
             }
 
-            return tmp;
+            return quantity;
         }
 
        
@@ -127,8 +127,8 @@ namespace NSDemoDisplay
                         uint DeviceId = AllClasses.DemoSensorList.Sensor[SensorIndx].Info.DID;
                         // FindTheIndx returns -1 when this device and quantity are not on the
                         // current chart.
-                        int a = DemoSeriesList.FindTheIndx(DeviceId, DataFormat, main_charts[(main_charts.Count) - 1].Name);
-                        if (a == -1)
+                        int SeriesIndx = DemoSeriesList.FindTheIndx(DeviceId, DataFormat, main_charts[(main_charts.Count) - 1].Name);
+                        if (SeriesIndx == -1)
                         {
                             CursorStatusUpdate();
                             return;
@@ -136,11 +136,11 @@ namespace NSDemoDisplay
 
                         // The axis flags are read before RemoveEntry, because after removal the
                         // entry no longer says which axis it was on.
-                        bool tmpLeft = DemoSeriesList.Series[a].LeftAxis;
-                        bool tmpRight = DemoSeriesList.Series[a].RightAxis;
+                        bool tmpLeft = DemoSeriesList.Series[SeriesIndx].LeftAxis;
+                        bool tmpRight = DemoSeriesList.Series[SeriesIndx].RightAxis;
 
                         dgSensorListAutoSelect();
-                        DemoSeriesList.RemoveEntry((uint)a);
+                        DemoSeriesList.RemoveEntry((uint)SeriesIndx);
                         // An axis is cleared only when the removed curve was on it and was its
                         // last curve.
                         if (tmpLeft && (DemoSeriesList.GetTotNumOfSeries("Left") == 0))
@@ -606,10 +606,10 @@ namespace NSDemoDisplay
                                 // number of decimals set for the firmware and quantity. For
                                 // example, raw 1250 with Offset 1000, Coef 0.01 and 1 decimal
                                 // gives 2.5.
-                                double VV = Math.Round((MyQuantity.Value[i] - MyQuantity.Offset) * MyQuantity.Coef, NSAllClasses.AllClasses.QuantityBank.GetTheNumberOfDecimalPointFromDataFormat(FirmWareVersion, DataFormat));
+                                double CalibratedValue = Math.Round((MyQuantity.Value[i] - MyQuantity.Offset) * MyQuantity.Coef, NSAllClasses.AllClasses.QuantityBank.GetTheNumberOfDecimalPointFromDataFormat(FirmWareVersion, DataFormat));
                                 // Times are shown in local time and values are stored as text,
                                 // because the table columns are strings.
-                                string[] row = { MyQuantity.Time[i].ToLocalTime().ToString(), VV.ToString() };
+                                string[] row = { MyQuantity.Time[i].ToLocalTime().ToString(), CalibratedValue.ToString() };
                                 dtMyTable.Rows.Add(row);
                             }
                         }

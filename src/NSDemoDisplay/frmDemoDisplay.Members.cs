@@ -47,17 +47,17 @@ namespace NSDemoDisplay
         /// </summary>
         public string GetDataGridSensorID()
         {
-            string tmp = "";
+            string sensorID = "";
             if (dgSensorList.Rows.Count >= 1 && dgSensorList.SelectedCells.Count > 0)
             {
                 object value = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value;
                 if (value != null)
                 {
-                    tmp = value.ToString();
+                    sensorID = value.ToString();
                 }
             }
 
-            return tmp;
+            return sensorID;
         }
 
         /// <summary>

@@ -239,8 +239,8 @@ namespace NSDemoDisplay
             try
             {
                 // Column 1 of the sensor grid holds the device ID in hex.
-                string ss = this.dgSensorList[1, this.dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
-                long indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(ss);
+                string SensorHexID = this.dgSensorList[1, this.dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
+                long indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(SensorHexID);
 
                 // Sensor indexes at or above 1000 are treated as not found here.
                 if (indx < Constants.MaxSensorNum)
@@ -357,10 +357,10 @@ namespace NSDemoDisplay
                     dgQuantity.Rows.Clear();
                     return;
                 }
-                string ss;
-                ss = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
+                string SensorHexID;
+                SensorHexID = dgSensorList[1, dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
                 long indx;
-                indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(ss);
+                indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(SensorHexID);
                 // GetSensorIndxFromHexID reports an unknown ID by returning the list count, which
                 // is one past the last valid index.
                 if ((indx == AllClasses.DemoSensorList.Sensor.Count))
@@ -407,10 +407,10 @@ namespace NSDemoDisplay
             if ((GetDataGridSensorID().Length == 11 && this.dgQuantity.RowCount > 1 &&
                 DemoSeriesList.GetTotNumOfSeries("Left") + DemoSeriesList.GetTotNumOfSeries("Right") > 1))
             {
-                string ss;
-                ss = this.dgSensorList[1, this.dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
+                string SensorHexID;
+                SensorHexID = this.dgSensorList[1, this.dgSensorList.SelectedCells[0].RowIndex].Value.ToString();
                 long indx;
-                indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(ss);
+                indx = AllClasses.DemoSensorList.GetSensorIndxFromHexID(SensorHexID);
                 uint DID;
                 DID = AllClasses.DemoSensorList.Sensor[(int)indx].Info.DID;
                 uint DataFormat = 0;
@@ -443,25 +443,25 @@ namespace NSDemoDisplay
                 {
                     return;
                 }
-                long Jndx;
-                Jndx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DemoSeriesList.Series[Indx].SensorDID);
-                if ((Jndx == AllClasses.DemoSensorList.Sensor.Count))
+                long PrevSensorIndx;
+                PrevSensorIndx = AllClasses.DemoSensorList.GetSensorIndxFromDecID(DemoSeriesList.Series[Indx].SensorDID);
+                if ((PrevSensorIndx == AllClasses.DemoSensorList.Sensor.Count))
                 {
                     return;
                 }
-                ss = AllClasses.DemoSensorList.Sensor[(int)Jndx].Info.DID_Hex;
-                int Ii;
-                for (Ii = 0; (Ii < this.dgSensorList.RowCount); Ii++)
+                SensorHexID = AllClasses.DemoSensorList.Sensor[(int)PrevSensorIndx].Info.DID_Hex;
+                int Row;
+                for (Row = 0; (Row < this.dgSensorList.RowCount); Row++)
                 {
-                    if (dgSensorList[1, Ii].Value.ToString().Equals(ss, StringComparison.OrdinalIgnoreCase))
+                    if (dgSensorList[1, Row].Value.ToString().Equals(SensorHexID, StringComparison.OrdinalIgnoreCase))
                     {
                         break;
                     }
                 }
-                if ((Ii < this.dgSensorList.RowCount))
+                if ((Row < this.dgSensorList.RowCount))
                 {
                     this.dgSensorList.ClearSelection();
-                    this.dgSensorList.Rows[Ii].Selected = true;
+                    this.dgSensorList.Rows[Row].Selected = true;
                 }
             }
         }
@@ -555,26 +555,26 @@ namespace NSDemoDisplay
             chkbxLiveSpectrum.Checked = false;
             chkbxLiveSpectrum.Enabled = false;
             //Disable some other features - bound to the site ID, other features are working for the live mode
-            foreach (Control t2 in tabPageStatus.Controls)
+            foreach (Control control in tabPageStatus.Controls)
             {
-                t2.Enabled  = false;
+                control.Enabled  = false;
             }
-            foreach (Control t2 in tabStatistics.Controls)
+            foreach (Control control in tabStatistics.Controls)
             {
-                t2.Enabled = false;
+                control.Enabled = false;
             }
-            foreach (Control t2 in tabQuery.Controls)
+            foreach (Control control in tabQuery.Controls)
             {
-               t2.Enabled = false;
+               control.Enabled = false;
             }
-            foreach (Control t2 in tabPageReportGenerator.Controls)
+            foreach (Control control in tabPageReportGenerator.Controls)
             {
-           t2.Enabled = false;
+           control.Enabled = false;
             }
             // A copy: removing pages from the live TabPages collection while enumerating it skips pages.
-            foreach (TabPage tabP in new System.Collections.ArrayList(this.tcMainPanel.TabPages))
+            foreach (TabPage tabPage in new System.Collections.ArrayList(this.tcMainPanel.TabPages))
             {
-                this.tcMainPanel.TabPages.Remove(tabP);
+                this.tcMainPanel.TabPages.Remove(tabPage);
             }
             this.tcMainPanel.TabPages.Insert(0, this.tabGraph);
             this.tcMainPanel.TabPages.Insert(1, this.tabSerialPort);
