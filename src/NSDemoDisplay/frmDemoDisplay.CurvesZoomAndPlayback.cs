@@ -17,13 +17,13 @@ namespace NSDemoDisplay
         /// </summary>
         public string GetDataGridQuantity()
         {
-            string tmp = "";
+            string quantity = "";
             if (dgQuantity.Rows.Count >= 1)
             {
-                tmp = dgQuantity[0, dgQuantity.SelectedCells[0].RowIndex].Value.ToString();
+                quantity = dgQuantity[0, dgQuantity.SelectedCells[0].RowIndex].Value.ToString();
             }
 
-            return tmp;
+            return quantity;
         }
 
        
@@ -127,8 +127,8 @@ namespace NSDemoDisplay
                         uint DeviceId = AllClasses.DemoSensorList.Sensor[SensorIndx].Info.DID;
                         // FindTheIndx returns -1 when this device and quantity are not on the
                         // current chart.
-                        int a = DemoSeriesList.FindTheIndx(DeviceId, DataFormat, main_charts[(main_charts.Count) - 1].Name);
-                        if (a == -1)
+                        int SeriesIndx = DemoSeriesList.FindTheIndx(DeviceId, DataFormat, main_charts[(main_charts.Count) - 1].Name);
+                        if (SeriesIndx == -1)
                         {
                             CursorStatusUpdate();
                             return;
@@ -136,11 +136,11 @@ namespace NSDemoDisplay
 
                         // The axis flags are read before RemoveEntry, because after removal the
                         // entry no longer says which axis it was on.
-                        bool tmpLeft = DemoSeriesList.Series[a].LeftAxis;
-                        bool tmpRight = DemoSeriesList.Series[a].RightAxis;
+                        bool tmpLeft = DemoSeriesList.Series[SeriesIndx].LeftAxis;
+                        bool tmpRight = DemoSeriesList.Series[SeriesIndx].RightAxis;
 
                         dgSensorListAutoSelect();
-                        DemoSeriesList.RemoveEntry((uint)a);
+                        DemoSeriesList.RemoveEntry((uint)SeriesIndx);
                         // An axis is cleared only when the removed curve was on it and was its
                         // last curve.
                         if (tmpLeft && (DemoSeriesList.GetTotNumOfSeries("Left") == 0))
@@ -369,7 +369,7 @@ namespace NSDemoDisplay
                 // The left and right axes share one pool of 15 curves, the same 15 slots that
                 // RemoveAllCurves_old clears, so the sum of both axes is capped rather than each
                 // axis alone.
-                if ((DemoSeriesList.GetTotNumOfSeries("Left") + DemoSeriesList.GetTotNumOfSeries("Right")) >= 15)
+                if ((DemoSeriesList.GetTotNumOfSeries("Left") + DemoSeriesList.GetTotNumOfSeries("Right")) >= Constants.MaxSeriesNum)
                 {
                     status_label_text = "No more room to add a new curve!";
                     return false;
@@ -542,7 +542,7 @@ namespace NSDemoDisplay
                     int SensorIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
                     // Indices of 1000 or more are taken as not found and skipped;
                     // btnDeleteAll_Click also treats 1000 as the sensor slot count.
-                    if (SensorIndx < 1000) NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(SensorIndx);
+                    if (SensorIndx < Constants.MaxSensorNum) NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(SensorIndx);
                 }
             }
             catch (Exception ex)
@@ -561,7 +561,7 @@ namespace NSDemoDisplay
                 dgQuantity.Rows.Clear();
                 // All 1000 slots are reset whatever the list count is, unlike
                 // rbUSBSink_CheckedChanged_old, which loops to Sensor.Count.
-                for (int i = 0; i < 1000; i++)
+                for (int i = 0; i < Constants.MaxSensorNum; i++)
                 {
                     NSAllClasses.AllClasses.DemoSensorList.ResetAllDataOfOneSensor(i);
                 }
@@ -579,7 +579,7 @@ namespace NSDemoDisplay
                 if ((GetDataGridSensorID().Length == 11) && (GetDataGridQuantity().Length > 0))
                 {
                     int SensorIndx = NSAllClasses.AllClasses.DemoSensorList.GetSensorIndxFromHexID(GetDataGridSensorID());
-                    if (SensorIndx < 1000)
+                    if (SensorIndx < Constants.MaxSensorNum)
                     {
                         uint DataFormat = NSAllClasses.AllClasses.QuantityBank.GetQuantityDataFormatFromName(GetDataGridQuantity());
                         uint DID = NSAllClasses.AllClasses.DemoSensorList.Sensor[SensorIndx].Info.DID;
@@ -606,10 +606,10 @@ namespace NSDemoDisplay
                                 // number of decimals set for the firmware and quantity. For
                                 // example, raw 1250 with Offset 1000, Coef 0.01 and 1 decimal
                                 // gives 2.5.
-                                double VV = Math.Round((MyQuantity.Value[i] - MyQuantity.Offset) * MyQuantity.Coef, NSAllClasses.AllClasses.QuantityBank.GetTheNumberOfDecimalPointFromDataFormat(FirmWareVersion, DataFormat));
+                                double CalibratedValue = Math.Round((MyQuantity.Value[i] - MyQuantity.Offset) * MyQuantity.Coef, NSAllClasses.AllClasses.QuantityBank.GetTheNumberOfDecimalPointFromDataFormat(FirmWareVersion, DataFormat));
                                 // Times are shown in local time and values are stored as text,
                                 // because the table columns are strings.
-                                string[] row = { MyQuantity.Time[i].ToLocalTime().ToString(), VV.ToString() };
+                                string[] row = { MyQuantity.Time[i].ToLocalTime().ToString(), CalibratedValue.ToString() };
                                 dtMyTable.Rows.Add(row);
                             }
                         }
@@ -656,11 +656,10 @@ namespace NSDemoDisplay
 
         public void RemoveAllCurves_old()
         {
-            for (uint i = 0; i < 15u; i++)
+            for (uint i = 0; i < Constants.MaxSeriesNum; i++)
             {
                 // Removing all series in DemoSeriesList[] is enough
-                uint j = i;
-                DemoSeriesList.RemoveEntry(j);
+                DemoSeriesList.RemoveEntry(i);
             }
             // The axis quantity info and data type are cleared along with the series, so the next
             // curve may set any quantity on either axis.
@@ -669,7 +668,7 @@ namespace NSDemoDisplay
             DemoSeriesList.RightAxisDataType = null;
             DemoSeriesList.LeftAxisDataType = null;
             DemoSeriesList.NoDataAvaiableToBeShown = true;
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Constants.MaxSeriesNum; i++)
                 remove_series_from_chart(main_charts[(main_charts.Count) - 1], i);
 
             // The series stay on the chart but are hidden from the legend, and both Y axes are

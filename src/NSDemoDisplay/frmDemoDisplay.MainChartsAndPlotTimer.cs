@@ -339,8 +339,7 @@ namespace NSDemoDisplay
         }
         private void UpdateSetUpFileCheck(BackgroundWorker worker)
         {
-                List<string> UpdateResult = new List<string>();
-                UpdateResult = UpdateMe.update.getUpdateInfo("http://updates.example/Software/BrimeDex/",
+                List<string> UpdateResult = UpdateMe.update.getUpdateInfo("http://updates.example/Software/BrimeDex/",
                     "UM.txt", Application.StartupPath + "\\", 1, worker);
                 // The quantity bank is refreshed on the same background worker, whatever the
                 // update check found.
@@ -580,7 +579,7 @@ namespace NSDemoDisplay
                     {
                         // The loop bound of 15 matches the fifteen series "Series1" to "Series15"
                         // that create_new_main_chart adds to every main chart.
-                        for (int i = 0; i < 15; i++)
+                        for (int i = 0; i < Constants.MaxSeriesNum; i++)
                             if (DemoSeriesList.Series[i].Active == true)
                             {
                                 uint SeriesNumericDid = DemoSeriesList.Series[i].SensorDID;
