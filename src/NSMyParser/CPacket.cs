@@ -1000,7 +1000,7 @@ namespace NSMyParser
         /// <summary>
         /// repreater infomation by notification
         /// </summary>
-        public static byte analyze_peak_displacement_low_rate_notif(byte[] bytes, byte max_potential_size, NSAllClasses.AllClasses.DeviceClass Device, ActualPktStruct PKT, bool CheckPacket)
+        public static byte analyze_repeater_info_notif(byte[] bytes, byte max_potential_size, NSAllClasses.AllClasses.DeviceClass Device, ActualPktStruct PKT, bool CheckPacket)
         {
             // Pin the managed memory while, copy it out the data, then unpin it
             GCHandle handle = GCHandle.Alloc(PadToStructSize(bytes, typeof(repeater_info_struct)), GCHandleType.Pinned);
